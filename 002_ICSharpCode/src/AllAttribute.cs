@@ -1,0 +1,7 @@
+/// <summary>
+/// Only None is defined, so any other cast value has no name.
+/// </summary>
+public enum AllAttribute
+{
+    None = 0,
+}

@@ -1,0 +1,9 @@
+public class ChargeConfig
+{
+    public int ID;
+
+    public int eventID;
+    public string describe;
+    public int price;
+    public int rewardAmount;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Takes no arguments and only signals completion; same shape as Callback.
+/// </summary>
+public delegate void CompletedCallback();

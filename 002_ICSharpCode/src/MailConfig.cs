@@ -1,0 +1,6 @@
+public class MailConfig
+{
+    public int ID;
+    public string title;
+    public string content;
+}

@@ -1,0 +1,18 @@
+using System;
+using ProtoBuf;
+
+[Serializable]
+[ProtoContract]
+public class NetResponse : ICommond
+{
+    [ProtoMember(1)]
+    public uint mainCmdID;
+    [ProtoMember(2)]
+    public int subCmdID;
+    [ProtoMember(3)]
+    public byte[] data;
+    [ProtoMember(4)]
+    public uint msgID;
+    [ProtoMember(5)]
+    public uint errorCode;
+}

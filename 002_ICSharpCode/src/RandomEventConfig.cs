@@ -1,0 +1,6 @@
+public class RandomEventConfig
+{
+    public int ID;
+    public string eventName;
+    public string eventDescribe;
+}

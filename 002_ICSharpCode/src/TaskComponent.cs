@@ -1,0 +1,20 @@
+/// <summary>
+/// Init always returns true, and OnFixedUpdate and ClearALL are empty.
+/// </summary>
+public class TaskComponent
+{
+    public bool Init()
+    {
+        return true;
+    }
+
+    public void OnFixedUpdate()
+    {
+
+    }
+    
+    public void ClearALL()
+    {
+
+    }
+}

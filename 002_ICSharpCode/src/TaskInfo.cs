@@ -1,0 +1,9 @@
+using Assets.Scripts.Config;
+using Assets.Scripts.Framework;
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class TaskInfo
+{
+}
