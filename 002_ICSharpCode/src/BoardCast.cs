@@ -3,17 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 
 /// <summary>
-/// 广播消息类型
-/// </summary>
-public enum BoardType
-{
-    /// <summary>自己</summary>
-    Self,
-    /// <summary>世界</summary>
-    World,
-}
-
-/// <summary>
 /// Each ticker slot i uses mText[i], mImg[i], mRect[i] and mTween[i] together. mImg also needs an
 /// element 4, which is shown while any slot is busy.
 /// </summary>

@@ -66,7 +66,7 @@ public class Client : MonoBehaviour
 
     public void Send(byte[] data)
     {
-        mWebSocket.Send(data);
+        mWebSocket.Send(data, 0, data.Length);
     }
 
     private void WebSocketDataReceived(object sender, DataReceivedEventArgs e)

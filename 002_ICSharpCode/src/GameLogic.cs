@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using DataStruct;
-using Game;
 using ProtoBuf;
 
 public class GameLogic

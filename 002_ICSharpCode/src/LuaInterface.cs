@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System;
-using Protocol;
 using ProtoBuf;
 using LuaInterface;
 

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Collections;
-using Template;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using LitJson;
 using System.Linq;
 using UnityEngine.UI;
-
-public delegate void CallbackWithInt(int arg);
 
 /// <summary>
 /// 消息处理逻辑

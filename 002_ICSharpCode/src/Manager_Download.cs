@@ -53,7 +53,7 @@ public class Manager_Download : MonoBehaviour {
             read.Close();
             read.Dispose();
             versionInfo_out = new VersionInfo();
-            versionInfo_out = LitJson.JsonMapper.ToObject<VersionInfo>(dataString, true);
+            versionInfo_out = LitJson.JsonMapper.ToObject<VersionInfo>(dataString);
         }
 
     }

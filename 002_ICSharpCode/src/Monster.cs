@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using DrasaNo;
-using TallaLor;
 using UnityEngine;
 
 public class Monster : Actor

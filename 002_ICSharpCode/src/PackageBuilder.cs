@@ -13,10 +13,8 @@ public class PackageBuilder  {
         byte[] bt;
         using (MemoryStream mStream = new MemoryStream())
         {
-            var pb = new ProtoBuf.Meta.RuntimeTypeModel(false)
-            {
-                UseImplicitZeroDefaults = false
-            };
+            var pb = ProtoBuf.Meta.RuntimeTypeModel.Create();
+            pb.UseImplicitZeroDefaults = false;
             pb.Serialize(mStream, request);
             bt = mStream.ToArray();
         }

@@ -1,6 +1,3 @@
-using Assets.Script.Common;
-using Common;
-using Game;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Service;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

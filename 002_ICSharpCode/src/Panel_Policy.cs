@@ -1,4 +1,3 @@
-using Service;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -75,7 +75,7 @@ public partial class ServerLogic : MonoBehaviour
         Debug.Log((userDataTa == null).ToString() + "  " + filePath);
         if (userDataTa != null)
         {
-            UserData user = JsonMapper.ToObject<UserData>(userDataTa.text, true);
+            UserData user = JsonMapper.ToObject<UserData>(userDataTa.text);
             if (!string.IsNullOrEmpty(user.Password))
             {
                 if (user.Password != request.password)

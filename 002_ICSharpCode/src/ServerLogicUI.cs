@@ -462,7 +462,7 @@ public partial class ServerLogic : MonoBehaviour
         TextAsset userDataTa = Resources.Load(filePath) as TextAsset;
         if (userDataTa != null)
         {
-            UserData user = JsonMapper.ToObject<UserData>(userDataTa.text, true);
+            UserData user = JsonMapper.ToObject<UserData>(userDataTa.text);
             if (string.IsNullOrEmpty(user.userName))
             {
                 response.flag = 0;
@@ -486,7 +486,7 @@ public partial class ServerLogic : MonoBehaviour
         Debug.Log((userDataTa == null).ToString() + "  " + filePath);
         int Ticker = Tools.GetIntTime(Tools.Now());
 
-        UserData user = JsonMapper.ToObject<UserData>(userDataTa.text, true);
+        UserData user = JsonMapper.ToObject<UserData>(userDataTa.text);
         user.userName = request.name;
         user.camp = request.camp;
         user.attribute = new Dictionary<int, int>();
@@ -551,7 +551,7 @@ public partial class ServerLogic : MonoBehaviour
         Debug.Log((userDataTa == null).ToString() + "  " + filePath);
         int Ticker = Tools.GetIntTime(Tools.Now());
 
-        UserData user = JsonMapper.ToObject<UserData>(userDataTa.text, true);
+        UserData user = JsonMapper.ToObject<UserData>(userDataTa.text);
         user.ListToDictionary();
         user.attribute[106] = Tools.GetIntTime(Tools.Now());
         UserPool.Add(deviceID, user);

@@ -1,4 +1,3 @@
-using Assets.Scripts.Framework;
 using System.Collections.Generic;
 
 using UnityEngine;

@@ -1,5 +1,3 @@
-using Assets.Scripts.Config;
-using Assets.Scripts.Framework;
 
 /// <summary>
 /// Holds no members.

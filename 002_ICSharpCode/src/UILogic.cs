@@ -3934,7 +3934,7 @@ public class UILogic
                     // The WeChat order is parsed as JSON, and its fields are joined with "-" into
                     // the string the SDK call with type 1 expects. The join order is prepayid,
                     // nonce_str, timestamp, sign.
-                    WechatOrder black = JsonMapper.ToObject<WechatOrder>(response.orderData, true); //解释成实例.
+                    WechatOrder black = JsonMapper.ToObject<WechatOrder>(response.orderData); //解释成实例.
                     if (black != null)
                     {
                         if (Manager_SDK.WxAppID != black.appid)

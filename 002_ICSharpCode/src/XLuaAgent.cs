@@ -3,7 +3,6 @@ using System;
 
 using XLua;
 using ProtoBuf;
-using Protocol;
 using LuaInterface;
 
 public partial class XLuaAgent
