@@ -10,6 +10,8 @@ public enum CommandType
     Employment = 210,   // 日常招募
     Training = 211,     //     日常训练
     Force = 212,        //     日常强化
+    _PoliceCampaign = 210,  // Panel_Policy: first order, kept under TimeArmy like 210 to 212
+    _Escort = 212,          // Panel_Policy: last order
     Goods1 = 220,       // 消耗性物品
     Goods2 = 221,       // 增益性物品
     Goods3 = 222,       // 强化性物品

@@ -92,11 +92,19 @@ public enum GameSubID
 }
 
 /// <summary>
-/// 1 is unused: OK is 0 and the next value is NOT_EXIST 2.
+/// OK is 0, and the screens read it under the names Success, Succeed, CommandOK, NONE, None and
+/// error_success as well. NO_DATA is 1, which the local server never sends.
 /// </summary>
 public enum GenerError
 {
     OK = 0,
+    Success = 0,
+    Succeed = 0,
+    CommandOK = 0,
+    NONE = 0,
+    None = 0,
+    error_success = 0,
+    NO_DATA = 1,
     NOT_EXIST = 2,
     NOT_ENOUGH = 3,
     INTERAL = 4,
@@ -123,6 +131,8 @@ public enum GuildOperater
     GuildMemberKick = 6,
     GuildChairmanChange = 7,
     GuildDissolve = 8,
+    GuildKickOut = 6,
+    GuildDispose = 9,
 }
 
 public enum IconType
@@ -232,6 +242,9 @@ public enum MessageType
     Camp = 1,
     Guild = 2,
     Personal = 3,
+    GuildPrivate = 2,
+    World = 4,
+    System = 5,
     FeedBack = 98,
     GMTool = 99,
 }
@@ -253,6 +266,7 @@ public enum MoveType
     DirectionMove = 1,
     PointMove = 2,
     TimeMove = 3,
+    MouseMove = 4,
 }
 
 public enum NNNNNType
@@ -352,7 +366,7 @@ public enum OrderType
 }
 
 /// <summary>
-/// Consecutive from 0 to 40, and None is also the default.
+/// Consecutive from 0 to 42, and None is also the default.
 /// </summary>
 public enum PanelID
 {
@@ -397,6 +411,8 @@ public enum PanelID
     Panel_Wait = 38,
     Panel_Confirm = 39,
     Panel_Instruction = 40,
+    Panel_TradePropShop = 41,
+    Panel_TradeFriendShop = 42,
 }
 
 public enum PromptID
@@ -415,7 +431,11 @@ public enum PropIDDefine
 }
 
 /// <summary>
-/// Numbered in blocks with gaps: 14–20, 22, 26–30, 37–50, 52–60 and 64–70 are unused.
+/// Numbered in blocks with gaps: 19, 20, 22, 26–30, 38–50, 56–60 and 64–70 are unused. Some types
+/// have a second name: Gem is Diamond, soldierValue and trainDegree are Soldiers and Training,
+/// OfficePosition and PersonTitle are the Contribution and Glory points that the office and title
+/// ranks are counted from, and FuXiao, BuZhuang, QiYuan and JianChuang are the four WZXC
+/// experience props 9–12.
 /// </summary>
 public enum PropType
 {
@@ -450,6 +470,26 @@ public enum PropType
     FengLu = 71,
     JueWei = 72,
     GuanZhi = 73,
+    Gem = 1,
+    soldierValue = 4,
+    OfficePosition = 5,
+    PersonTitle = 6,
+    trainDegree = 7,
+    FuXiao = 9,
+    BuZhuang = 10,
+    QiYuan = 11,
+    JianChuang = 12,
+    Knowledge = 14,
+    Exploit = 15,
+    Victory = 16,
+    S_KGreatVictory = 17,
+    S_KSmallVictory = 18,
+    HeadIcon = 37,
+    EquipmentWeapon = 52,
+    EquipmentHorse = 53,
+    EquipmentHallow = 54,
+    EquipmentArtifact = 55,
+    Title = 74,
 }
 
 public enum PushOption
@@ -939,7 +979,10 @@ public enum UOfM
 
 /// <summary>
 /// Within each stat, Level, EXP and base values are 30, 40 and 50 plus the same offset, e.g.
-/// CeLueLevel 32, CeLueEXP 42 and CeLue 52. 98, 99 and 109 are unused, and TimeEnd is 135.
+/// CeLueLevel 32, CeLueEXP 42 and CeLue 52. 98, 99 and 109 are unused, and TimeEnd is 135. The
+/// members after TimeEnd are second names of keys above, as the client reads them: the terrain
+/// flags 20–24, the order slots 91–94, and the timers the local server writes. HeadID is 74, the
+/// PropType.Title that PlayerData reports when the title changes.
 /// </summary>
 public enum UserAttribute
 {
@@ -1008,6 +1051,24 @@ public enum UserAttribute
     TimeMonthSign = 133,
     TimeGuildDisslove = 134,
     TimeEnd = 135,
+    TerrianFlagWood = 20,
+    TerrianFlagWater = 21,
+    TerrianFlagFire = 22,
+    TerrianFlagMetal = 23,
+    TerrianFlagEarth = 24,
+    HeadID = 74,
+    TimeCrime = 91,
+    TimeAdmire = 92,
+    TimePayoff = 93,
+    TimeSteal = 94,
+    TimePhysicalResetTicker = 102,
+    TimeWarehouseFull = 103,
+    TimeMineNull = 104,
+    TimePhysicalBuyTicker = 105,
+    TimeLotteryFreeRefresh = 116,
+    TimeBattleJoin = 124,
+    TimeGuildLeaveTicker = 130,
+    TimeSignRewardLast = 132,
 }
 
 public enum UserSubID
