@@ -268,7 +268,7 @@ public class Manager_Activity : MonoBehaviour {
         if (!mTaskEvent[tc.taskAim.type].ContainsKey(tc.ID))
         {
             CallbackWithArray callback = new CallbackWithArray(task.TaskUpdate);
-            task.taskType = RecordTaskType.Task;
+            task.taskType = (int)RecordTaskType.Task;
             // Goal keys carry the prefix T, A or R so that task, join and reward IDs cannot
             // collide.
             mProcessGoal.Add("T" + tc.ID, tc.taskAim.N);
@@ -304,7 +304,7 @@ public class Manager_Activity : MonoBehaviour {
         if (!mActivityJoinEvent[asc.taskAims[theTaskAimIndex].type].ContainsKey(asc.ID))
         {
             CallbackWithArray callback = new CallbackWithArray(activity.ActivityUpdate);
-            activity.taskType = RecordTaskType.ActivityUnlock;
+            activity.taskType = (int)RecordTaskType.ActivityUnlock;
             mProcessGoal.Add("A" + asc.ID, asc.taskAims[theTaskAimIndex].N);
             // The check above uses asc.ID while the add uses activity.ID, so the two keys must
             // stay the same for duplicates to be caught.
@@ -350,7 +350,7 @@ public class Manager_Activity : MonoBehaviour {
         if (!mActivityRewardEvent[taskAim.type].ContainsKey(reward.ID))
         {
             CallbackWithArray callback = new CallbackWithArray(reward.RewardUpdate);
-            reward.taskType = RecordTaskType.ActivityReward;
+            reward.taskType = (int)RecordTaskType.ActivityReward;
             mProcessGoal.Add("R" + reward.ID, taskAim.N);
             mActivityRewardEvent[taskAim.type].Add(reward.ID, callback);
 

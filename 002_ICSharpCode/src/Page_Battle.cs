@@ -109,7 +109,7 @@ public class Page_Battle : MonoBehaviour
         if (myData.player1.hero != 0)
         {
             HeroConfig heroConfig = Game.Data.GetHeroConfig(Mathf.Abs(myData.player1.hero));
-            heroDatas[0] = heroConfig.ConfigToInfo();
+            heroDatas[0] = heroConfig.ConfigToInfo(0);
             heroDatas[0].own = true;
             // A positive id marks the commander as cengxingying. A negative id stores the current
             // time as the state instead. The sign is stripped with Abs before the config lookup.
@@ -122,7 +122,7 @@ public class Page_Battle : MonoBehaviour
         if (myData.player2.hero != 0)
         {
             HeroConfig heroConfig = Game.Data.GetHeroConfig(Mathf.Abs(myData.player2.hero));
-            heroDatas[1] = heroConfig.ConfigToInfo();
+            heroDatas[1] = heroConfig.ConfigToInfo(0);
             heroDatas[1].own = true;
             heroDatas[1].state = myData.player2.hero > 0 ? (int)HeroState.cengxingying : Tools.GetIntTime(Tools.Now());
         }

@@ -125,7 +125,7 @@ public class Panel_Policy : Panel
     /// </summary>
     public void InitPolicyData()
     {
-        GameEvent gameEvent = player.gameEvents.Find(o => o.eventID == UserAttribute.TimeArmy);
+        GameEvent gameEvent = player.gameEvents.Find(o => o.eventID == (int)UserAttribute.TimeArmy);
         if (gameEvent == null)
         {
             Debug.LogError("找不到事件： " + UserAttribute.TimeArmy);
@@ -243,7 +243,7 @@ public class Panel_Policy : Panel
     /// </summary>
     public void InitPorceeding()
     {
-        GameEvent gameEvent = player.gameEvents.Find(o => o.eventID == UserAttribute.TimeProceeding);
+        GameEvent gameEvent = player.gameEvents.Find(o => o.eventID == (int)UserAttribute.TimeProceeding);
         if (gameEvent == null)
         {
             Debug.LogError("找不到事件： " + UserAttribute.TimeProceeding);
@@ -270,7 +270,7 @@ public class Panel_Policy : Panel
         m_Text[5].text = Game.Language.ConvertText("MianFeiQiuXian");
         m_Text[6].text = Game.Language.ConvertText("ZhongJinQiuXian");
 
-        GameEvent gameEvent = player.gameEvents.Find(o => o.eventID == UserAttribute.TimeLottery);
+        GameEvent gameEvent = player.gameEvents.Find(o => o.eventID == (int)UserAttribute.TimeLottery);
 
         m_Text[7].transform.parent.gameObject.SetActive(false);
         // The free draw is offered only if the last free draw was on an earlier day and in the
@@ -320,7 +320,7 @@ public class Panel_Policy : Panel
         switch (t_operater)
         {
             case Operater.Proceeding:
-                GameEvent t_gameEvent = player.gameEvents.Find(o => o.eventID == UserAttribute.TimeProceeding);
+                GameEvent t_gameEvent = player.gameEvents.Find(o => o.eventID == (int)UserAttribute.TimeProceeding);
                 if (t_gameEvent != null)
                 {
                     // Checked locally to show a message without a server round trip when no
@@ -332,7 +332,7 @@ public class Panel_Policy : Panel
                     else
                     {
                         Controller.Instance.sound.PlayUISound("Sound_DuanAn.mp3");
-                        UILogic.Instance.Request_ProceedingEnd(UserAttribute.TimeProceeding, ProceedingEnd);
+                        UILogic.Instance.Request_ProceedingEnd((int)UserAttribute.TimeProceeding, ProceedingEnd);
                     }
                 }
                 else

@@ -144,7 +144,7 @@ public class Panel_Start : Panel
             // items that are already done.
             for (int i = mTextureHasLoaded; i < textureList.Count; i++)
             {
-                Game.Resource.LoadSprite(SpriteType.Texture, textureList[i]);
+                Game.Resource.LoadSprite(SpriteType.Texture, textureList[i], null);
                 // Progress is computed before the counter is incremented, so it lags one item
                 // behind within each stage.
                 Progress = (float)mTextureHasLoaded / totalCount;
