@@ -38,7 +38,7 @@ public class Main : MonoBehaviour
     public Client client;
     public string deviceID;
     public string SceneName;
-    public LanguageType language;
+    public LanguageType language = LanguageType.SimplifiedChinese;
     public int GameSpeed;
     public Manager_SDK SDK;
 

@@ -1256,3 +1256,1111 @@ public class FateConfig{
 		
 	}
 }
+
+/// <summary>
+/// Holds the config tables (CSV files under Resources/Data/ConfigData, one loader each) and the
+/// local game setting. Cells that hold several values use ';' between items and ':' inside an
+/// item, e.g. a prop dictionary "1:100;2:50", a PropData "2501:10" and a TaskAim "type:M:N".
+/// </summary>
+public class Manager_Data
+{
+	//计量单位: index = unit, "" for none
+	public static List<string> UNITOFMEASUREMENT;
+	//计量单位, the longest first so that "aa" is split before "a"
+	public static string[] UNITOFMEASUREMENTARRAY;
+	public static string[] NUMBERARRAY = new string[] { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9" };
+
+	static Manager_Data()
+	{
+		UNITOFMEASUREMENT = new List<string> ();
+		UNITOFMEASUREMENT.Add ("");
+		System.Array values = System.Enum.GetValues (typeof(UOfM));
+		System.Array.Sort (values);
+		foreach (UOfM unit in values) {
+			UNITOFMEASUREMENT.Add (unit.ToString ());
+		}
+		List<string> units = UNITOFMEASUREMENT.GetRange (1, UNITOFMEASUREMENT.Count - 1);
+		units.Sort ((a, b) => b.Length.CompareTo (a.Length));
+		UNITOFMEASUREMENTARRAY = units.ToArray ();
+	}
+
+	const string gameSettingFile = "GameSetting.xml";
+
+	public bool ConfigLoaded { get; set; }
+	public ExtraSettingConfig ExtraSet;
+	//AssetBundleType名 -> 包文件名(不含.rp)
+	public Dictionary<string, string> AssetBundleConfig;
+
+	Dictionary<int, PropConfig> mPropConfig;
+	Dictionary<int, EventConfig> mEventConfig;
+	Dictionary<int, EventTimeConfig> mEventTimeConfig;
+	Dictionary<int, EventCountConfig> mEventCountConfig;
+	Dictionary<int, ActivitySettingConfig> mActivitySettingConfig;
+	List<ActivityRewardConfigOfSignIn> mActivityRewardSignIn;
+	List<ActivityRewardConfigOfList> mActivityRewardList;
+	List<ActivityRewardConfigOfBuy> mActivityRewardBuy;
+	Dictionary<int, TaskConfig> mTaskConfig;
+	Dictionary<int, HeroConfig> mHeroConfig;
+	Dictionary<int, MonsterConfig> mMonsterConfig;
+	Dictionary<int, UnlockCostConfig> mUnlockCostConfig;
+	Dictionary<int, ExchangeConfig> mExchangeConfig;
+	List<ArtifactUpgradeConfig> mArtifactUpgradeConfig;
+	List<WZXCAttributeConfig> mWZXCAttributeConfig;
+	List<MaskWorkConfig> mMaskWorkConfig;
+	List<PlayerNameConfig> mPlayerNameConfig;
+	List<SignRewardConfig> mSignRewardConfig;
+	List<RankRewardConfig> mRankRewardConfig;
+	Dictionary<int, MailConfig> mMailConfig;
+	List<ChargeConfig> mChargeConfig;
+	Dictionary<int, BuffConfig> mBuffConfig;
+	Dictionary<int, RandomEventConfig> mRandomEventConfig;
+	List<EquipSuitConfig> mEquipSuitConfig;
+	List<BattleFieldConfig> mBattleFieldConfig;
+	List<GuideStep> mGuideConfig;
+	Dictionary<int, FightOrderConfig> mFightOrderConfig;
+
+	public void Init()
+	{
+		ConfigLoaded = false;
+		ExtraSet = new ExtraSettingConfig ();
+		AssetBundleConfig = new Dictionary<string, string> ();
+		foreach (string name in System.Enum.GetNames(typeof(AssetBundleType))) {
+			AssetBundleConfig.Add (name, name);
+		}
+
+		mPropConfig = new Dictionary<int, PropConfig> ();
+		mEventConfig = new Dictionary<int, EventConfig> ();
+		mEventTimeConfig = new Dictionary<int, EventTimeConfig> ();
+		mEventCountConfig = new Dictionary<int, EventCountConfig> ();
+		mActivitySettingConfig = new Dictionary<int, ActivitySettingConfig> ();
+		mActivityRewardSignIn = new List<ActivityRewardConfigOfSignIn> ();
+		mActivityRewardList = new List<ActivityRewardConfigOfList> ();
+		mActivityRewardBuy = new List<ActivityRewardConfigOfBuy> ();
+		mTaskConfig = new Dictionary<int, TaskConfig> ();
+		mHeroConfig = new Dictionary<int, HeroConfig> ();
+		mMonsterConfig = new Dictionary<int, MonsterConfig> ();
+		mUnlockCostConfig = new Dictionary<int, UnlockCostConfig> ();
+		mExchangeConfig = new Dictionary<int, ExchangeConfig> ();
+		mArtifactUpgradeConfig = new List<ArtifactUpgradeConfig> ();
+		mWZXCAttributeConfig = new List<WZXCAttributeConfig> ();
+		mMaskWorkConfig = new List<MaskWorkConfig> ();
+		mPlayerNameConfig = new List<PlayerNameConfig> ();
+		mSignRewardConfig = new List<SignRewardConfig> ();
+		mRankRewardConfig = new List<RankRewardConfig> ();
+		mMailConfig = new Dictionary<int, MailConfig> ();
+		mChargeConfig = new List<ChargeConfig> ();
+		mBuffConfig = new Dictionary<int, BuffConfig> ();
+		mRandomEventConfig = new Dictionary<int, RandomEventConfig> ();
+		mEquipSuitConfig = new List<EquipSuitConfig> ();
+		mBattleFieldConfig = new List<BattleFieldConfig> ();
+		mGuideConfig = new List<GuideStep> ();
+		mFightOrderConfig = new Dictionary<int, FightOrderConfig> ();
+	}
+
+	#region GameSetting
+	public void LoadGameSetting()
+	{
+		string data;
+		if (Game.Resource.LoadLocalData (gameSettingFile, out data) && !string.IsNullOrEmpty (data)) {
+			try {
+				XmlSerializer serializer = new XmlSerializer (typeof(GameSetting));
+				using (System.IO.StringReader reader = new System.IO.StringReader (data)) {
+					Game.Setting = (GameSetting)serializer.Deserialize (reader);
+				}
+			} catch (System.Exception e) {
+				Debug.LogError ("GameSetting: " + e.Message);
+			}
+		}
+	}
+
+	public void SaveGameSetting()
+	{
+		XmlSerializer serializer = new XmlSerializer (typeof(GameSetting));
+		using (System.IO.StringWriter writer = new System.IO.StringWriter ()) {
+			serializer.Serialize (writer, Game.Setting);
+			Game.Resource.SaveLocalData (gameSettingFile, writer.ToString ());
+		}
+	}
+	#endregion
+
+	#region 读表
+	/// <summary>
+	/// One loader per table, in the order Panel_Start runs them.
+	/// </summary>
+	public List<Callback> LoadConfigAsync()
+	{
+		return new List<Callback> {
+			LoadPropConfig,
+			LoadEventConfig,
+			LoadEventTimeConfig,
+			LoadEventCountConfig,
+			LoadActivitySettingConfig,
+			LoadActivityRewardConfigOfSignIn,
+			LoadActivityRewardConfigOfList,
+			LoadActivityRewardConfigOfBuy,
+			LoadTaskConfig,
+			LoadHeroConfig,
+			LoadMonsterConfig,
+			LoadUnlockCostConfig,
+			LoadExchangeConfig,
+			LoadArtifactUpgradeConfig,
+			LoadWZXCAttributeConfig,
+			LoadMaskWorkConfig,
+			LoadPlayerNameConfig,
+			LoadSignRewardConfig,
+			LoadRankRewardConfig,
+			LoadMailConfig,
+			LoadChargeConfig,
+			LoadBuffConfig,
+			LoadRandomEventConfig,
+			LoadEquipSuitConfig,
+			LoadBattleFieldConfig,
+			LoadGuideConfig,
+			LoadFightOrderConfig,
+		};
+	}
+
+	List<Dictionary<string, object>> ReadTable(string tableName)
+	{
+		return CSVReader.Read (Game.Resource.LoadText (ResourceType.Config, "ConfigData/", tableName));
+	}
+
+	static string Cell(Dictionary<string, object> row, string key)
+	{
+		if (!row.ContainsKey (key)) {
+			return "";
+		}
+		return System.Convert.ToString (row [key], System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	public int ConvertToInt(string field, string text)
+	{
+		if (string.IsNullOrEmpty (text)) {
+			return 0;
+		}
+		int value;
+		if (!int.TryParse (text, out value)) {
+			Debug.LogError (field + " 不是整数: " + text);
+		}
+		return value;
+	}
+
+	int Int(Dictionary<string, object> row, string key)
+	{
+		return ConvertToInt (key, Cell (row, key));
+	}
+
+	List<int> IntList(string text)
+	{
+		List<int> list = new List<int> ();
+		foreach (string s in text.Split(new char[]{';'}, System.StringSplitOptions.RemoveEmptyEntries)) {
+			list.Add (ConvertToInt ("list", s));
+		}
+		return list;
+	}
+
+	List<float> FloatList(string text)
+	{
+		List<float> list = new List<float> ();
+		foreach (string s in text.Split(new char[]{';'}, System.StringSplitOptions.RemoveEmptyEntries)) {
+			list.Add (float.Parse (s, System.Globalization.CultureInfo.InvariantCulture));
+		}
+		return list;
+	}
+
+	Dictionary<int, int> IntDict(string text)
+	{
+		Dictionary<int, int> dict = new Dictionary<int, int> ();
+		foreach (string s in text.Split(new char[]{';'}, System.StringSplitOptions.RemoveEmptyEntries)) {
+			string[] pair = s.Split (':');
+			dict.Add (ConvertToInt ("key", pair [0]), ConvertToInt ("value", pair [1]));
+		}
+		return dict;
+	}
+
+	//"propID:amount", null when empty
+	PropData Prop(string text)
+	{
+		if (string.IsNullOrEmpty (text)) {
+			return null;
+		}
+		string[] pair = text.Split (':');
+		PropData prop = new PropData ();
+		prop.propID = ConvertToInt ("propID", pair [0]);
+		prop.propAmount = ConvertToInt ("propAmount", pair [1]);
+		return prop;
+	}
+
+	//"type:M:N", null when empty
+	TaskAim Aim(string text)
+	{
+		if (string.IsNullOrEmpty (text)) {
+			return null;
+		}
+		string[] parts = text.Split (':');
+		TaskAim aim = new TaskAim ();
+		aim.type = ConvertToInt ("type", parts [0]);
+		aim.M = ConvertToInt ("M", parts [1]);
+		aim.N = ConvertToInt ("N", parts [2]);
+		return aim;
+	}
+
+	void LoadPropConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("PropConfig")) {
+			PropConfig config = new PropConfig ();
+			config.ID = Int (row, "ID");
+			config.name = Cell (row, "name");
+			config.describe = Cell (row, "describe");
+			config.income = Cell (row, "income");
+			config.sprite = Cell (row, "sprite");
+			config.type = Int (row, "type");
+			config.quality = Int (row, "quality");
+			config.camp = Int (row, "camp");
+			config.position = Int (row, "position");
+			config.maxAmount = Int (row, "maxAmount");
+			config.buff = IntDict (Cell (row, "buff"));
+			config.skill = IntList (Cell (row, "skill"));
+			config.sellReward = IntDict (Cell (row, "sellReward"));
+			config.shortNotice = Cell (row, "shortNotice");
+			config.attribute = IntDict (Cell (row, "attribute"));
+			mPropConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadEventConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("EventConfig")) {
+			EventConfig config = new EventConfig ();
+			config.eventID = Int (row, "eventID");
+			config.type = Int (row, "type");
+			config.type2 = Int (row, "type2");
+			config.connectID = Int (row, "connectID");
+			config.timeConfigID = Int (row, "timeConfigID");
+			config.countConfigID = Int (row, "countConfigID");
+			config.propCost = IntDict (Cell (row, "propCost"));
+			config.propReward = IntDict (Cell (row, "propReward"));
+			config.positionID = Int (row, "positionID");
+			config.name = Cell (row, "name");
+			config.describe = Cell (row, "describe");
+			mEventConfig.Add (config.eventID, config);
+		}
+	}
+
+	void LoadEventTimeConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("EventTimeConfig")) {
+			EventTimeConfig config = new EventTimeConfig ();
+			config.timeID = Int (row, "timeID");
+			config.describe = Cell (row, "describe");
+			config.type = Int (row, "type");
+			config.parameter1 = Int (row, "parameter1");
+			config.intList = IntList (Cell (row, "intList"));
+			config.parameter2 = Int (row, "parameter2");
+			config.totalTime = Int (row, "totalTime");
+			config.eventID = Int (row, "eventID");
+			mEventTimeConfig.Add (config.timeID, config);
+		}
+	}
+
+	void LoadEventCountConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("EventCountConfig")) {
+			EventCountConfig config = new EventCountConfig ();
+			config.countID = Int (row, "countID");
+			config.describe = Cell (row, "describe");
+			config.limitAmount = Int (row, "limitAmount");
+			config.freeAmount = Int (row, "freeAmount");
+			config.buyLimit = Int (row, "buyLimit");
+			config.timeConfigID = Int (row, "timeConfigID");
+			config.shopID = Int (row, "shopID");
+			mEventCountConfig.Add (config.countID, config);
+		}
+	}
+
+	void LoadActivitySettingConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("ActivitySettingConfig")) {
+			ActivitySettingConfig config = new ActivitySettingConfig ();
+			config.ID = Int (row, "ID");
+			config.activityType = (ActivityType)Int (row, "activityType");
+			config.rewardType = (ActivityRewardType)Int (row, "rewardType");
+			config.textureLabel1 = Cell (row, "textureLabel1");
+			config.textureLabel2 = Cell (row, "textureLabel2");
+			foreach (string aim in Cell(row, "taskAims").Split(new char[]{';'}, System.StringSplitOptions.RemoveEmptyEntries)) {
+				config.taskAims.Add (Aim (aim));
+			}
+			config.unlockCondition = IntDict (Cell (row, "unlockCondition"));
+			config.startTime = Int (row, "startTime");
+			config.endTime = Int (row, "endTime");
+			mActivitySettingConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadActivityRewardConfigOfSignIn()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("ActivityRewardConfigOfSignIn")) {
+			ActivityRewardConfigOfSignIn config = new ActivityRewardConfigOfSignIn ();
+			config.ID = Int (row, "ID");
+			config.configID = Int (row, "configID");
+			config.index = Int (row, "index");
+			config.taskAim = Aim (Cell (row, "taskAim"));
+			config.get = Int (row, "get") != 0;
+			config.rewardProps = IntDict (Cell (row, "rewardProps"));
+			mActivityRewardSignIn.Add (config);
+		}
+	}
+
+	void LoadActivityRewardConfigOfList()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("ActivityRewardConfigOfList")) {
+			ActivityRewardConfigOfList config = new ActivityRewardConfigOfList ();
+			config.ID = Int (row, "ID");
+			config.configID = Int (row, "configID");
+			config.index = Int (row, "index");
+			config.taskAim = Aim (Cell (row, "taskAim"));
+			config.rewardProps = IntDict (Cell (row, "rewardProps"));
+			mActivityRewardList.Add (config);
+		}
+	}
+
+	void LoadActivityRewardConfigOfBuy()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("ActivityRewardConfigOfBuy")) {
+			ActivityRewardConfigOfBuy config = new ActivityRewardConfigOfBuy ();
+			config.ID = Int (row, "ID");
+			config.configID = Int (row, "configID");
+			config.index = Int (row, "index");
+			config.discount = Int (row, "discount");
+			config.price = Prop (Cell (row, "price"));
+			config.rewardProps = IntDict (Cell (row, "rewardProps"));
+			mActivityRewardBuy.Add (config);
+		}
+	}
+
+	void LoadTaskConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("TaskConfig")) {
+			TaskConfig config = new TaskConfig ();
+			config.ID = Int (row, "ID");
+			config.type = Int (row, "type");
+			config.groupID = Int (row, "groupID");
+			config.minLevel = Int (row, "minLevel");
+			config.maxLevel = Int (row, "maxLevel");
+			config.percentage = Int (row, "percentage");
+			config.preTaskID = Int (row, "preTaskID");
+			config.sprite = Cell (row, "sprite");
+			config.describe = Cell (row, "describe");
+			config.describeType = Int (row, "describeType");
+			config.taskAim = Aim (Cell (row, "taskAim"));
+			config.gold = Int (row, "gold");
+			config.diamond = Int (row, "diamond");
+			config.drops = IntList (Cell (row, "drops"));
+			mTaskConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadHeroConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("HeroConfig")) {
+			HeroConfig config = new HeroConfig ();
+			config.ID = Int (row, "ID");
+			config.describe = Cell (row, "describe");
+			config.sprite = Cell (row, "sprite");
+			config.resourceID = Cell (row, "resourceID");
+			config.rare = Int (row, "rare");
+			config.camp = Int (row, "camp");
+			config.unlockCost = Prop (Cell (row, "unlockCost"));
+			config.attribute = IntDict (Cell (row, "attribute"));
+			config.skills = IntList (Cell (row, "skills"));
+			config.Init ();
+			mHeroConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadMonsterConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("MonsterConfig")) {
+			MonsterConfig config = new MonsterConfig ();
+			config.ID = Int (row, "ID");
+			config.name = Cell (row, "name");
+			config.type = Int (row, "type");
+			config.HPParameters = FloatList (Cell (row, "HPParameters"));
+			config.RecoverParameters = FloatList (Cell (row, "RecoverParameters"));
+			config.ATKParameters = FloatList (Cell (row, "ATKParameters"));
+			config.DPParameters = FloatList (Cell (row, "DPParameters"));
+			config.recoverInterval = Int (row, "recoverInterval");
+			config.coolDown = FloatList (Cell (row, "coolDown")) [0];
+			config.resourceID = Cell (row, "resourceID");
+			mMonsterConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadUnlockCostConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("UnlockCostConfig")) {
+			UnlockCostConfig config = new UnlockCostConfig ();
+			config.ID = Int (row, "ID");
+			config.fromID = Int (row, "fromID");
+			config.propAmount = Int (row, "propAmount");
+			mUnlockCostConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadExchangeConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("ExchangeConfig")) {
+			ExchangeConfig config = new ExchangeConfig ();
+			config.ID = Int (row, "ID");
+			config.form = Prop (Cell (row, "form"));
+			config.to = Prop (Cell (row, "to"));
+			config.prePropID = Int (row, "prePropID");
+			config.keepFrom = Int (row, "keepFrom");
+			mExchangeConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadArtifactUpgradeConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("ArtifactUpgradeConfig")) {
+			ArtifactUpgradeConfig config = new ArtifactUpgradeConfig ();
+			config.propID = Int (row, "propID");
+			config.level = Int (row, "level");
+			config.upgradeCost = IntDict (Cell (row, "upgradeCost"));
+			config.resetReward = IntDict (Cell (row, "resetReward"));
+			config.attribute = IntDict (Cell (row, "attribute"));
+			mArtifactUpgradeConfig.Add (config);
+		}
+	}
+
+	void LoadWZXCAttributeConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("WZXCAttributeConfig")) {
+			WZXCAttributeConfig config = new WZXCAttributeConfig ();
+			config.ID = Int (row, "ID");
+			config.level = Int (row, "level");
+			config.value = Int (row, "value");
+			config.exp = Int (row, "exp");
+			mWZXCAttributeConfig.Add (config);
+		}
+	}
+
+	void LoadMaskWorkConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("MaskWorkConfig")) {
+			MaskWorkConfig config = new MaskWorkConfig ();
+			config.words = Cell (row, "words");
+			if (config.words.Length == 0) {
+				continue;
+			}
+			config.firstChar = config.words [0];
+			mMaskWorkConfig.Add (config);
+		}
+	}
+
+	void LoadPlayerNameConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("PlayerNameConfig")) {
+			PlayerNameConfig config = new PlayerNameConfig ();
+			config.ID = Int (row, "ID");
+			config.type = Int (row, "type");
+			config.content = Cell (row, "content");
+			config.gender = Int (row, "gender");
+			mPlayerNameConfig.Add (config);
+		}
+	}
+
+	void LoadSignRewardConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("SignRewardConfig")) {
+			SignRewardConfig config = new SignRewardConfig ();
+			config.ID = Int (row, "ID");
+			config.days = Int (row, "days");
+			PropData prop = Prop (Cell (row, "reward"));
+			config.reward = new PropInfo ();
+			config.reward.ID = prop.propID;
+			config.reward.amount = prop.propAmount;
+			config.reward.config = GetPropConfig (prop.propID);
+			config.reward.propType = config.reward.config == null ? 0 : config.reward.config.type;
+			config.mouth = IntList (Cell (row, "mouth"));
+			config.extraReward = IntDict (Cell (row, "extraReward"));
+			mSignRewardConfig.Add (config);
+		}
+		mSignRewardConfig.Sort ((a, b) => a.days.CompareTo (b.days));
+	}
+
+	void LoadRankRewardConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("RankRewardConfig")) {
+			RankRewardConfig config = new RankRewardConfig ();
+			config.ID = Int (row, "ID");
+			config.type = Int (row, "type");
+			config.from = Int (row, "from");
+			config.to = Int (row, "to");
+			config.reward = IntDict (Cell (row, "reward"));
+			mRankRewardConfig.Add (config);
+		}
+	}
+
+	void LoadMailConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("MailConfig")) {
+			MailConfig config = new MailConfig ();
+			config.ID = Int (row, "ID");
+			config.title = Cell (row, "title");
+			config.content = Cell (row, "content");
+			mMailConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadChargeConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("ChargeConfig")) {
+			ChargeConfig config = new ChargeConfig ();
+			config.ID = Int (row, "ID");
+			config.eventID = Int (row, "eventID");
+			config.describe = Cell (row, "describe");
+			config.price = Int (row, "price");
+			config.rewardAmount = Int (row, "rewardAmount");
+			mChargeConfig.Add (config);
+		}
+	}
+
+	void LoadBuffConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("BuffConfig")) {
+			BuffConfig config = new BuffConfig ();
+			config.ID = Int (row, "ID");
+			config.type = Int (row, "type");
+			config.addKey = Int (row, "addKey");
+			mBuffConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadRandomEventConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("RandomEventConfig")) {
+			RandomEventConfig config = new RandomEventConfig ();
+			config.ID = Int (row, "ID");
+			config.eventName = Cell (row, "eventName");
+			config.eventDescribe = Cell (row, "eventDescribe");
+			mRandomEventConfig.Add (config.ID, config);
+		}
+	}
+
+	void LoadEquipSuitConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("EquipSuitConfig")) {
+			EquipSuitConfig config = new EquipSuitConfig ();
+			config.ID = Int (row, "ID");
+			config.suitID = Int (row, "suitID");
+			config.equipNumber = Int (row, "equipNumber");
+			config.attribute = IntDict (Cell (row, "attribute"));
+			config.describe = Cell (row, "describe");
+			mEquipSuitConfig.Add (config);
+		}
+	}
+
+	void LoadBattleFieldConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("BattleFieldConfig")) {
+			BattleFieldConfig config = new BattleFieldConfig ();
+			config.ID = Int (row, "ID");
+			config.campIn = IntList (Cell (row, "campIn"));
+			config.name = Cell (row, "name");
+			config.sprite = Cell (row, "sprite");
+			mBattleFieldConfig.Add (config);
+		}
+	}
+
+	void LoadGuideConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("GuideConfig")) {
+			GuideStep step = new GuideStep ();
+			step.guideID = Int (row, "guideID");
+			step.stepID = Int (row, "stepID");
+			step.targtePath = Cell (row, "targtePath");
+			List<float> position = FloatList (Cell (row, "iconPosition"));
+			step.iconPosition = new Vector2 (position [0], position [1]);
+			step.arrowDirection = Int (row, "arrowDirection");
+			step.message = Cell (row, "message");
+			step.eventID = Int (row, "eventID");
+			step.responseID = Int (row, "responseID");
+			mGuideConfig.Add (step);
+		}
+	}
+
+	void LoadFightOrderConfig()
+	{
+		foreach (Dictionary<string, object> row in ReadTable("FightOrderConfig")) {
+			FightOrderConfig config = new FightOrderConfig ();
+			config.position = Int (row, "position");
+			config.round1 = Int (row, "round1");
+			config.round2 = Int (row, "round2");
+			config.round3 = Int (row, "round3");
+			config.round4 = Int (row, "round4");
+			config.round5 = Int (row, "round5");
+			config.round = new Dictionary<int, int> {
+				{ 1, config.round1 },
+				{ 2, config.round2 },
+				{ 3, config.round3 },
+				{ 4, config.round4 },
+				{ 5, config.round5 },
+			};
+			mFightOrderConfig.Add (config.position, config);
+		}
+	}
+	#endregion
+
+	#region 道具
+	public PropConfig GetPropConfig(int propID)
+	{
+		PropConfig config;
+		mPropConfig.TryGetValue (propID, out config);
+		return config;
+	}
+
+	public List<PropConfig> GetPropConfigs(int propType)
+	{
+		List<PropConfig> list = new List<PropConfig> ();
+		foreach (PropConfig config in mPropConfig.Values) {
+			if (config.type == propType) {
+				list.Add (config);
+			}
+		}
+		list.Sort ((a, b) => a.ID.CompareTo (b.ID));
+		return list;
+	}
+
+	/// <summary>
+	/// The pieces that unlock the prop, as a new PropData; null when it has no unlock cost.
+	/// </summary>
+	public PropData GetUnlockCost(int propID)
+	{
+		UnlockCostConfig config;
+		if (!mUnlockCostConfig.TryGetValue (propID, out config)) {
+			return null;
+		}
+		PropData prop = new PropData ();
+		prop.propID = config.fromID;
+		prop.propAmount = config.propAmount;
+		return prop;
+	}
+
+	public UnlockCostConfig GetUnlockCostByFromID(int fromID)
+	{
+		foreach (UnlockCostConfig config in mUnlockCostConfig.Values) {
+			if (config.fromID == fromID) {
+				return config;
+			}
+		}
+		return null;
+	}
+
+	public ExchangeConfig GetExchangeConfig(int propID)
+	{
+		ExchangeConfig config;
+		mExchangeConfig.TryGetValue (propID, out config);
+		return config;
+	}
+
+	//null past the max level
+	public ArtifactUpgradeConfig GetArtifactUpgradeConfig(int propID, int level)
+	{
+		return mArtifactUpgradeConfig.Find (o => o.propID == propID && o.level == level);
+	}
+
+	public Dictionary<int, int> GetArtifactAttribute(int propID, int level)
+	{
+		Dictionary<int, int> attribute = new Dictionary<int, int> ();
+		ArtifactUpgradeConfig config = GetArtifactUpgradeConfig (propID, level);
+		if (config != null) {
+			foreach (int key in config.attribute.Keys) {
+				attribute.Add (key, config.attribute [key]);
+			}
+		}
+		return attribute;
+	}
+
+	public WZXCAttributeConfig GetWZXCAttributeConfig(int ID, int level)
+	{
+		return mWZXCAttributeConfig.Find (o => o.ID == ID && o.level == level);
+	}
+
+	public int GetWZXCAttributeConfigAddValue(int ID, int level)
+	{
+		WZXCAttributeConfig config = GetWZXCAttributeConfig (ID, level);
+		return config == null ? 0 : config.value;
+	}
+
+	/// <summary>
+	/// The rank prop of the type for the points: ranks go by ID, a rank holds the points below its
+	/// maxAmount, and the last rank holds the rest. 0 points give the lowest rank.
+	/// </summary>
+	int GetRank(int propType, int points)
+	{
+		List<PropConfig> ranks = GetPropConfigs (propType);
+		if (ranks.Count == 0) {
+			return 0;
+		}
+		for (int i = 0; i < ranks.Count; i++) {
+			if (points < ranks [i].maxAmount) {
+				return ranks [i].ID;
+			}
+		}
+		return ranks [ranks.Count - 1].ID;
+	}
+
+	//官职(俸禄)
+	public int GetOfficePosition(int points)
+	{
+		return GetRank ((int)PropType.FengLu, points);
+	}
+
+	//爵位
+	public int GetPersonTitle(int points)
+	{
+		return GetRank ((int)PropType.JueWei, points);
+	}
+	#endregion
+
+	#region 事件
+	public EventConfig GetEventConfig(int eventID)
+	{
+		EventConfig config;
+		mEventConfig.TryGetValue (eventID, out config);
+		return config;
+	}
+
+	/// <summary>
+	/// The events that sit in the slot eventID (their positionID), e.g. the goods of slot 93.
+	/// </summary>
+	public List<EventConfig> GetEventConfigs(int eventID)
+	{
+		List<EventConfig> list = new List<EventConfig> ();
+		foreach (EventConfig config in mEventConfig.Values) {
+			if (config.positionID == eventID) {
+				list.Add (config);
+			}
+		}
+		list.Sort ((a, b) => a.eventID.CompareTo (b.eventID));
+		return list;
+	}
+
+	public EventTimeConfig GetEventTimeConfig(int timeID)
+	{
+		EventTimeConfig config;
+		mEventTimeConfig.TryGetValue (timeID, out config);
+		return config;
+	}
+
+	public EventCountConfig GetEventCountConfig(int countID)
+	{
+		EventCountConfig config;
+		mEventCountConfig.TryGetValue (countID, out config);
+		return config;
+	}
+
+	/// <summary>
+	/// 加速花费: speedUpCostAmount diamonds for each started speedUpCostPerInterval seconds left.
+	/// </summary>
+	public PropData SpeedUpCost(int seconds)
+	{
+		PropData prop = new PropData ();
+		prop.propID = (int)PropType.Diamond;
+		int intervals = seconds <= 0 ? 0 : (seconds + ExtraSet.speedUpCostPerInterval - 1) / ExtraSet.speedUpCostPerInterval;
+		prop.propAmount = intervals * ExtraSet.speedUpCostAmount;
+		return prop;
+	}
+	#endregion
+
+	#region 活动
+	public ActivitySettingConfig GetActivitySettingConfig(int activityID)
+	{
+		ActivitySettingConfig config;
+		mActivitySettingConfig.TryGetValue (activityID, out config);
+		return config;
+	}
+
+	public List<int> AllActivityIDs()
+	{
+		return new List<int> (mActivitySettingConfig.Keys);
+	}
+
+	/// <summary>
+	/// The reward IDs of the activity, by index, from the table its rewardType names.
+	/// </summary>
+	public List<int> GetActivityRewardConfigIDList(int activityID)
+	{
+		List<int> list = new List<int> ();
+		ActivitySettingConfig config = GetActivitySettingConfig (activityID);
+		if (config == null) {
+			return list;
+		}
+		switch (config.rewardType) {
+		case ActivityRewardType.RewardOfSignIn:
+			List<ActivityRewardConfigOfSignIn> signIns = mActivityRewardSignIn.FindAll (o => o.configID == activityID);
+			signIns.Sort ((a, b) => a.index.CompareTo (b.index));
+			signIns.ForEach (o => list.Add (o.ID));
+			break;
+		case ActivityRewardType.ReawardOfList:
+			List<ActivityRewardConfigOfList> lists = mActivityRewardList.FindAll (o => o.configID == activityID);
+			lists.Sort ((a, b) => a.index.CompareTo (b.index));
+			lists.ForEach (o => list.Add (o.ID));
+			break;
+		case ActivityRewardType.RewardOfBuy:
+			List<ActivityRewardConfigOfBuy> buys = mActivityRewardBuy.FindAll (o => o.configID == activityID);
+			buys.Sort ((a, b) => a.index.CompareTo (b.index));
+			buys.ForEach (o => list.Add (o.ID));
+			break;
+		}
+		return list;
+	}
+
+	public Dictionary<int, int> GetActivityRewardConfigReward(int activityID, int rewardID)
+	{
+		ActivityRewardConfigOfSignIn signIn = mActivityRewardSignIn.Find (o => o.configID == activityID && o.ID == rewardID);
+		if (signIn != null) {
+			return signIn.rewardProps;
+		}
+		ActivityRewardConfigOfList list = mActivityRewardList.Find (o => o.configID == activityID && o.ID == rewardID);
+		if (list != null) {
+			return list.rewardProps;
+		}
+		ActivityRewardConfigOfBuy buy = mActivityRewardBuy.Find (o => o.configID == activityID && o.ID == rewardID);
+		if (buy != null) {
+			return buy.rewardProps;
+		}
+		return null;
+	}
+
+	//null when the reward has no price
+	public PropData GetActivityRewardConfigCost(int activityID, int rewardID)
+	{
+		ActivityRewardConfigOfBuy buy = mActivityRewardBuy.Find (o => o.configID == activityID && o.ID == rewardID);
+		if (buy == null || buy.price == null) {
+			return null;
+		}
+		PropData cost = new PropData ();
+		cost.propID = buy.price.propID;
+		cost.propAmount = buy.price.propAmount;
+		return cost;
+	}
+
+	public TaskAim GetActivityRewardConfigTaskAim(int activityID, int rewardID)
+	{
+		ActivityRewardConfigOfSignIn signIn = mActivityRewardSignIn.Find (o => o.configID == activityID && o.ID == rewardID);
+		if (signIn != null) {
+			return signIn.taskAim;
+		}
+		ActivityRewardConfigOfList list = mActivityRewardList.Find (o => o.configID == activityID && o.ID == rewardID);
+		if (list != null) {
+			return list.taskAim;
+		}
+		return null;
+	}
+
+	public TaskConfig GetTaskConfig(int taskID)
+	{
+		TaskConfig config;
+		mTaskConfig.TryGetValue (taskID, out config);
+		return config;
+	}
+
+	/// <summary>
+	/// The rows for the days of date's month, by day; mouth names the months whose full
+	/// attendance gives the row's extraReward.
+	/// </summary>
+	public List<SignRewardConfig> GetSignRewardConfigs(System.DateTime date)
+	{
+		int days = System.DateTime.DaysInMonth (date.Year, date.Month);
+		return mSignRewardConfig.FindAll (o => o.days <= days);
+	}
+
+	public List<RankRewardConfig> GetRankRewardConfigs(int type)
+	{
+		return mRankRewardConfig.FindAll (o => o.type == type);
+	}
+
+	public MailConfig GetMailConfig(int mailID)
+	{
+		MailConfig config;
+		mMailConfig.TryGetValue (mailID, out config);
+		return config;
+	}
+
+	public ChargeConfig GetChargeConfigByEventID(int eventID)
+	{
+		return mChargeConfig.Find (o => o.eventID == eventID);
+	}
+
+	public BuffConfig GetBuffConfig(int buffID)
+	{
+		BuffConfig config;
+		mBuffConfig.TryGetValue (buffID, out config);
+		return config;
+	}
+
+	public RandomEventConfig GetRandomEventConfig(int ID)
+	{
+		RandomEventConfig config;
+		mRandomEventConfig.TryGetValue (ID, out config);
+		return config;
+	}
+
+	//套装, by suitID (the equipment's prop type)
+	public EquipSuitConfig GetEquipSuitConfig(int type)
+	{
+		return mEquipSuitConfig.Find (o => o.suitID == type);
+	}
+
+	public List<BattleFieldConfig> GetBattleFieldConfigs(int camp)
+	{
+		return mBattleFieldConfig.FindAll (o => o.campIn.Contains (camp));
+	}
+
+	public List<GuideStep> GetGuideConfig(int guideID)
+	{
+		List<GuideStep> steps = mGuideConfig.FindAll (o => o.guideID == guideID);
+		steps.Sort ((a, b) => a.stepID.CompareTo (b.stepID));
+		return steps;
+	}
+	#endregion
+
+	#region 武将
+	public HeroConfig GetHeroConfig(int heroID)
+	{
+		HeroConfig config;
+		mHeroConfig.TryGetValue (heroID, out config);
+		return config;
+	}
+
+	//碎片对应的武将
+	public HeroConfig GetHeroConfigByPiece(int pieceID)
+	{
+		foreach (HeroConfig config in mHeroConfig.Values) {
+			if (config.unlockCost != null && config.unlockCost.propID == pieceID) {
+				return config;
+			}
+		}
+		return null;
+	}
+
+	public List<HeroConfig> GetCampHeroList(int camp)
+	{
+		List<HeroConfig> list = new List<HeroConfig> ();
+		foreach (HeroConfig config in mHeroConfig.Values) {
+			if (config.camp == camp) {
+				list.Add (config);
+			}
+		}
+		return list;
+	}
+
+	public List<int> AllHeroList()
+	{
+		return new List<int> (mHeroConfig.Keys);
+	}
+
+	//a new HeroInfo on each call
+	public HeroInfo GetHeroInfo(int heroID, int level)
+	{
+		HeroConfig config = GetHeroConfig (heroID);
+		return config == null ? null : config.ConfigToInfo (level);
+	}
+
+	public MonsterConfig GetMonsterConfig(int monsterID)
+	{
+		MonsterConfig config;
+		mMonsterConfig.TryGetValue (monsterID, out config);
+		return config;
+	}
+	#endregion
+
+	#region 名字
+	/// <summary>
+	/// Each blocked word found in the text is replaced by as many '*'.
+	/// </summary>
+	public string GetMaskString(string text)
+	{
+		for (int i = 0; i < mMaskWorkConfig.Count; i++) {
+			if (text.IndexOf (mMaskWorkConfig [i].firstChar) != -1 && text.Contains (mMaskWorkConfig [i].words)) {
+				text = text.Replace (mMaskWorkConfig [i].words, new string ('*', mMaskWorkConfig [i].words.Length));
+			}
+		}
+		return text;
+	}
+
+	/// <summary>
+	/// A random surname (type 1) followed by a random given name (type 2).
+	/// </summary>
+	public string GetRandomPlayerName()
+	{
+		List<PlayerNameConfig> first = mPlayerNameConfig.FindAll (o => o.type == 1);
+		List<PlayerNameConfig> second = mPlayerNameConfig.FindAll (o => o.type == 2);
+		string name = "";
+		if (first.Count > 0) {
+			name += first [Random.Range (0, first.Count)].content;
+		}
+		if (second.Count > 0) {
+			name += second [Random.Range (0, second.Count)].content;
+		}
+		return name;
+	}
+	#endregion
+
+	#region 战斗顺序
+	public int MarchInRound(int position, int round)
+	{
+		FightOrderConfig config;
+		if (mFightOrderConfig.TryGetValue (position, out config) && config.round.ContainsKey (round)) {
+			return config.round [round];
+		}
+		return 0;
+	}
+
+	//the positions whose march in the round is march
+	public List<int> PositionWithTargetRoundAndMarch(int round, int march)
+	{
+		List<int> positions = new List<int> ();
+		foreach (FightOrderConfig config in mFightOrderConfig.Values) {
+			if (config.round.ContainsKey (round) && config.round [round] == march) {
+				positions.Add (config.position);
+			}
+		}
+		positions.Sort ();
+		return positions;
+	}
+
+	public List<int> GetFightOrder(int round, int march)
+	{
+		return PositionWithTargetRoundAndMarch (round, march);
+	}
+
+	public List<int> GetMarchInRound(int round)
+	{
+		List<int> marches = new List<int> ();
+		foreach (FightOrderConfig config in mFightOrderConfig.Values) {
+			if (config.round.ContainsKey (round) && config.round [round] != 0 && !marches.Contains (config.round [round])) {
+				marches.Add (config.round [round]);
+			}
+		}
+		marches.Sort ();
+		return marches;
+	}
+
+	//the marches of round-1 that lead into march
+	public List<int> MarchBeforeTargetMarch(int round, int march)
+	{
+		List<int> marches = new List<int> ();
+		foreach (int position in PositionWithTargetRoundAndMarch(round, march)) {
+			int before = MarchInRound (position, round - 1);
+			if (!marches.Contains (before)) {
+				marches.Add (before);
+			}
+		}
+		marches.Sort ();
+		return marches;
+	}
+	#endregion
+}
