@@ -1,0 +1,7 @@
+/// <summary>
+/// Operation mode of a BillingDialog; NONE once the dialog is reset.
+/// </summary>
+public enum OperationMode
+{
+    NONE
+}
