@@ -24,6 +24,18 @@ public class CommandManager
     }
 
     /// <summary>
+    /// 移除命令对其监听消息的注册
+    /// </summary>
+    /// <param name="command">需要移除的命令</param>
+    public void RemoveCommand(CommandBase command)
+    {
+        if (messageCommandDict.ContainsKey(command.messageId) && messageCommandDict[command.messageId] == command)
+        {
+            messageCommandDict.Remove(command.messageId);
+        }
+    }
+
+    /// <summary>
     /// 在FrameWork的OnFixedUpdate中调用
     /// 一般管理需求
     /// </summary>

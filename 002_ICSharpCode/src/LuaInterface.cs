@@ -7,16 +7,16 @@ using LuaInterface;
 /// <summary>
 /// lua接口导出类。目前网络相关接口导出
 /// </summary>
-public class LuaInterface
+public class LuaInterfaceAgent
 {
 	//--!!特别注意：要确保C#调用的对象和lua层的对象是同一个，不然引用关系容易混乱
 	// --lua调用PBC实例
     private static LuaTable pb;
 
     // --singleton实例
-    private static LuaInterface instance;
+    private static LuaInterfaceAgent instance;
     
-    public static LuaInterface Instance()
+    public static LuaInterfaceAgent Instance()
     {
         if (instance == null)
         {
@@ -24,7 +24,7 @@ public class LuaInterface
 			{
 				// instance is assigned before Init because Init writes through the static instance
 				// field.
-				instance = new LuaInterface();
+				instance = new LuaInterfaceAgent();
 				instance.Init();
 			}
 			catch (Exception exception)

@@ -1,0 +1,6 @@
+/// <summary>
+/// UI事件类型
+/// </summary>
+public enum UIEventType
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// UI事件的鼠标状态
+/// </summary>
+public enum UIMouseState
+{
+}
