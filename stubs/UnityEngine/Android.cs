@@ -1,0 +1,37 @@
+// Part of the stand-in for the Unity engine (not rebuilt). AndroidJavaClass/AndroidJavaObject stand in for the Android
+// device: every call is written to the console and does nothing else; generic results are default(T), except that a
+// Java object asked for is another logging stand-in, so that calls on it are logged too.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        readonly string className;
+        public AndroidJavaObject(string className, params object[] args) { this.className = className; Log("new", args); }
+        AndroidJavaObject(string name, bool quiet) { className = name; }
+
+        void Log(string what, object[] args)
+        {
+            Debug.Log("[Android stand-in] " + className + "." + what + "(" + string.Join(", ", args ?? new object[0]) + ")");
+        }
+        static T Result<T>(string name)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name, true);
+            return default(T);
+        }
+
+        public void Call(string methodName, params object[] args) { Log(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return Result<T>(methodName); }
+        public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return Result<T>(methodName); }
+        public T Get<T>(string fieldName) { Log("get " + fieldName, null); return Result<T>(fieldName); }
+        public T GetStatic<T>(string fieldName) { Log("get " + fieldName, null); return Result<T>(fieldName); }
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}
