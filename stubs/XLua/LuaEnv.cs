@@ -1,9 +1,9 @@
 // Stand-in for XLua's LuaEnv (XLua is not served by any registry): a Lua state run by NLua.
-// require finds modules in the resources folder (Assets/Resources under the working directory),
-// as XLua's own loader finds them through Resources.Load: require 'Lua/Main' loads
-// Assets/Resources/Lua/Main.lua.
-using System.IO;
+// As XLua's own loader does, require finds a module through Resources.Load: require 'Lua/Main'
+// loads Lua/Main.lua from the resources folder (Assets/Resources under the working directory).
+using System;
 using LuaInterface;
+using UnityEngine;
 
 namespace XLua
 {
@@ -13,9 +13,17 @@ namespace XLua
 
         public LuaEnv()
         {
-            string resources = Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Resources");
-            NLua.LuaTable package = (NLua.LuaTable)lua["package"];
-            package["path"] = Path.Combine(resources, "?.lua") + ";" + package["path"];
+            Func<string, string> fromResources = name =>
+            {
+                TextAsset file = Resources.Load<TextAsset>(name.Replace('.', '/'));
+                return file == null ? null : file.text;
+            };
+            NLua.LuaFunction addLoader = (NLua.LuaFunction)lua.DoString(
+                "return function(find) table.insert(package.searchers, 2, function(name) " +
+                "local text = find(name) " +
+                "if text == nil then return '\\n\\tno resource \\'' .. name .. '\\'' end " +
+                "return load(text, '@' .. name) end) end")[0];
+            addLoader.Call(fromResources);
             Global = new LuaTable((NLua.LuaTable)lua.DoString("return _G")[0]);
         }
 
