@@ -159,7 +159,7 @@ namespace UnityEngine.UI
     {
         public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
         [Serializable] public class SliderEvent : UnityEvent<float> { }
-        [SerializeField] float m_MinValue;
+        [SerializeField] float m_MinValue = 0f;
         [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
         [SerializeField] Direction m_Direction;
