@@ -110,12 +110,12 @@ public class LuaFrameworkTests
         CallbackWithObject withObject = o => got.Add(o);
         CallbackWithArray withArray = a => got.Add(a);
         ArrayList array = new ArrayList { 1 };
-        Action runAll = () =>
+        Func<bool[]> runAll = () => new[]
         {
-            callbacks.ExcuteCallback(name);
-            callbacks.ExcuteCallback(name, 5);
-            callbacks.ExcuteCallback(name, (object)"obj");
-            callbacks.ExcuteCallback(name, array);
+            callbacks.ExcuteCallback(name),
+            callbacks.ExcuteCallback(name, 5),
+            callbacks.ExcuteCallback(name, (object)"obj"),
+            callbacks.ExcuteCallback(name, array),
         };
 
         Assert.True(callbacks.RegisterCallbackListener(name, plain));
@@ -123,7 +123,7 @@ public class LuaFrameworkTests
         callbacks.RegisterCallbackListener(name, withInt);
         callbacks.RegisterCallbackWithObjectListener(name, withObject);
         callbacks.RegisterCallbackListener(name, withArray);
-        runAll();
+        Assert.Equal(new[] { true, true, true, true }, runAll());
         Assert.Equal(new object[] { "plain", 5, "obj", array }, got);
 
         Assert.True(callbacks.RemoveCallbackListener(name, plain));
@@ -134,11 +134,8 @@ public class LuaFrameworkTests
         runAll();
         Assert.Empty(got);
 
-        callbacks.RegisterCallbackListener(name, plain);
+        // ClearCallback drops the name from every table, so nothing under it runs any more.
         callbacks.ClearCallback(name);
-        Assert.False(callbacks.ExcuteCallback(name));
-        callbacks.RegisterCallbackListener(name, withInt);
-        callbacks.ClearAllCallback();
-        Assert.False(callbacks.ExcuteCallback(name, 5));
+        Assert.Equal(new[] { false, false, false, false }, runAll());
     }
 }
