@@ -56,7 +56,7 @@ public partial class ServerLogic : MonoBehaviour
                 }
             case UISubID.LeftAmount:
                 {
-
+                    resData = PackageBuilder.Encode(new Response_LeftAmount());
                     break;
                 }
             case UISubID.DayChange:
@@ -77,7 +77,7 @@ public partial class ServerLogic : MonoBehaviour
                 }
             case UISubID.AuspiciousEvent:
                 {
-
+                    resData = PackageBuilder.Encode(new Response_CommandEnd());
                     break;
                 }
             case UISubID.TaskData:
@@ -135,7 +135,7 @@ public partial class ServerLogic : MonoBehaviour
                 }
             case UISubID.ShopData:
                 {
-                    
+                    resData = PackageBuilder.Encode(new Response_TaskData());
                     break;
                 }
             case UISubID.ShopBuy:

@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Starts the game as the host does, in a fresh working folder that holds a copy of the resources, and
+/// drives it as the screens do: the config loaders as Panel_Start runs them, a request as a button
+/// sends it, then frames until the reply arrives.
+/// </summary>
+public static class GameRun
+{
+    public const string Password = "secret";
+
+    public static string Folder { get; private set; }
+
+    public static Main Start(string folder = null)
+    {
+        if (folder == null)
+        {
+            folder = Path.Combine(Path.GetTempPath(), "game_" + Guid.NewGuid().ToString("N"));
+            Copy(Path.Combine(AppContext.BaseDirectory, "Assets"), Path.Combine(folder, "Assets"));
+        }
+        Folder = folder;
+        Directory.SetCurrentDirectory(folder);
+        Main main = GameHost.Start();
+        LoadConfigs();
+        return main;
+    }
+
+    static void Copy(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string dir in Directory.GetDirectories(from, "*", SearchOption.AllDirectories))
+        {
+            Directory.CreateDirectory(dir.Replace(from, to));
+        }
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            File.Copy(file, file.Replace(from, to), true);
+        }
+    }
+
+    public static void LoadConfigs()
+    {
+        List<Callback> loaders = Game.Data.LoadConfigAsync();
+        for (int i = 0; i < loaders.Count; i++)
+        {
+            loaders[i]();
+        }
+        Game.Data.ConfigLoaded = true;
+    }
+
+    /// <summary>Sends a request and runs frames until its callback has run; gives the callback's values.</summary>
+    public static ArrayList Call(Action<CallbackWithArray> request)
+    {
+        ArrayList result = null;
+        request(values => result = new ArrayList(values));
+        if (!PlayerLoop.StepUntil(() => result != null, 300))
+        {
+            throw new TimeoutException("no reply");
+        }
+        return result;
+    }
+
+    public static string UserFile(string account)
+    {
+        return Path.Combine(Folder, "Assets/Resources/Data/ServersData", Main.Instance.ServersName, account + ".txt");
+    }
+
+    /// <summary>Register, login, role check and role creation, as the login and create screens run them, up to the Game scene.</summary>
+    public static PlayerData NewPlayer(string account = "tester")
+    {
+        Start();
+        Call(cb => UILogic.Instance.Request_Register(account, Password, cb));
+        ArrayList login = Call(cb => UILogic.Instance.Request_Login(account, Password, cb));
+        ArrayList role = Call(cb => UILogic.Instance.Request_ServerRole((string)login[2], 1, cb));
+        Call(cb => UILogic.Instance.Request_CreateRole((string)role[1], "Hero" + account, 1, new List<int> { 0, 2, 4 }, cb));
+        PlayerLoop.StepUntil(() => UILogic.Instance.player != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Game", 300);
+        return UILogic.Instance.player;
+    }
+}
