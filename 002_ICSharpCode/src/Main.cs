@@ -140,6 +140,7 @@ public class Android : Platform
         AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         mCurrentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         mCurrentActivity.Call("initWXApi", Manager_SDK.WxAppID, Manager_SDK.WxPartnerID);
+        mAndroidCall = new AndroidJavaClass("com.unity3d.player.AndroidCall");
     }
 
     public override void RequestLogin(int sdkType)

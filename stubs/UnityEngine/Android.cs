@@ -1,6 +1,7 @@
 // Part of the stand-in for the Unity engine (not rebuilt). AndroidJavaClass/AndroidJavaObject stand in for the Android
 // device: every call is written to the console and does nothing else; generic results are default(T), except that a
-// Java object asked for is another logging stand-in, so that calls on it are logged too.
+// Java object asked for is another logging stand-in, so that calls on it are logged too. A payment order ("order" on
+// the current activity) is answered by the stand-in for the phone's billing, which always answers unpaid.
 using System;
 
 namespace UnityEngine
@@ -21,7 +22,20 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void Call(string methodName, params object[] args) { Log(methodName, args); }
+        public void Call(string methodName, params object[] args)
+        {
+            Log(methodName, args);
+            if (methodName == "order") AnswerOrderUnpaid();
+        }
+
+        // Stands in for the phone's billing and always answers unpaid: as the Java side does with
+        // UnityPlayer.UnitySendMessage, "Failed" goes to ResponseOrder on the object that holds Manager_SDK.
+        static void AnswerOrderUnpaid()
+        {
+            foreach (GameObject go in PlayerLoop.objects.ToArray())
+                foreach (Component c in go.GetComponents<Component>())
+                    if (c.GetType().Name == "Manager_SDK") { go.SendMessage("ResponseOrder", "Failed"); return; }
+        }
         public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return Result<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return Result<T>(methodName); }

@@ -235,6 +235,19 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, list);
         }
 
+        // Calls the named method with the value on each script of this object, as a message from the Android side
+        // (UnityPlayer.UnitySendMessage) reaches it; an exception in it is logged, as in Unity.
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
+            {
+                MethodInfo m = PlayerLoop.FindMethod(b.GetType(), methodName);
+                if (m == null || m.GetParameters().Length != 1) continue;
+                try { m.Invoke(b, new[] { value }); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            }
+        }
+
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))

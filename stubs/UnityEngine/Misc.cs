@@ -114,8 +114,15 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        // No image decoding: the bytes are kept and the size stays as it is.
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
+        // No image decoding: a PNG gives the texture its own size (read from the IHDR header), as in Unity; other
+        // data is refused and the size stays as it is.
+        public bool LoadImage(byte[] data)
+        {
+            if (data == null || data.Length < 24 || data[0] != 0x89 || data[1] != 'P' || data[2] != 'N' || data[3] != 'G') return false;
+            width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+            height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            return true;
+        }
     }
 
     public class Sprite : Object
