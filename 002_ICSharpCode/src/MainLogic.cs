@@ -731,6 +731,7 @@ public class MainLogic
     {
         if (player == null)
             return;
+        Main.Activity.OnTimeUpdate(frameTime);
         
         // inRequest is checked only here, before the loop. If several events come due in the same
         // frame, each of them can send its request in that frame. requestFlag is what stops any

@@ -175,6 +175,7 @@ public class Manager_Activity : MonoBehaviour {
         {
             // This blocks repeat requests from OnTimeUpdate until ActivityUnlock answers.
             startRequest = true;
+            UILogic.Instance.Request_ActivityUnlock(unlockIDs, ActivityUnlock);
         }
         return unlockIDs.Count > 0;
     }

@@ -1711,7 +1711,7 @@ public class PlayerData {
 
     public List<int> DoingTaskList()
     {
-        return null;
+        return new List<int>();
     }
 
     public OneTaskData FindTask(int taskID)

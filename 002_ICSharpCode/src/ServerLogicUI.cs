@@ -345,7 +345,8 @@ public partial class ServerLogic : MonoBehaviour
 
             case UISubID.HeroTreate:
                 {
-
+                    Request_HeroTreate quest = PackageBuilder.Decode<Request_HeroTreate>(data);
+                    Request_HeroTreate(deviceID, quest, out errorCode, out resData);
                     break;
                 }
             case UISubID.RankData:
@@ -513,6 +514,7 @@ public partial class ServerLogic : MonoBehaviour
         user.attribute[100] = Ticker;
         user.attribute[101] = Ticker;
         user.attribute[102] = Ticker;
+        user.attribute[106] = Ticker;
 
 
         user.mails=new List<MailData>();
@@ -719,6 +721,7 @@ public partial class ServerLogic : MonoBehaviour
                 response.reward.Add(prop1);
             }
             propData.attribute[1] += 1;
+            User.PropUpdate(response.reward);
 
 
         }
@@ -744,6 +747,7 @@ public partial class ServerLogic : MonoBehaviour
 
         Response_EquipmentChange response = new Response_EquipmentChange();
         errorCode = 0;
+        response.equipments = request.equipments;
 
 
         UserData User = UserPool[deviceID];
@@ -2032,6 +2036,17 @@ public partial class ServerLogic : MonoBehaviour
         finalData = PackageBuilder.Encode<Response_PropRecycle>(response);
     }
 
+    public void Request_HeroTreate(string deviceID, Request_HeroTreate request, out int errorCode, out byte[] finalData)
+    {
+
+        UserData User = UserPool[deviceID];
+        Response_HeroTreate response = new Response_HeroTreate();
+        errorCode = 0;
+        response.heroID = request.heroID;
+
+        finalData = PackageBuilder.Encode<Response_HeroTreate>(response);
+    }
+
     public void Request_MailList(string deviceID, Request_MailList request, out int errorCode, out byte[] finalData)
     {
         UserData User = UserPool[deviceID];
@@ -2044,15 +2059,15 @@ public partial class ServerLogic : MonoBehaviour
     {
 
         UserData User = UserPool[deviceID];
-
+        Response_MailRead response = new Response_MailRead();
         errorCode = 0;
-
+        response.ID = request.ID;
         MailData mailData = User.mails.Find(o => o.ID == request.ID);
         if (mailData != null)
         {
             mailData.readed = 1;
         }
-        finalData = null;
+        finalData = PackageBuilder.Encode<Response_MailRead>(response);
     }
 
     public void Request_MailReward(string deviceID, Request_MailReward request, out int errorCode, out byte[] finalData)
@@ -2070,7 +2085,14 @@ public partial class ServerLogic : MonoBehaviour
                 mailData.rewarded = 1;
                 if (mailData.props != null)
                 {
-                    response.reward = mailData.props;
+                    response.reward = new List<PropData>();
+                    foreach (PropData mailProp in mailData.props)
+                    {
+                        PropData prop = new PropData();
+                        prop.propID = mailProp.propID;
+                        prop.lastNumber = mailProp.propAmount;
+                        response.reward.Add(prop);
+                    }
                 }
                 User.PropUpdate(response.reward);
             }

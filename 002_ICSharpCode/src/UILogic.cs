@@ -561,6 +561,7 @@ public class UILogic
 
         GameLogic.Instance.SetPlayer(player);
         MainLogic.Instance.SetPlayer(player);
+        Main.Activity.Init(player);
 
         // The scene is loaded last, so the game scene never starts without a player set on
         // GameLogic and MainLogic.

@@ -502,6 +502,7 @@ public class UserData
                 rewardGroup.ID = (int)rewards[k];
                 activityData.rewardGroup.Add(rewardGroup);
             }
+            activitys.Add(activityData);
         }
     }
     public void JoinActivity(uint activityID)

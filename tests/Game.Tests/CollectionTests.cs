@@ -1,0 +1,189 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Mail, heroes and props, equipment, five-element levels, activities and tasks on the local server.</summary>
+public class CollectionTests
+{
+    static UserData ServerUser()
+    {
+        return Main.Instance.serverLogic.UserPool[Main.Instance.deviceID];
+    }
+
+    /// <summary>A reward reaching both sides as every reward handler applies it: the server's PropUpdate, the client's PropReward.</summary>
+    static void Grant(PlayerData player, params (int id, int amount)[] props)
+    {
+        List<PropData> server = new List<PropData>();
+        List<PropData> client = new List<PropData>();
+        foreach (var p in props)
+        {
+            server.Add(new PropData { propID = p.id, lastNumber = p.amount });
+            client.Add(new PropData { propID = p.id, lastNumber = p.amount });
+        }
+        ServerUser().PropUpdate(server);
+        player.PropReward(client);
+    }
+
+    /// <summary>Moves the game clock (Tools.Now) by the given seconds, as the server time set at login does.</summary>
+    static void MoveClock(int seconds)
+    {
+        Tools.TimeDiffer((Tools.GetIntTime(DateTime.Now) + seconds).ToString());
+    }
+
+    [Fact]
+    public void MailIsReadRewardedAndDeleted()
+    {
+        PlayerData player = GameRun.NewPlayer("mailer");
+        Assert.Equal(new uint[] { 1, 2 }, player.mails.ConvertAll(o => o.ID).ToArray());
+
+        Assert.Equal(new ArrayList { 0 }, GameRun.Call(cb => UILogic.Instance.Request_MailRead(1, cb)));
+        Assert.Equal(1u, player.mails[0].readed);
+        Assert.Equal(1u, ServerUser().mails[0].readed);
+
+        Assert.Equal(new ArrayList { 6 }, GameRun.Call(cb => UILogic.Instance.Request_MailDelete(2, cb)));
+        Assert.Equal(new ArrayList { 0, 2, true }, GameRun.Call(cb => UILogic.Instance.Request_MailReward(2, cb)));
+        Assert.Equal(100, player.PropAmount(1));
+        Assert.Equal(100, ServerUser().PropAmount(1));
+
+        Assert.Equal(new ArrayList { 0 }, GameRun.Call(cb => UILogic.Instance.Request_MailDelete(2, cb)));
+        Assert.Single(player.mails);
+        Assert.Single(ServerUser().mails);
+    }
+
+    [Fact]
+    public void HeroIsRecruitedFromPiecesAndTreated()
+    {
+        PlayerData player = GameRun.NewPlayer("recruiter");
+        Grant(player, (2501, 12));
+
+        Assert.Equal(new ArrayList { 0, 3501, true }, GameRun.Call(cb => UILogic.Instance.Request_PropUnlock(3501, cb)));
+        Assert.Equal(new List<int> { 3501 }, player.HeroList());
+        Assert.Equal(2, player.PropAmount(2501));
+        Assert.Equal(1, ServerUser().PropAmount(3501));
+        Assert.Equal(2, ServerUser().PropAmount(2501));
+        Assert.Equal(new ArrayList { 5 }, GameRun.Call(cb => UILogic.Instance.Request_PropUnlock(3501, cb)));
+
+        player.GetHeroInfo(3501).state = 2;
+        Assert.Equal(new ArrayList { 0, 3501 }, GameRun.Call(cb => UILogic.Instance.Request_HeroTreate(3501, cb)));
+        Assert.Equal(0, player.GetHeroInfo(3501).state);
+    }
+
+    [Fact]
+    public void ArtifactIsUpgradedResetAndRecycled()
+    {
+        PlayerData player = GameRun.NewPlayer("collector");
+        Grant(player, (3201, 1), (2101, 5), (2, 2000));
+
+        Assert.Equal(new ArrayList { 0, 3201, false }, GameRun.Call(cb => UILogic.Instance.Request_PropUpgrade(3201, 1, cb)));
+        Assert.Equal(2, player.ArtifactLevel(3201));
+        Assert.Equal(3, player.PropAmount(2101));
+        Assert.Equal(1500, player.PropAmount(2));
+        Assert.Equal(3, ServerUser().PropAmount(2101));
+        Assert.Equal(2, ServerUser().package.props[3201].attribute[1]);
+
+        Assert.Equal(new ArrayList { 0, 3201, false }, GameRun.Call(cb => UILogic.Instance.Request_PropReset(3201, 2, cb)));
+        Assert.Equal(1, player.ArtifactLevel(3201));
+
+        Assert.Equal(new ArrayList { 0, 3201, false }, GameRun.Call(cb => UILogic.Instance.Request_PropRecycle(3201, 1, cb)));
+        Assert.Equal(0, player.ArtifactLevel(3201));
+    }
+
+    [Fact]
+    public void EquipmentIsPutOnAndTakenOff()
+    {
+        PlayerData player = GameRun.NewPlayer("knight");
+        Dictionary<int, int> equipOnEnd = new Dictionary<int, int>(player.equipsOn);
+
+        equipOnEnd[1] = 5101;
+        Assert.Equal(new ArrayList { 0 }, GameRun.Call(cb => UILogic.Instance.Request_EquipmentChange(equipOnEnd, cb)));
+        Assert.Equal(5101, player.equipsOn[1]);
+        Assert.Equal(5, player.equipsOn.Count);
+
+        equipOnEnd[1] = 0;
+        GameRun.Call(cb => UILogic.Instance.Request_EquipmentChange(equipOnEnd, cb));
+        Assert.Equal(0, player.equipsOn[1]);
+    }
+
+    [Fact]
+    public void FiveElementExperienceLevelsUp()
+    {
+        PlayerData player = GameRun.NewPlayer("scholar");
+        WZXCAttribute wuLi = player.wzxcAttribute.Find(o => o.propID == 9);
+        Assert.Equal(1, wuLi.level);
+        Assert.Equal(10, wuLi.addValue);
+
+        // What a finished physical event hands out: the server adds the experience, the client gets its total.
+        ServerUser().WZZXExperience(new List<PropData> { new PropData { propID = 9, lastNumber = 100 } });
+        player.PropReward(new List<PropData> { new PropData { propID = 9, propAmount = 100, lastNumber = 100 } });
+
+        Assert.True(PlayerLoop.StepUntil(() => wuLi.level == 2, 300));
+        Assert.Equal(0, wuLi.exp);
+        Assert.Equal(20, wuLi.addValue);
+        Assert.Equal(2, ServerUser().attribute[30]);
+        Assert.Equal(0, ServerUser().attribute[40]);
+    }
+
+    [Fact]
+    public void ActivitiesAreUnlockedJoinedRewardedAndCompleted()
+    {
+        PlayerData player = GameRun.NewPlayer("joiner");
+
+        Assert.True(PlayerLoop.StepUntil(() => player.FindActivity(3) != null && player.FindActivity(3).joinTime != 0, 300));
+        Assert.Equal(new List<int> { 1, 2, 3 }, player.DoingActivityList());
+        Assert.Equal(new List<int> { 201, 202 }, player.FindActivity(2).rewardGroup.ConvertAll(o => o.ID));
+        Assert.All(ServerUser().activitys, o => Assert.NotEqual(0, o.joinTime));
+
+        // Reward 201 asks for 60 of online time (record type 6); without that record it is refused.
+        Assert.Equal(new ArrayList { 3 }, GameRun.Call(cb => UILogic.Instance.Request_ActivityReward(2, 201, cb)));
+        ServerUser().records.Add(new RecordData { type = 6, T = 60 });
+        Assert.Equal(new ArrayList { 0, 2, 201, true }, GameRun.Call(cb => UILogic.Instance.Request_ActivityReward(2, 201, cb)));
+        Assert.Equal(10, player.PropAmount(1));
+        Assert.Equal(new List<int> { 201 }, player.FindActivity(2).rewardedIDs);
+        Assert.NotEqual(0, ServerUser().activitys.Find(o => o.ID == 2).rewardGroup[0].complete);
+
+        // Completion is refused while the activity runs, and taken once its end time has passed.
+        Assert.Equal(new ArrayList { 3 }, GameRun.Call(cb => UILogic.Instance.Request_ActivityComplete(2, cb)));
+        try
+        {
+            MoveClock(2000000001 - Tools.GetIntTime(DateTime.Now));
+            Assert.Equal(new ArrayList { 0 }, GameRun.Call(cb => UILogic.Instance.Request_ActivityComplete(2, cb)));
+            Assert.NotEqual(0, ServerUser().activitys.Find(o => o.ID == 2).done);
+        }
+        finally
+        {
+            MoveClock(0);
+        }
+    }
+
+    [Fact]
+    public void TaskIsStartedAndEndedAndTheTimerAsksForANewOne()
+    {
+        PlayerData player = GameRun.NewPlayer("tasker");
+        player.TaskNew(new OneTaskData { ID = 300, leftAmount = -1 });
+        GameEvent task = player.taskEvents.Find(o => o.eventID == 300);
+
+        Assert.Equal(new ArrayList { 0, 300 }, GameRun.Call(cb => UILogic.Instance.Request_TaskStart(300, cb)));
+        Assert.False(task.finishFlag);
+        Assert.Equal(new ArrayList { 0, 300, false }, GameRun.Call(cb => UILogic.Instance.Request_TaskEnd(300, 0, cb)));
+        Assert.True(task.finishFlag);
+        Assert.Equal(new ArrayList { 0, 300, false }, GameRun.Call(cb => UILogic.Instance.Request_TaskEnd(300, 1, cb)));
+
+        // The royal-mission timer asks once its hour is over, with a mission left and a hero in hand.
+        Grant(player, (3501, 1));
+        GameEvent royal = player.gameEvents.Find(o => o.eventID == (int)UserAttribute.TimeRoyalMission);
+        royal.currentAmount = 1;
+        try
+        {
+            MoveClock(royal.timeCost + 5);
+            Assert.True(PlayerLoop.StepUntil(() => royal.requestFlag, 300));
+            PlayerLoop.Step(5);
+            Assert.Single(player.taskEvents);
+        }
+        finally
+        {
+            MoveClock(0);
+        }
+    }
+}
