@@ -11,9 +11,10 @@ public static class GameHost
     /// <summary>
     /// The Main object with Main, ServerMain, Client and Manager_SDK wired into Main's fields, and the
     /// child at index 2 with the AudioSource that Manager_Sound looks up. Main.Awake runs when the
-    /// object becomes active, after its fields are set, as in Unity.
+    /// object becomes active, after its fields are set, as in Unity; configure sets Main's fields
+    /// before that, as the inspector does.
     /// </summary>
-    public static Main Start()
+    public static Main Start(Action<Main> configure = null)
     {
         PlayerLoop.Reset("Login");
         GameObject go = new GameObject("Main");
@@ -27,6 +28,7 @@ public static class GameHost
         main.serverMain = go.AddComponent<ServerMain>();
         main.client = go.AddComponent<Client>();
         main.SDK = go.AddComponent<Manager_SDK>();
+        configure?.Invoke(main);
         go.SetActive(true);
         return main;
     }

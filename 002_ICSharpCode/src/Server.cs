@@ -29,7 +29,8 @@ public class Server
       public void Init()
       {
             //创建IPEndPoint对象（相当于我们去寻找报刊亭做安顿点）
-            IPEndPoint addressAndPort = new IPEndPoint(IPAddress.Parse("192.168.1.236"), listenPort);
+            listenPort = Main.Instance.serverPort;
+            IPEndPoint addressAndPort = new IPEndPoint(Dns.GetHostAddresses(Main.Instance.serverIP)[0], listenPort);
             //创建Socket对象，相当于创建一份报纸
             //创建ipv4，tcp协议的socket
             mListener = new Socket(addressAndPort.Address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
@@ -44,10 +45,37 @@ public class Server
 
       public void Open()
       {
+            // Serves one client after another until the listener is closed.
+            myThread = new Thread(() =>
+            {
+                  try
+                  {
+                        while (true)
+                              ListenClientConnect();
+                  }
+                  catch (ObjectDisposedException)
+                  {
+                  }
+                  catch (Exception e)
+                  {
+                        // As in Unity, an exception on this thread is logged and ends the thread, not the game.
+                        Debug.LogException(e);
+                  }
+            });
+            myThread.IsBackground = true;
+            myThread.Start();
       }
 
       public void Close()
       {
+            mListener?.Close();
+            lock (mClients)
+            {
+                  foreach (Socket client in mClients.Values)
+                        client.Close();
+                  mClients.Clear();
+            }
+            myThread?.Join(1000);
       }
 
       /// <summary>
@@ -61,22 +89,35 @@ public class Server
             {
                   Socket client = mListener.Accept();
                   EndPoint addr = client.RemoteEndPoint;
+                  lock (mClients)
+                        mClients[addr.ToString()] = client;
+                  ConnectCB?.Invoke();
 
                   // The first receive is taken as the whole HTTP handshake request.
                   int readBuff = client.Receive(buffer);
                   client.Send(PackHandShakeData(GetSecKeyAccetp(buffer, readBuff)));
-                  while (true)
+                  List<byte> frames = new List<byte>();
+                  int opcode = 0;
+                  while (opcode != 8)
                   {
                         readBuff = client.Receive(buffer);
                         // A zero-byte receive means the peer closed the connection.
                         if (readBuff == 0)
                               break;
                         Debug.Log("收到信息: " + buffer + "   " + (MessageCB != null));
-                        // The whole reusable buffer is passed, not just the bytes received, and it
-                        // is overwritten on the next receive; frames are not unmasked or decoded
-                        // here.
-                        MessageCB?.Invoke(buffer);
+                        // Bytes are gathered until a whole frame is there; each data frame's unmasked
+                        // payload is handed on alone, and a close frame (opcode 8) ends the connection.
+                        frames.AddRange(new ArraySegment<byte>(buffer, 0, readBuff));
+                        byte[] payload;
+                        while (opcode != 8 && (opcode = ReadFrame(frames, out payload)) >= 0)
+                        {
+                              if (opcode < 8)
+                                    MessageCB?.Invoke(payload);
+                        }
                   };
+                  lock (mClients)
+                        mClients.Remove(addr.ToString());
+                  client.Close();
             }
             catch (SocketException e)
             {
@@ -86,19 +127,45 @@ public class Server
 
 
       /// <summary>
+      /// Takes the first whole frame off data and gives its opcode and unmasked payload; -1 while
+      /// the frame is not complete yet.
+      /// </summary>
+      private static int ReadFrame(List<byte> data, out byte[] payload)
+      {
+            payload = null;
+            if (data.Count < 2)
+                  return -1;
+            int length = data[1] & 0x7F;
+            int head = length == 126 ? 4 : length == 127 ? 10 : 2;
+            int mask = (data[1] & 0x80) != 0 ? 4 : 0;
+            if (data.Count < head + mask)
+                  return -1;
+            for (int i = 2; i < head; i++)
+                  length = (i == 2 ? 0 : length << 8) | data[i];
+            if (data.Count < head + mask + length)
+                  return -1;
+            payload = new byte[length];
+            for (int i = 0; i < length; i++)
+                  payload[i] = (byte)(data[head + mask + i] ^ (mask == 0 ? 0 : data[head + i % 4]));
+            int opcode = data[0] & 0x0F;
+            data.RemoveRange(0, head + mask + length);
+            return opcode;
+      }
+
+      /// <summary>
       /// 打包握手信息
       /// </summary>
       /// <param name="secKeyAccept">Sec-WebSocket-Accept</param>
       /// <returns>数据包</returns>
       private static byte[] PackHandShakeData(string secKeyAccept)
       {
-            // Each header ends with a line break and a blank line closes the response, as the HTTP
-            // upgrade requires.
+            // Each header ends with CRLF and a blank line closes the response, as the HTTP upgrade
+            // requires.
             var responseBuilder = new StringBuilder();
-            responseBuilder.Append("HTTP/1.1 101 Switching Protocols" + Environment.NewLine);
-            responseBuilder.Append("Upgrade: websocket" + Environment.NewLine);
-            responseBuilder.Append("Connection: Upgrade" + Environment.NewLine);
-            responseBuilder.Append("Sec-WebSocket-Accept: " + secKeyAccept + Environment.NewLine + Environment.NewLine);
+            responseBuilder.Append("HTTP/1.1 101 Switching Protocols\r\n");
+            responseBuilder.Append("Upgrade: websocket\r\n");
+            responseBuilder.Append("Connection: Upgrade\r\n");
+            responseBuilder.Append("Sec-WebSocket-Accept: " + secKeyAccept + "\r\n\r\n");
             Console.WriteLine("PackHandShakeData：" + responseBuilder.ToString());
             return Encoding.UTF8.GetBytes(responseBuilder.ToString());
       }

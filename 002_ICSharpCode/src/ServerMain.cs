@@ -19,6 +19,7 @@ public class ServerMain : MonoBehaviour
         server = new Server();
         server.ConnectCB = NewConnect;
         server.MessageCB = NewMessage;
+        server.Init();
         Debug.Log("服务器已启动");
         Instance = server;
         msg += "服务器已启动\n";
@@ -41,9 +42,9 @@ public class ServerMain : MonoBehaviour
     }
 
     /// <summary>
-    /// Decodes the envelope, then forwards the whole raw buffer, not just request.data, to the
-    /// handler for its main category. System, Sociality and unknown categories are dropped. All
-    /// traffic is attributed to the local device ID.
+    /// Decodes the envelope, then forwards request.data to the handler for its main category.
+    /// System, Sociality and unknown categories are dropped. All traffic is attributed to the local
+    /// device ID.
     /// </summary>
     public void NewMessage(byte[] data)
     {
@@ -59,11 +60,11 @@ public class ServerMain : MonoBehaviour
             case MainID.System:
                 break;
             case MainID.UI:
-                Main.Instance.serverLogic.UICmdHandler(deviceID, (int)(request.mainCmdID), request.subCmdID, (int)(request.msgID), data);
+                Main.Instance.serverLogic.UICmdHandler(deviceID, (int)(request.mainCmdID), request.subCmdID, (int)(request.msgID), request.data);
                 break;
             #region 用户
             case MainID.User:
-                Main.Instance.serverLogic.UserCmdHandler(deviceID, (int)(request.mainCmdID), request.subCmdID, (int)(request.msgID), data);
+                Main.Instance.serverLogic.UserCmdHandler(deviceID, (int)(request.mainCmdID), request.subCmdID, (int)(request.msgID), request.data);
                 break;
             case MainID.Sociality:
                 break;
@@ -71,7 +72,7 @@ public class ServerMain : MonoBehaviour
 
             #region 游戏
             case MainID.Game:
-                Main.Instance.serverLogic.GameCmdHandler(deviceID, (int)(request.mainCmdID), request.subCmdID, (int)(request.msgID), data);
+                Main.Instance.serverLogic.GameCmdHandler(deviceID, (int)(request.mainCmdID), request.subCmdID, (int)(request.msgID), request.data);
                 break;
                 #endregion
         }

@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 
 /// <summary>
@@ -15,7 +17,11 @@ public static class GameRun
 
     public static string Folder { get; private set; }
 
-    public static Main Start(string folder = null)
+    /// <summary>
+    /// Closes the previous run's listener, then starts with Main's fields as configure sets them;
+    /// each start listens on a free loopback port so runs don't clash.
+    /// </summary>
+    public static Main Start(string folder = null, Action<Main> configure = null)
     {
         if (folder == null)
         {
@@ -24,9 +30,22 @@ public static class GameRun
         }
         Folder = folder;
         Directory.SetCurrentDirectory(folder);
-        Main main = GameHost.Start();
+        if (ServerMain.Instance != null)
+        {
+            ServerMain.Instance.Close();
+        }
+        Main main = GameHost.Start(m => { m.serverPort = FreePort(); configure?.Invoke(m); });
         LoadConfigs();
         return main;
+    }
+
+    public static int FreePort()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
     }
 
     static void Copy(string from, string to)
