@@ -15,6 +15,7 @@ public class NetworkTests
 
     Main StartOverNetwork(string folder = null)
     {
+        states.Clear();
         Main main = GameRun.Start(folder, m => { m.localServer = false; m.serverIP = "localhost"; });
         main.network.connectCB = states.Add;
         return main;
