@@ -72,7 +72,8 @@ public partial class ServerLogic : MonoBehaviour
                 }
             case UISubID.SalaryReward:
                 {
-
+                    Request_CommandEnd quest = PackageBuilder.Decode<Request_CommandEnd>(data);
+                    Request_SalaryReward(deviceID, quest, out errorCode, out resData);
                     break;
                 }
             case UISubID.AuspiciousEvent:
@@ -146,7 +147,8 @@ public partial class ServerLogic : MonoBehaviour
                 }
             case UISubID.ExchangeCode:
                 {
-                    
+                    Request_ExchangeCode quest = PackageBuilder.Decode<Request_ExchangeCode>(data);
+                    Request_ExchangeCode(deviceID, quest, out errorCode, out resData);
                     break;
                 }
             case UISubID.GoldConfirm:
@@ -495,6 +497,10 @@ public partial class ServerLogic : MonoBehaviour
             user.attribute.Add(key, request.attribute[key]);
         }
         user.attribute.Add(4, 120);
+        PropData physical = new PropData();
+        physical.propID = 8;
+        physical.lastNumber = user.attribute[4];
+        user.PropUpdate(new List<PropData> { physical });
         for (int a = 30; a <= 33; a++)
         {
             user.attribute.Add(a, 1);
@@ -513,6 +519,7 @@ public partial class ServerLogic : MonoBehaviour
         user.attribute[100] = Ticker;
         user.attribute[101] = Ticker;
         user.attribute[102] = Ticker;
+        user.attribute[106] = Ticker;
 
 
         user.mails=new List<MailData>();
@@ -588,6 +595,14 @@ public partial class ServerLogic : MonoBehaviour
         propData.lastNumber = prop.amount;
         response.reward.Add(propData);
         finalData = PackageBuilder.Encode<Response_SignReward>(response);
+    }
+
+    public void Request_SalaryReward(string deviceID, Request_CommandEnd request, out int errorCode, out byte[] finalData)
+    {
+        Response_CommandEnd response = new Response_CommandEnd();
+        response.commandID = request.commandID;
+        errorCode = 0;
+        finalData = PackageBuilder.Encode<Response_CommandEnd>(response);
     }
 
     public void Request_TaskData(string deviceID, Request_TaskData request, out int errorCode, out byte[] finalData)
@@ -761,6 +776,7 @@ public partial class ServerLogic : MonoBehaviour
         Response_CommandEnd response = new Response_CommandEnd();
         response.commandID = request.shopID;
         errorCode = 0;
+        UserData User = UserPool[deviceID];
 
         EventConfig evt = Game.Data.GetEventConfig((int)request.shopID);
         if (evt == null)
@@ -777,15 +793,24 @@ public partial class ServerLogic : MonoBehaviour
             {
                 PropData prop = new PropData();
                 prop.propID = key;
-                prop.lastNumber = UILogic.Instance.GetPlayer().PropAmount(key);
-                prop.propAmount = prop.lastNumber + evt.propReward[key];
+                prop.lastNumber = evt.propReward[key];
+                prop.propAmount = User.PropAmount(key) + prop.lastNumber;
                 response.reward.Add(prop);
 
             }
+            User.PropUpdate(response.reward);
         }
 
         finalData = PackageBuilder.Encode<Response_CommandEnd>(response);
 
+    }
+
+    public void Request_ExchangeCode(string deviceID, Request_ExchangeCode request, out int errorCode, out byte[] finalData)
+    {
+        Response_ExchangeCode response = new Response_ExchangeCode();
+        response.code = request.code;
+        errorCode = 0;
+        finalData = PackageBuilder.Encode<Response_ExchangeCode>(response);
     }
 
     public void Request_LotteryFree(string deviceID, Request_LotteryBuy request, out int errorCode, out byte[] finalData)
@@ -810,7 +835,7 @@ public partial class ServerLogic : MonoBehaviour
             User.attribute[116] = Tools.GetIntTime(Tools.Now());
             response.ticker = User.attribute[116];
             List<PropConfig> props = Game.Data.GetPropConfigs(25);
-            int ID = UnityEngine.Random.Range(0, props.Count - 1);
+            int ID = UnityEngine.Random.Range(0, props.Count);
             int amount = UnityEngine.Random.Range(1, 4);
             PropData prop1 = new PropData();
             prop1.propID = props[ID].ID;
@@ -854,7 +879,7 @@ public partial class ServerLogic : MonoBehaviour
             response.reward = new List<PropData>();
             for (int i = 0; i < request.amount; i++)
             {
-                int ID = UnityEngine.Random.Range(0, allLottery.Count - 1);
+                int ID = UnityEngine.Random.Range(0, allLottery.Count);
                 int amount = UnityEngine.Random.Range(1, 4);
                 PropData prop1 = new PropData();
                 prop1.propID = allLottery[ID].ID;
@@ -1481,9 +1506,10 @@ public partial class ServerLogic : MonoBehaviour
 
             User.attribute[4] -= cost;
             response.physical = new PropData();
-            response.physical.propID = 4;
+            response.physical.propID = 8;
             response.physical.propAmount = User.attribute[4];
             response.physical.lastNumber = -cost;
+            User.PropUpdate(new List<PropData> { response.physical });
             if (!User.attribute.ContainsKey((int)request.eventID))
             {
                 User.attribute.Add((int)request.eventID, 0);
@@ -1747,6 +1773,7 @@ public partial class ServerLogic : MonoBehaviour
             prop.propID = 2;
             prop.lastNumber = 100;
             response.reward.Add(prop);
+            User.PropUpdate(response.reward);
         }
 
         finalData = PackageBuilder.Encode<Response_CommandEnd>(response);
@@ -1828,6 +1855,7 @@ public partial class ServerLogic : MonoBehaviour
             prop.propID = 2;
             prop.lastNumber = 100;
             response.reward.Add(prop);
+            User.PropUpdate(response.reward);
 
         }
         finalData = PackageBuilder.Encode<Response_CommandEnd>(response);
