@@ -69,7 +69,7 @@ public class Monster : Actor
                 tempArray.Clear();
                 tempArray.Add(enemyLastDamage);
                 tempArray.Add(myLastDamage);
-                tempArray.Add((string) parameters[1]);
+                tempArray.Add(attribute.Drop.value);
                 mOnAttackCallBack(tempArray);
                 enemyLastDamage = "";
             }
@@ -140,7 +140,7 @@ public class Monster : Actor
                 tempArray.Add(enemyDamage.value);
                 tempArray.Add(myDamage.value);
                 // Null fills the third slot so listeners always get three entries, matching the
-                // confirmed-kill report, which carries the server's value there.
+                // confirmed-kill report, which carries the monster's drop there.
                 tempArray.Add(null);
                 mOnAttackCallBack(tempArray);
             }

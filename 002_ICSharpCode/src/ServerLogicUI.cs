@@ -413,7 +413,7 @@ public partial class ServerLogic : MonoBehaviour
 
             case UISubID.GuildSearch:
                 {
-
+                    resData = PackageBuilder.Encode(new Response_GuildSearch());
                     break;
                 }
             case UISubID.GuildNotice:
@@ -487,6 +487,7 @@ public partial class ServerLogic : MonoBehaviour
         int Ticker = Tools.GetIntTime(Tools.Now());
 
         UserData user = JsonMapper.ToObject<UserData>(userDataTa.text);
+        user.userID = request.GameToken;
         user.userName = request.name;
         user.camp = request.camp;
         user.attribute = new Dictionary<int, int>();
@@ -1309,6 +1310,8 @@ public partial class ServerLogic : MonoBehaviour
 
         UserData User = UserPool[deviceID];
         Response_BattleJoin response = new Response_BattleJoin();
+        response.heros = request.heros;
+        response.fieldID = request.fieldID;
         errorCode = 0;
 
         finalData = PackageBuilder.Encode<Response_BattleJoin>(response);
@@ -1318,10 +1321,18 @@ public partial class ServerLogic : MonoBehaviour
     {
 
         UserData User = UserPool[deviceID];
-        Request_BattleDetail response = new Request_BattleDetail();
+        Response_BattleDetail response = new Response_BattleDetail();
+        response.battleID = request.battleID;
+        response.battle = new BattleGame();
+        response.battle.battleID = request.battleID;
+        response.battle.players = new List<RoomPlayer>();
+        RoomPlayer player = new RoomPlayer();
+        player.ID = User.userID;
+        player.name = User.userName;
+        response.battle.players.Add(player);
         errorCode = 0;
 
-        finalData = PackageBuilder.Encode<Request_BattleDetail>(response);
+        finalData = PackageBuilder.Encode<Response_BattleDetail>(response);
 
     }
 
@@ -2141,6 +2152,7 @@ public partial class ServerLogic : MonoBehaviour
 
         UserData User = UserPool[deviceID];
         Response_GuildJoin response = new Response_GuildJoin();
+        response.guildID = request.guildID;
         errorCode = 0;
 
 
@@ -2166,6 +2178,7 @@ public partial class ServerLogic : MonoBehaviour
 
         UserData User = UserPool[deviceID];
         Response_GuildOperater response = new Response_GuildOperater();
+        response.operaterID = request.operaterID;
         errorCode = 0;
 
 
