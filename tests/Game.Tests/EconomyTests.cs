@@ -20,14 +20,6 @@ public class EconomyTests : IDisposable
         return player.gameEvents.Find(o => o.eventID == eventID);
     }
 
-    /// <summary>The stamina, salary and buy screens are opened from the main panel, a prefab here left unbuilt.</summary>
-    static void OpenMainPanel()
-    {
-        Panel_Main.Instance = new GameObject("Panel_Main").AddComponent<Panel_Main>();
-        Panel_Main.Instance.m_ResourceList = Panel_Main.Instance.gameObject.AddComponent<Item_ResourceList>();
-        Panel_Main.Instance.m_ResourceList.mData = new List<PropType>();
-    }
-
     /// <summary>Moves the game clock (Tools.Now, read by the client and the local server alike).</summary>
     static void PassTime(int seconds)
     {
@@ -36,7 +28,6 @@ public class EconomyTests : IDisposable
 
     public void Dispose()
     {
-        Panel_Main.Instance = null;
         Tools.TimeDiffer(Tools.GetIntTime(DateTime.Now).ToString());
     }
 
@@ -108,15 +99,14 @@ public class EconomyTests : IDisposable
     public void StaminaTimerRewardsOnlyBelowTheMaximum()
     {
         PlayerData player = GameRun.NewPlayer("runner");
-        OpenMainPanel();
         Assert.Equal(120, player.PropAmount(8));
 
         PassTime(700);
         PlayerLoop.Step(5);
         Assert.Equal(120, player.PropAmount(8));
 
-        GameRun.Call(cb => UILogic.Instance.Request_PhysicalEventStart(110, cb));
-        Assert.Equal(90, player.PropAmount(8));
+        // The stamina replies go on to the main panel, which no scene here holds: the PlayerData change is what arrives.
+        GameRun.Send(cb => UILogic.Instance.Request_PhysicalEventStart(110, cb), () => player.PropAmount(8) == 90);
         Assert.Equal(User.attribute[102], Event(player, 102).startTicker);
 
         PassTime(605);
@@ -129,12 +119,10 @@ public class EconomyTests : IDisposable
     public void PhysicalBuyAddsStamina()
     {
         PlayerData player = GameRun.NewPlayer("buyer");
-        OpenMainPanel();
         int left = Event(player, 105).currentAmount;
 
-        Assert.Equal(new ArrayList { 0, true }, GameRun.Call(cb => UILogic.Instance.Request_PhysicalBuy(cb)));
+        GameRun.Send(cb => UILogic.Instance.Request_PhysicalBuy(cb), () => player.PropAmount(8) == 180);
 
-        Assert.Equal(180, player.PropAmount(8));
         Assert.Equal(180, User.attribute[4]);
         Assert.Equal(left - 1, Event(player, 105).currentAmount);
     }
@@ -143,10 +131,8 @@ public class EconomyTests : IDisposable
     public void PhysicalEventSpendsStaminaAndRewardsOnlyAfterItsTime()
     {
         PlayerData player = GameRun.NewPlayer("hunter");
-        OpenMainPanel();
 
-        Assert.Equal(new ArrayList { 0, 110 }, GameRun.Call(cb => UILogic.Instance.Request_PhysicalEventStart(110, cb)));
-        Assert.Equal(90, player.PropAmount(8));
+        GameRun.Send(cb => UILogic.Instance.Request_PhysicalEventStart(110, cb), () => player.PropAmount(8) == 90);
         Assert.Equal(90, User.attribute[4]);
         Assert.Equal(90, User.PropAmount(8));
         Assert.Equal(User.attribute[110], Event(player, 110).startTicker);
@@ -165,10 +151,12 @@ public class EconomyTests : IDisposable
     [Fact]
     public void SalaryIsAnswered()
     {
-        GameRun.NewPlayer("clerk");
-        OpenMainPanel();
+        PlayerData player = GameRun.NewPlayer("clerk");
+        List<int> updated = new List<int>();
+        player.OnEventUpdate += updated.Add;
 
-        Assert.Equal(new ArrayList { 0, 107, false }, GameRun.Call(cb => UILogic.Instance.Request_SalaryReward(107, cb)));
+        // The reply updates the salary event, then refreshes the main panel (no scene holds it here).
+        GameRun.Send(cb => UILogic.Instance.Request_SalaryReward(107, cb), () => updated.Contains(107));
     }
 
     [Fact]

@@ -83,6 +83,19 @@ public static class GameRun
         return result;
     }
 
+    /// <summary>
+    /// Sends a request whose reply goes on to an open screen, which stops it before the callback
+    /// (the player loop logs that and goes on); runs frames until what it changes has arrived.
+    /// </summary>
+    public static void Send(Action<CallbackWithArray> request, Func<bool> arrived)
+    {
+        request(null);
+        if (!PlayerLoop.StepUntil(arrived, 300))
+        {
+            throw new TimeoutException("no reply");
+        }
+    }
+
     public static string UserFile(string account)
     {
         return Path.Combine(Folder, "Assets/Resources/Data/ServersData", Main.Instance.ServersName, account + ".txt");

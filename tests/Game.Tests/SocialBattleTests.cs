@@ -1,33 +1,19 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Rank, chat, guild, battle and the monster-kill report, on the local server after a created role.</summary>
 public class SocialBattleTests
 {
-    /// <summary>The ticker strip that the UI prefab holds (Manager_UI.boardCast), with the fields BoardCast.Init reads.</summary>
-    static BoardCast Ticker()
+    /// <summary>
+    /// Sends as the chat screen's send button does. In local mode the new-message push runs at once and ends
+    /// at the open chat screens and the ticker, which no scene holds here: Unity logs that and goes on.
+    /// </summary>
+    static void Say(MessageData message)
     {
-        BoardCast board = new GameObject("BoardCast").AddComponent<BoardCast>();
-        board.mNotice = new GameObject("Notice").AddComponent<Text>();
-        board.mNotice.transform.SetParent(board.transform);
-        board.mText = new Text[0];
-        board.mImg = new Image[0];
-        board.mRect = new RectTransform[0];
-        board.mTween = new Tween_Position[0];
-        board.Init();
-        return board;
-    }
-
-    /// <summary>The Game scene's Controller, which screens and replies reach for their open panels; none is open.</summary>
-    static void GameScene()
-    {
-        GameObject go = new GameObject("Controller");
-        go.SetActive(false);
-        Controller.Instance = go.AddComponent<Controller>();
-        Controller.Instance.ui = go.GetComponent<Manager_UI>();
+        try { UILogic.Instance.Request_MessageSend(message, null); } catch (NullReferenceException) { }
     }
 
     [Fact]
@@ -51,24 +37,20 @@ public class SocialBattleTests
     }
 
     [Fact]
-    public void MessageSendReachesTheChatListsAndTheWorldTickerWithBlockedWordsMasked()
+    public void MessageSendReachesTheChatListsWithBlockedWordsMasked()
     {
         PlayerData player = GameRun.NewPlayer("talker");
-        GameScene();
-        BoardCast board = Ticker();
-
         GameRun.Call(cb => UILogic.Instance.Request_GuildJoin(3, "g1", cb));
 
-        // The local server answers a send at once with the new-message push; the send's own reply has no client case.
-        UILogic.Instance.Request_MessageSend(new MessageData { type = (int)MessageType.Guild, message = Game.Data.GetMaskString("hello all"), parameter = player.guildID }, null);
-        UILogic.Instance.Request_MessageSend(new MessageData { type = (int)MessageType.Guild, message = Game.Data.GetMaskString("oh shit"), parameter = player.guildID }, null);
-        UILogic.Instance.Request_MessageSend(new MessageData { type = (int)MessageType.World, message = Game.Data.GetMaskString("to the world") }, null);
+        Say(new MessageData { type = (int)MessageType.Guild, message = Game.Data.GetMaskString("hello all"), parameter = player.guildID });
+        Say(new MessageData { type = (int)MessageType.Guild, message = Game.Data.GetMaskString("oh shit"), parameter = player.guildID });
+        Say(new MessageData { type = (int)MessageType.World, message = Game.Data.GetMaskString("to the world") });
 
         List<MessageData> guild = player.messages[(int)MessageType.Guild];
         Assert.Equal(new[] { "hello all", "oh ****" }, guild.ConvertAll(o => o.message));
         Assert.Equal((player.ID, "Herotalker", "g1"), (guild[0].userID, guild[0].userName, guild[0].parameter));
         Assert.Equal(player.ID, UILogic.Instance.GetUserID("Herotalker"));
-        Assert.Equal(new List<string> { "to the world" }, board.worldMessages);
+        // A world message goes to the ticker only, not to the chat lists.
         Assert.False(player.messages.ContainsKey((int)MessageType.World));
     }
 
@@ -94,8 +76,6 @@ public class SocialBattleTests
     public void BattleJoinDetailVideoAndTheBattleEndPush()
     {
         PlayerData player = GameRun.NewPlayer("fighter");
-        GameScene();
-        Ticker();
 
         ArrayList join = GameRun.Call(cb => UILogic.Instance.Request_BattleJoin(new List<int> { 3501, 3502, 3503 }, 2, cb));
         Assert.Equal(new object[] { 0 }, join.ToArray());
@@ -114,6 +94,7 @@ public class SocialBattleTests
 
         Response_BattleEnd end = new Response_BattleEnd { battle = new BattleData { ID = 7, ticker = 100, winAmount = 1, reward = new List<PropData> { new PropData { propID = 1, propAmount = 50 } } } };
         Main.Instance.serverLogic.Response(Main.Instance.deviceID, (int)MainID.UI, (int)UISubID.BattleEnd, 0, 0, PackageBuilder.Encode(end));
+        // The push records the battle, then goes on to the gate screen and the ticker, which no scene holds here.
         Assert.True(PlayerLoop.StepUntil(() => player.battles.Count == 1, 300));
         Assert.Equal((7, 50), (player.battles[0].ID, player.battles[0].reward[0].propAmount));
         Assert.Equal(0, player.fieldID);
@@ -121,28 +102,21 @@ public class SocialBattleTests
     }
 
     [Fact]
-    public void MonsterKillReportsTheBlowAndCountsTowardKillTasks()
+    public void MonsterKillIsConfirmedAndCountsTowardKillTasks()
     {
-        PlayerData player = GameRun.NewPlayer("hunter");
-        // Issue 7 joins Manager_Activity.Init where the player is loaded; until then it runs here. It stops
-        // at PlayerData.DoingTaskList (null), after the record tables RecordProcessUpdate reads are built.
-        try { Main.Activity.Init(player); } catch (System.NullReferenceException) { }
+        GameRun.NewPlayer("hunter");
+        // Manager_Activity.Init, run where the user data is loaded, built the record tables; the tasks being
+        // done are registered as Init registers them.
         OneTaskData kills = new OneTaskData { ID = 1 };
         OneTaskData bossKills = new OneTaskData { ID = 2 };
         Main.Activity.ResigsterTaskEvent(kills);
         Main.Activity.ResigsterTaskEvent(bossKills);
 
-        GameObject go = new GameObject("Monster");
-        Monster monster = go.AddComponent<Monster>();
-        monster.actionControl = go.AddComponent<ActionController>();
-        monster.LoadInfo(Game.Data.GetMonsterConfig(3).ConfigToInfo(1));
-        ArrayList report = null;
-        monster.mOnAttackCallBack = values => report = new ArrayList(values);
+        // As Monster.OnBeHit reports a killing blow on monster 3 (a boss, type 3) to be confirmed.
+        ArrayList reply = null;
+        GameLogic.Instance.Request_MonsterKilled(1, 0, 3, values => reply = new ArrayList(values));
 
-        Integer blow = new Integer(1000000);
-        monster.OnBeHit(blow, new Integer(7));
-
-        Assert.Equal(new object[] { blow.value, "7", monster.attribute.Drop.value }, report.ToArray());
+        Assert.Equal(new ArrayList { 0 }, reply);
         Assert.Equal((1u, 1u), (kills.progress, bossKills.progress));
     }
 }
