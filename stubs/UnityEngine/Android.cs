@@ -2,11 +2,9 @@
 // device: every call is written to the console and does nothing else; generic results are default(T), except that a
 // Java object asked for is another logging stand-in, so that calls on it are logged too. A payment order ("order" on
 // the current activity) is answered by the stand-in for the phone's billing, which always answers unpaid.
-using System;
-
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; Log("new", args); }
@@ -36,12 +34,8 @@ namespace UnityEngine
                 foreach (Component c in go.GetComponents<Component>())
                     if (c.GetType().Name == "Manager_SDK") { go.SendMessage("ResponseOrder", "Failed"); return; }
         }
-        public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return Result<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return Result<T>(methodName); }
-        public T Get<T>(string fieldName) { Log("get " + fieldName, null); return Result<T>(fieldName); }
         public T GetStatic<T>(string fieldName) { Log("get " + fieldName, null); return Result<T>(fieldName); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -14,7 +14,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get { return mName; } set { mName = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
         public override int GetHashCode() { return id; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
@@ -29,9 +28,7 @@ namespace UnityEngine
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { if ((object)obj != null) PlayerLoop.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if ((object)obj != null) PlayerLoop.DestroyNow(obj); }
+        public static void Destroy(Object obj) { if ((object)obj != null) PlayerLoop.ScheduleDestroy(obj, 0f); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -39,10 +36,8 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Clone(original, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
+        public static Object Instantiate(Object original) { return Clone(original); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
         internal Object CloneShallow()
         {
@@ -51,7 +46,7 @@ namespace UnityEngine
             return copy;
         }
 
-        static Object Clone(Object original, Transform parent)
+        static Object Clone(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -66,7 +61,6 @@ namespace UnityEngine
             root.name = source.name + "(Clone)";
             foreach (var pair in map) CopyFields(pair.Key, pair.Value, map);
             foreach (Object o in map.Values) if (o is MonoBehaviour mb) PlayerLoop.Track(mb);
-            if (parent != null) root.transform.SetParent(parent, false);
             PlayerLoop.Activate(root);
             return map[original];
         }
@@ -140,7 +134,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, null) { }
         public GameObject(string name, params Type[] components)
         {
@@ -195,8 +188,7 @@ namespace UnityEngine
                 return transform;
             }
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (r != null && !r.IsAbstract && GetComponent(r) == null) AddComponent(r);
+                if (req.m_Type0 != null && !req.m_Type0.IsAbstract && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             if (c is MonoBehaviour mb) PlayerLoop.Added(mb);
@@ -215,10 +207,9 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T x && !c.destroyed) list.Add(x);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponentsInChildren<T>(false);
             return all.Length > 0 ? all[0] : default(T);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -247,23 +238,6 @@ namespace UnityEngine
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             }
         }
-
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                foreach (GameObject go in PlayerLoop.Roots())
-                {
-                    if (go.name != parts[0] || !go.activeInHierarchy) continue;
-                    Transform t = parts.Length > 1 ? go.transform.Find(parts[1]) : go.transform;
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
-            foreach (GameObject go in PlayerLoop.objects) if (go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
     }
 
     public class Component : Object
@@ -272,18 +246,13 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } internal set { go = value; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -314,8 +283,6 @@ namespace UnityEngine
             set { m_LocalRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
         public Vector3 lossyScale { get { return parentT == null ? m_LocalScale : Vector3.Scale(parentT.lossyScale, m_LocalScale); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -328,7 +295,6 @@ namespace UnityEngine
         public Transform root { get { return parentT == null ? this : parentT.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         internal void SetParentSilently(Transform p)
         {
@@ -356,7 +322,6 @@ namespace UnityEngine
         }
 
         List<Transform> Siblings() { return parentT != null ? parentT.children : null; }
-        public int GetSiblingIndex() { var s = Siblings(); return s == null ? 0 : s.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             var s = Siblings();
@@ -388,9 +353,6 @@ namespace UnityEngine
     public sealed class RectTransform : Transform
     {
         [SerializeField] Vector2 m_SizeDelta = new Vector2(100, 100);
-        [SerializeField] Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
-        [SerializeField] Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
-        [SerializeField] Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
@@ -398,10 +360,6 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
-        public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
-        public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
-        public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
-        public Rect rect { get { return new Rect(-m_Pivot.x * m_SizeDelta.x, -m_Pivot.y * m_SizeDelta.y, m_SizeDelta.x, m_SizeDelta.y); } }
     }
 
     public class Behaviour : Component
@@ -426,34 +384,16 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
+        public void CancelInvoke() { PlayerLoop.CancelInvoke(this); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = PlayerLoop.FindMethod(GetType(), methodName);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return PlayerLoop.StartCoroutine(this, routine, methodName);
-        }
-        public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, c => c.routine == routine); }
-        public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(this, c => c == routine); }
-        public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, c => c.methodName == methodName); }
-        public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, c => true); }
-
-        public static void print(object message) { Debug.Log(message); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
     }
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-        public static ScriptableObject CreateInstance(Type type)
+        public static T CreateInstance<T>() where T : ScriptableObject
         {
-            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            var so = (T)Activator.CreateInstance(typeof(T), true);
             PlayerLoop.CallMessage(so, "Awake");
             PlayerLoop.CallMessage(so, "OnEnable");
             return so;
@@ -463,10 +403,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -478,7 +416,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 }

@@ -12,20 +12,13 @@ namespace UnityEngine
             lock (gate) Console.WriteLine(kind + (message == null ? "Null" : message.ToString()));
         }
         public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
         public static void LogException(Exception exception) { Write("Exception: ", exception); }
-        public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
     }
 
     public static class Application
     {
-        static string mDataPath, mPersistentDataPath, mStreamingAssetsPath, mTemporaryCachePath;
-
         static string Folder(string path)
         {
             Directory.CreateDirectory(path);
@@ -33,18 +26,12 @@ namespace UnityEngine
         }
         static string Cwd(string relative) { return Path.Combine(Directory.GetCurrentDirectory(), relative); }
 
-        // Each path can be set by the host or a test; by default they lie under the working directory, and the
-        // folder is made on first use. dataPath is the folder holding the resources folder (Unity's Assets).
-        public static string dataPath
-        {
-            get { return Folder(mDataPath ?? Path.GetDirectoryName(Path.GetFullPath(Resources.root))); }
-            set { mDataPath = value; }
-        }
-        public static string persistentDataPath { get { return Folder(mPersistentDataPath ?? Cwd("UnityData/persistent")); } set { mPersistentDataPath = value; } }
-        public static string streamingAssetsPath { get { return Folder(mStreamingAssetsPath ?? dataPath + "/StreamingAssets"); } set { mStreamingAssetsPath = value; } }
-        public static string temporaryCachePath { get { return Folder(mTemporaryCachePath ?? Cwd("UnityData/cache")); } set { mTemporaryCachePath = value; } }
+        // The paths lie under the working directory, and the folder is made on first use. dataPath is the folder
+        // holding the resources folder (Unity's Assets).
+        public static string dataPath { get { return Folder(Path.GetDirectoryName(Path.GetFullPath(Resources.root))); } }
+        public static string persistentDataPath { get { return Folder(Cwd("UnityData/persistent")); } }
+        public static string streamingAssetsPath { get { return Folder(dataPath + "/StreamingAssets"); } }
 
-        public static bool isPlaying { get { return !PlayerLoop.HasQuit; } }
         public static void Quit() { PlayerLoop.Quit(); }
     }
 
@@ -64,7 +51,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
@@ -159,7 +145,6 @@ namespace UnityEngine
     // Holds its settings; nothing is simulated or drawn.
     public sealed class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
         public bool playOnAwake { get; set; } = true;
         public bool loop { get; set; } = true;
         public float emissionRate { get; set; } = 10f;
@@ -170,9 +155,9 @@ namespace UnityEngine
         internal ParticleSystemScalingMode scalingMode = ParticleSystemScalingMode.Local;
 
         public MainModule main { get { return new MainModule(this); } }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
+        public void Pause() { }
         public void Simulate(float t, bool withChildren, bool restart) { }
 
         public struct MainModule

@@ -33,7 +33,6 @@ namespace UnityEngine
         public static void Step()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = DeltaTime;
             Time.unscaledTime += DeltaTime;
             Time.deltaTime = DeltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -52,9 +51,8 @@ namespace UnityEngine
 
             CallAll("Update");
             RunInvokes();
-            ResumeCoroutines(false);
+            ResumeCoroutines();
             CallAll("LateUpdate");
-            ResumeCoroutines(true);
             RunDestroys();
             ApplySceneLoad();
         }
@@ -128,7 +126,7 @@ namespace UnityEngine
         internal static void Deactivate(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour b) { Sleep(b); StopCoroutines(b, x => true); }
+                if (c is MonoBehaviour b) { Sleep(b); StopCoroutines(b); }
             foreach (Transform child in go.transform.children.ToArray())
                 if (child.gameObject.activeSelf) Deactivate(child.gameObject);
         }
@@ -182,8 +180,8 @@ namespace UnityEngine
         static void DestroyBehaviour(MonoBehaviour b)
         {
             Sleep(b);
-            StopCoroutines(b, x => true);
-            CancelInvoke(b, null);
+            StopCoroutines(b);
+            CancelInvoke(b);
             if (b.awoken) CallMessage(b, "OnDestroy");
             behaviours.Remove(b);
         }
@@ -228,7 +226,7 @@ namespace UnityEngine
             try
             {
                 object result = m.Invoke(target, null);
-                if (result is IEnumerator routine && target is MonoBehaviour b) StartCoroutine(b, routine, null);
+                if (result is IEnumerator routine && target is MonoBehaviour b) StartCoroutine(b, routine);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             catch (Exception e) { Debug.LogException(e); }
@@ -246,14 +244,9 @@ namespace UnityEngine
             invokes.Add(new InvokeTimer { target = b, method = method, due = Time.time + time, rate = rate });
         }
 
-        internal static void CancelInvoke(MonoBehaviour b, string method)
+        internal static void CancelInvoke(MonoBehaviour b)
         {
-            invokes.RemoveAll(t => t.target == (object)b && (method == null || t.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour b, string method)
-        {
-            return invokes.Exists(t => t.target == (object)b && (method == null || t.method == method));
+            invokes.RemoveAll(t => t.target == (object)b);
         }
 
         static void RunInvokes()
@@ -270,10 +263,10 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
-            var c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy)
             {
@@ -286,18 +279,17 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in coroutines.ToArray())
-                if (c.owner == (object)owner && match(c)) { c.done = true; coroutines.Remove(c); }
+                if (c.owner == (object)owner) { c.done = true; coroutines.Remove(c); }
         }
 
-        static void ResumeCoroutines(bool endOfFrame)
+        static void ResumeCoroutines()
         {
             foreach (Coroutine c in coroutines.ToArray())
             {
-                bool eof = c.wait is WaitForEndOfFrame;
-                if (c.done || eof != endOfFrame || !eof && c.yieldFrame >= Time.frameCount) continue;
+                if (c.done || c.yieldFrame >= Time.frameCount) continue;
                 object w = c.wait;
                 if (w is WaitForSeconds s && Time.time < c.resumeAt) continue;
                 if (w is Coroutine inner && !inner.done) continue;
@@ -351,14 +343,13 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
 
         internal static void ResetTime()
         {
-            frameDelta = 0; time = 0; fixedTime = 0; unscaledTime = 0; unscaledDeltaTime = 0; frameCount = 0; timeScale = 1f;
+            frameDelta = 0; time = 0; fixedTime = 0; unscaledTime = 0; frameCount = 0; timeScale = 1f;
         }
     }
 
@@ -367,8 +358,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int yieldFrame;
@@ -382,11 +371,8 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; } = true;
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 }

@@ -7,14 +7,12 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        static string mRoot;
         static readonly string[] textExtensions = { ".txt", ".csv", ".json", ".bytes", ".xml", ".lua", ".html", ".htm", ".yaml", ".fnt" };
 
-        /// <summary>The resources folder: this setting, else $UNITY_RESOURCES, else Assets/Resources under the working directory.</summary>
+        /// <summary>The resources folder: $UNITY_RESOURCES, else Assets/Resources under the working directory.</summary>
         public static string root
         {
-            get { return mRoot ?? Environment.GetEnvironmentVariable("UNITY_RESOURCES") ?? Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Resources"); }
-            set { mRoot = value; }
+            get { return Environment.GetEnvironmentVariable("UNITY_RESOURCES") ?? Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Resources"); }
         }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -55,9 +53,7 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] mBytes;
-        public TextAsset(string text) { mBytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { mBytes = bytes; }
-        public byte[] bytes { get { return mBytes; } }
         // Decoded as UTF-8 without the byte order mark.
         public string text
         {
@@ -87,21 +83,18 @@ namespace UnityEngine
     // Reads file:// URLs (and plain paths) at once; other addresses are not reached by the stand-in and end with an error.
     public class WWW : IDisposable
     {
-        public string url { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public string error { get; private set; }
         public bool isDone { get { return true; } }
 
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath : url.Contains("://") ? null : url;
             if (path == null) error = "Cannot connect to destination host (the stand-in engine reaches no network): " + url;
             else if (!File.Exists(path)) error = "File not found: " + path;
             else bytes = File.ReadAllBytes(path);
         }
 
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture
         {
             get

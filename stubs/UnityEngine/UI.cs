@@ -14,9 +14,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 
     [Serializable]
@@ -24,8 +22,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
     }
 }
@@ -43,12 +39,9 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] Material m_Material;
         [SerializeField] bool m_RaycastTarget = true;
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual Material material { get { return m_Material; } set { m_Material = value; } }
         public bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -74,11 +67,8 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         [SerializeField] Sprite m_Sprite;
-        [SerializeField] Type m_Type;
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-        public Type type { get { return m_Type; } set { m_Type = value; } }
         public void SetNativeSize() { }
         // The size of the sprite's texture (placeholders are 1 x 1); no sprite gives 0.
         public float preferredWidth { get { return m_Sprite != null && m_Sprite.texture != null ? m_Sprite.texture.width : 0; } }
@@ -88,10 +78,7 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         [SerializeField] bool m_Interactable = true;
-        [SerializeField] Graphic m_TargetGraphic;
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
-        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
     }
 
     public class Button : Selectable
@@ -103,10 +90,8 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] ToggleGroup m_Group;
         [SerializeField] bool m_IsOn;
-        public ToggleEvent onValueChanged = new ToggleEvent();
 
         public ToggleGroup group
         {
@@ -119,9 +104,9 @@ namespace UnityEngine.UI
             }
         }
 
-        // As in Unity: setting a new value tells the group (which turns the others off) and fires onValueChanged.
-        public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
-        internal void Set(bool value, bool notify)
+        // As in Unity: setting a new value tells the group, which turns the others off.
+        public bool isOn { get { return m_IsOn; } set { Set(value); } }
+        internal void Set(bool value)
         {
             if (m_IsOn == value) return;
             m_IsOn = value;
@@ -130,7 +115,6 @@ namespace UnityEngine.UI
                 m_IsOn = true;
                 m_Group.NotifyToggleOn(this);
             }
-            if (notify) onValueChanged.Invoke(m_IsOn);
         }
     }
 
@@ -143,13 +127,13 @@ namespace UnityEngine.UI
         internal bool AnyOtherOn(Toggle t) { return toggles.Exists(x => x != t && x.isOn); }
         internal void NotifyToggleOn(Toggle toggle)
         {
-            foreach (Toggle t in toggles.ToArray()) if (t != toggle) t.Set(false, true);
+            foreach (Toggle t in toggles.ToArray()) if (t != toggle) t.Set(false);
         }
         public void SetAllTogglesOff()
         {
             bool old = m_AllowSwitchOff;
             m_AllowSwitchOff = true;
-            foreach (Toggle t in toggles.ToArray()) t.Set(false, true);
+            foreach (Toggle t in toggles.ToArray()) t.Set(false);
             m_AllowSwitchOff = old;
         }
         public IEnumerable<Toggle> ActiveToggles() { return toggles.FindAll(t => t.isOn); }
@@ -157,25 +141,10 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public enum Direction { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
-        [Serializable] public class SliderEvent : UnityEvent<float> { }
         [SerializeField] float m_MinValue = 0f;
         [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
-        [SerializeField] Direction m_Direction;
-        public SliderEvent onValueChanged = new SliderEvent();
-        public Direction direction { get { return m_Direction; } set { m_Direction = value; } }
-        public float value
-        {
-            get { return m_Value; }
-            set
-            {
-                float v = Mathf.Clamp(value, m_MinValue, m_MaxValue);
-                if (m_Value == v) return;
-                m_Value = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); } }
     }
 
     public class InputField : Selectable
@@ -203,9 +172,6 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text { get; set; }
-            public Sprite image { get; set; }
-            public OptionData() { }
-            public OptionData(string text) { this.text = text; }
         }
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
         [SerializeField] int m_Value;
@@ -227,9 +193,7 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         public enum MovementType { Unrestricted, Elastic, Clamped }
-        [SerializeField] RectTransform m_Content;
         [SerializeField] MovementType m_MovementType = MovementType.Elastic;
-        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
         public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
     }
 
