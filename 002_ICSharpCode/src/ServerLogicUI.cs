@@ -2076,8 +2076,6 @@ public partial class ServerLogic : MonoBehaviour
 
     public void Request_HeroTreate(string deviceID, Request_HeroTreate request, out int errorCode, out byte[] finalData)
     {
-
-        UserData User = UserPool[deviceID];
         Response_HeroTreate response = new Response_HeroTreate();
         errorCode = 0;
         response.heroID = request.heroID;
