@@ -1,8 +1,9 @@
 /// <summary>
 /// Sub command IDs of UI replies, read by MainLogic.UICmdHandler. The server answers under the
 /// UISubID it was asked with, so each member has the number of its UISubID; Employment and Training
-/// replies are read as SoldierEmploy 39 and SoldierTraining 40. MessageList, Check and the two
-/// activity group rewards have no UISubID and take numbers no UISubID uses.
+/// replies are read as SoldierEmploy 39 and SoldierTraining 40, the activity reward buy and sign
+/// replies as ActivityGroupReward 94 and ActivityGroupCompleteReward 95. MessageList and Check have
+/// no UISubID and take numbers no UISubID uses.
 /// </summary>
 public enum UIID
 {
@@ -86,7 +87,7 @@ public enum UIID
     GoodsOrderInfo = 101,
     RechargeInfo = 102,
     MessageList = 56,
-    ActivityGroupReward = 96,
-    ActivityGroupCompleteReward = 97,
+    ActivityGroupReward = 94,
+    ActivityGroupCompleteReward = 95,
     Check = 14,
 }

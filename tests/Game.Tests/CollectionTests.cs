@@ -158,6 +158,22 @@ public class CollectionTests
     }
 
     [Fact]
+    public void ActivityRewardIsBoughtAndSigned()
+    {
+        PlayerData player = GameRun.NewPlayer("signbuyer");
+        Assert.True(PlayerLoop.StepUntil(() => player.FindActivity(3) != null && player.FindActivity(3).joinTime != 0, 300));
+        Grant(player, (1, 100));
+
+        // Reward 301 costs 100 diamonds and gives 1000 gold; sign-in reward 101 gives 100 gold.
+        Assert.Equal(new ArrayList { 0, 3, 301, true }, GameRun.Call(cb => UILogic.Instance.Request_ActivityRewardBuy(3, 301, cb)));
+        Assert.Equal(0, player.PropAmount(1));
+        Assert.Equal(0, ServerUser().PropAmount(1));
+        Assert.Equal(new ArrayList { 0, 1, 101, true }, GameRun.Call(cb => UILogic.Instance.Request_ActivityRewardSign(1, 101, cb)));
+        Assert.Equal(1100, player.PropAmount(2));
+        Assert.Equal(1100, ServerUser().PropAmount(2));
+    }
+
+    [Fact]
     public void TaskIsStartedAndEndedAndTheTimerAsksForANewOne()
     {
         PlayerData player = GameRun.NewPlayer("tasker");
