@@ -2194,6 +2194,11 @@ public class Manager_Data
 		return mChargeConfig.Find (o => o.eventID == eventID);
 	}
 
+	public ChargeConfig GetChargeConfig(int chargeID)
+	{
+		return mChargeConfig.Find (o => o.ID == chargeID);
+	}
+
 	public BuffConfig GetBuffConfig(int buffID)
 	{
 		BuffConfig config;

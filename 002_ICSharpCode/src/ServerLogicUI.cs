@@ -51,12 +51,14 @@ public partial class ServerLogic : MonoBehaviour
                 }
             case UISubID.TerrianChange:
                 {
-
+                    Request_TerrianChange quest = PackageBuilder.Decode<Request_TerrianChange>(data);
+                    Request_TerrianChange(deviceID, quest, out errorCode, out resData);
                     break;
                 }
             case UISubID.LeftAmount:
                 {
-                    resData = PackageBuilder.Encode(new Response_LeftAmount());
+                    Request_LeftAmount quest = PackageBuilder.Decode<Request_LeftAmount>(data);
+                    Request_LeftAmount(deviceID, quest, out errorCode, out resData);
                     break;
                 }
             case UISubID.DayChange:
@@ -154,6 +156,12 @@ public partial class ServerLogic : MonoBehaviour
             case UISubID.GoldConfirm:
                 {
                     
+                    break;
+                }
+            case UISubID.GoodsOrderInfo:
+                {
+                    Request_GoodsOrderInfo quest = PackageBuilder.Decode<Request_GoodsOrderInfo>(data);
+                    Request_GoodsOrderInfo(deviceID, quest, out errorCode, out resData);
                     break;
                 }
             case UISubID.LotteryFree:
@@ -599,11 +607,86 @@ public partial class ServerLogic : MonoBehaviour
         finalData = PackageBuilder.Encode<Response_SignReward>(response);
     }
 
+    public void Request_TerrianChange(string deviceID, Request_TerrianChange request, out int errorCode, out byte[] finalData)
+    {
+        UserData User = UserPool[deviceID];
+        Response_TerrianChange response = new Response_TerrianChange();
+        errorCode = 0;
+        EventConfig eventCfg = Game.Data.GetEventConfig(122);
+        foreach (int key in eventCfg.propCost.Keys)
+        {
+            if (!User.PropCheck(key, eventCfg.propCost[key]))
+            {
+                errorCode = 3;
+            }
+        }
+        if (errorCode == 0)
+        {
+            response.terrians = new Dictionary<int, int>();
+            for (int flag = (int)UserAttribute.TerrianFlagWood; flag <= (int)UserAttribute.TerrianFlagEarth; flag++)
+            {
+                int value;
+                request.terrians.TryGetValue(flag, out value);
+                User.attribute[flag] = value;
+                response.terrians.Add(flag, value);
+            }
+            response.reward = PropChanges(eventCfg.propCost, -1);
+            User.PropUpdate(response.reward);
+        }
+        finalData = PackageBuilder.Encode<Response_TerrianChange>(response);
+    }
+
+    /// <summary>A config's props as the changes a reply carries in lastNumber: sign 1 gives them, -1 takes them.</summary>
+    List<PropData> PropChanges(Dictionary<int, int> props, int sign)
+    {
+        List<PropData> changes = new List<PropData>();
+        foreach (int key in props.Keys)
+        {
+            PropData prop = new PropData();
+            prop.propID = key;
+            prop.lastNumber = sign * props[key];
+            changes.Add(prop);
+        }
+        return changes;
+    }
+
+    public void Request_LeftAmount(string deviceID, Request_LeftAmount request, out int errorCode, out byte[] finalData)
+    {
+        Response_LeftAmount response = new Response_LeftAmount();
+        errorCode = 0;
+        response.eventIDs = new List<uint>();
+        response.amounts = new List<uint>();
+        foreach (uint eventID in request.eventIDs)
+        {
+            EventConfig eventCfg = Game.Data.GetEventConfig((int)eventID);
+            EventCountConfig countCfg = eventCfg == null ? null : Game.Data.GetEventCountConfig(eventCfg.countConfigID);
+            response.eventIDs.Add(eventID);
+            response.amounts.Add(countCfg == null ? 0 : (uint)countCfg.limitAmount);
+        }
+        finalData = PackageBuilder.Encode<Response_LeftAmount>(response);
+    }
+
     public void Request_SalaryReward(string deviceID, Request_CommandEnd request, out int errorCode, out byte[] finalData)
     {
+        UserData User = UserPool[deviceID];
         Response_CommandEnd response = new Response_CommandEnd();
         response.commandID = request.commandID;
         errorCode = 0;
+        if (request.commandID != 107)
+        {
+            errorCode = 6;
+        }
+        else if (User.attribute[107] != 0 && Tools.GetTime(User.attribute[107].ToString()).Date == Tools.Now().Date)
+        {
+            errorCode = 6;
+        }
+        if (errorCode == 0)
+        {
+            User.attribute[107] = Tools.GetIntTime(Tools.Now());
+            response.ticker = (uint)User.attribute[107];
+            response.reward = PropChanges(Game.Data.GetEventConfig(107).propReward, 1);
+            User.PropUpdate(response.reward);
+        }
         finalData = PackageBuilder.Encode<Response_CommandEnd>(response);
     }
 
@@ -807,6 +890,43 @@ public partial class ServerLogic : MonoBehaviour
 
         finalData = PackageBuilder.Encode<Response_CommandEnd>(response);
 
+    }
+
+    public void Request_GoodsOrderInfo(string deviceID, Request_GoodsOrderInfo request, out int errorCode, out byte[] finalData)
+    {
+        Response_GoodsOrderInfo response = new Response_GoodsOrderInfo();
+        response.platform = request.platform;
+        response.orderType = request.orderType;
+        response.goodsID = request.goodsID;
+        errorCode = 0;
+        ChargeConfig chargeCfg = Game.Data.GetChargeConfig(request.goodsID);
+        if (chargeCfg == null)
+        {
+            errorCode = 2;
+        }
+        if (errorCode == 0)
+        {
+            //新订单, 支付由手机完成
+            string orderNo = Guid.NewGuid().ToString("N");
+            if ((ServerPayType)request.orderType == ServerPayType.Alipay)
+            {
+                response.orderData = "out_trade_no=" + orderNo + "&total_amount=" + chargeCfg.price + "&body=" + chargeCfg.ID;
+            }
+            else
+            {
+                WechatOrder order = new WechatOrder();
+                order.appid = Manager_SDK.WxAppID;
+                order.mch_id = Manager_SDK.WxPartnerID;
+                order.nonce_str = Guid.NewGuid().ToString("N");
+                order.attach = chargeCfg.ID.ToString();
+                order.total_fee = chargeCfg.price * 100;
+                order.out_trade_no = orderNo;
+                order.prepayid = orderNo;
+                order.timestamp = Tools.GetIntTime(Tools.Now()).ToString();
+                response.orderData = JsonMapper.ToJson(order);
+            }
+        }
+        finalData = PackageBuilder.Encode<Response_GoodsOrderInfo>(response);
     }
 
     public void Request_ExchangeCode(string deviceID, Request_ExchangeCode request, out int errorCode, out byte[] finalData)

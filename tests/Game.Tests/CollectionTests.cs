@@ -12,20 +12,6 @@ public class CollectionTests
         return Main.Instance.serverLogic.UserPool[Main.Instance.deviceID];
     }
 
-    /// <summary>A reward reaching both sides as every reward handler applies it: the server's PropUpdate, the client's PropReward.</summary>
-    static void Grant(PlayerData player, params (int id, int amount)[] props)
-    {
-        List<PropData> server = new List<PropData>();
-        List<PropData> client = new List<PropData>();
-        foreach (var p in props)
-        {
-            server.Add(new PropData { propID = p.id, lastNumber = p.amount });
-            client.Add(new PropData { propID = p.id, lastNumber = p.amount });
-        }
-        ServerUser().PropUpdate(server);
-        player.PropReward(client);
-    }
-
     /// <summary>Moves the game clock (Tools.Now) by the given seconds, as the server time set at login does.</summary>
     static void MoveClock(int seconds)
     {
@@ -56,7 +42,7 @@ public class CollectionTests
     public void HeroIsRecruitedFromPiecesAndTreated()
     {
         PlayerData player = GameRun.NewPlayer("recruiter");
-        Grant(player, (2501, 12));
+        GameRun.Grant(player, (2501, 12));
 
         Assert.Equal(new ArrayList { 0, 3501, true }, GameRun.Call(cb => UILogic.Instance.Request_PropUnlock(3501, cb)));
         Assert.Equal(new List<int> { 3501 }, player.HeroList());
@@ -74,7 +60,7 @@ public class CollectionTests
     public void ArtifactIsUpgradedResetAndRecycled()
     {
         PlayerData player = GameRun.NewPlayer("collector");
-        Grant(player, (3201, 1), (2101, 5), (2, 2000));
+        GameRun.Grant(player, (3201, 1), (2101, 5), (2, 2000));
 
         Assert.Equal(new ArrayList { 0, 3201, false }, GameRun.Call(cb => UILogic.Instance.Request_PropUpgrade(3201, 1, cb)));
         Assert.Equal(2, player.ArtifactLevel(3201));
@@ -162,7 +148,7 @@ public class CollectionTests
     {
         PlayerData player = GameRun.NewPlayer("signbuyer");
         Assert.True(PlayerLoop.StepUntil(() => player.FindActivity(3) != null && player.FindActivity(3).joinTime != 0, 300));
-        Grant(player, (1, 100));
+        GameRun.Grant(player, (1, 100));
 
         // Reward 301 costs 100 diamonds and gives 1000 gold; sign-in reward 101 gives 100 gold.
         Assert.Equal(new ArrayList { 0, 3, 301, true }, GameRun.Call(cb => UILogic.Instance.Request_ActivityRewardBuy(3, 301, cb)));
@@ -187,7 +173,7 @@ public class CollectionTests
         Assert.Equal(new ArrayList { 0, 300, false }, GameRun.Call(cb => UILogic.Instance.Request_TaskEnd(300, 1, cb)));
 
         // The royal-mission timer asks once its hour is over, with a mission left and a hero in hand.
-        Grant(player, (3501, 1));
+        GameRun.Grant(player, (3501, 1));
         GameEvent royal = player.gameEvents.Find(o => o.eventID == (int)UserAttribute.TimeRoyalMission);
         royal.currentAmount = 1;
         try

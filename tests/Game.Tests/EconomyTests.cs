@@ -149,14 +149,43 @@ public class EconomyTests : IDisposable
     }
 
     [Fact]
-    public void SalaryIsAnswered()
+    public void SalaryGivesItsRewardOnceADay()
     {
         PlayerData player = GameRun.NewPlayer("clerk");
-        List<int> updated = new List<int>();
-        player.OnEventUpdate += updated.Add;
 
-        // The reply updates the salary event, then refreshes the main panel (no scene holds it here).
-        GameRun.Send(cb => UILogic.Instance.Request_SalaryReward(107, cb), () => updated.Contains(107));
+        // The reply refreshes the main panel after its PlayerData work (no scene holds it here).
+        GameRun.Send(cb => UILogic.Instance.Request_SalaryReward(107, cb), () => player.PropAmount(2) == 200);
+        Assert.NotEqual(0, User.attribute[107]);
+        Assert.Equal(User.attribute[107], Event(player, 107).startTicker);
+        Assert.Equal(200, User.PropAmount(2));
+        Assert.Equal(new ArrayList { 6 }, GameRun.Call(cb => UILogic.Instance.Request_SalaryReward(107, cb)));
+        Assert.Equal(200, player.PropAmount(2));
+    }
+
+    [Fact]
+    public void ProceedingCountRefillsOnceItsRefreshTimeHasPassed()
+    {
+        PlayerData player = GameRun.NewPlayer("official");
+        GameEvent proceeding = Event(player, 114);
+        Assert.Equal(0, proceeding.currentAmount);
+
+        PassTime(proceeding.refreshTime - Tools.GetIntTime(Tools.Now()) + 5);
+        Assert.True(PlayerLoop.StepUntil(() => proceeding.currentAmount == 3, 300));
+    }
+
+    [Fact]
+    public void RelocationSetsTheTalentsForItsCostAndARestartKeepsThem()
+    {
+        PlayerData player = GameRun.NewPlayer("mover");
+        Assert.Equal(new ArrayList { 3 }, GameRun.Call(cb => UILogic.Instance.Request_TerrianChange(new List<int> { 1, 3, 4 }, cb)));
+
+        GameRun.Grant(player, (1, 100));
+        Assert.Equal(0, GameRun.Call(cb => UILogic.Instance.Request_TerrianChange(new List<int> { 1, 3, 4 }, cb))[0]);
+        Assert.Equal(new List<int> { 21, 23, 24 }, player.terrians);
+        Assert.Equal(0, player.PropAmount(1));
+        Assert.Equal(0, User.PropAmount(1));
+
+        Assert.Equal(new List<int> { 21, 23, 24 }, GameRun.Restart("mover").terrians);
     }
 
     [Fact]
@@ -176,19 +205,13 @@ public class EconomyTests : IDisposable
     }
 
     [Fact]
-    public void ShopSellsAPlainItemAndTheCards()
+    public void ShopSellsAPlainItem()
     {
         PlayerData player = GameRun.NewPlayer("shopper");
 
         Assert.Equal(new ArrayList { 0, 905, true }, GameRun.Call(cb => UILogic.Instance.Request_ShopBuy(905, cb)));
         Assert.Equal(1000, player.PropAmount(2));
         Assert.Equal(1000, User.PropAmount(2));
-
-        Assert.Equal(new ArrayList { 0, (int)UILogic.GoodsType.MouthCard, true }, GameRun.Call(cb => UILogic.Instance.Request_ShopBuy((int)UILogic.GoodsType.MouthCard, cb)));
-        Assert.Equal(680, player.PropAmount(1));
-        Assert.Equal(new ArrayList { 0, (int)UILogic.GoodsType.GameCard, true }, GameRun.Call(cb => UILogic.Instance.Request_ShopBuy((int)UILogic.GoodsType.GameCard, cb)));
-        Assert.Equal(680 + 1280, player.PropAmount(1));
-        Assert.Equal(680 + 1280, User.PropAmount(1));
     }
 
     [Fact]

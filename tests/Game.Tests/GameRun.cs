@@ -96,6 +96,20 @@ public static class GameRun
         }
     }
 
+    /// <summary>A reward reaching both sides as every reward handler applies it: the server's PropUpdate, the client's PropReward.</summary>
+    public static void Grant(PlayerData player, params (int id, int amount)[] props)
+    {
+        List<PropData> server = new List<PropData>();
+        List<PropData> client = new List<PropData>();
+        foreach (var p in props)
+        {
+            server.Add(new PropData { propID = p.id, lastNumber = p.amount });
+            client.Add(new PropData { propID = p.id, lastNumber = p.amount });
+        }
+        Main.Instance.serverLogic.UserPool[Main.Instance.deviceID].PropUpdate(server);
+        player.PropReward(client);
+    }
+
     public static string UserFile(string account)
     {
         return Path.Combine(Folder, "Assets/Resources/Data/ServersData", Main.Instance.ServersName, account + ".txt");
@@ -110,6 +124,19 @@ public static class GameRun
         ArrayList role = Call(cb => UILogic.Instance.Request_ServerRole((string)login[2], 1, cb));
         Call(cb => UILogic.Instance.Request_CreateRole((string)role[1], "Hero" + account, 1, new List<int> { 0, 2, 4 }, cb));
         PlayerLoop.StepUntil(() => UILogic.Instance.player != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Game", 300);
+        return UILogic.Instance.player;
+    }
+
+    /// <summary>Quits as the player does (ExitGame saves the user), starts again in the same folder, logs in and enters the game.</summary>
+    public static PlayerData Restart(string account)
+    {
+        Main.Instance.ExitGame();
+        PlayerLoop.Step(2);
+        Start(Folder);
+        ArrayList login = Call(cb => UILogic.Instance.Request_Login(account, Password, cb));
+        ArrayList role = Call(cb => UILogic.Instance.Request_ServerRole((string)login[2], 1, cb));
+        Call(cb => UILogic.Instance.Request_GameEnter((string)role[1], cb));
+        PlayerLoop.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Game", 300);
         return UILogic.Instance.player;
     }
 }

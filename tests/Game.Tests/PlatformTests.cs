@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -10,22 +11,28 @@ using Xunit;
 public class PlatformTests
 {
     [Fact]
-    public void OrderInfoGetsNoReplyFromTheLocalServerAndThePhoneAnswersAnOrderUnpaid()
+    public void ChargeOrderGoesFromTheServerToThePhoneWhichAnswersUnpaid()
     {
-        GameRun.Start();
+        PlayerData player = GameRun.NewPlayer("payer");
         List<string> results = new List<string>();
         // Panel_Shop.InitPanel sets its PayResult here.
         Main.Instance.SDK.orderResultCallback = results.Add;
 
-        // Panel_Shop.Pay with pay type 0 for charge 1: the local server has no GoodsOrderInfo case.
-        bool answered = false;
-        UILogic.Instance.Request_GoodsOrderInfo(6, 1, values => answered = true);
-        Assert.False(PlayerLoop.StepUntil(() => answered, 30));
-        Assert.Empty(results);
-
-        // What Response_GoodsOrderInfo does with an Alipay order once the order info has come.
-        Main.Instance.SDK.RequestOrder(0, "order-1");
+        // Panel_Shop.Pay sends pay type 0 as Alipay (6) and the others as WeChat (7), with the charge's ID.
+        ArrayList alipay = GameRun.Call(cb => UILogic.Instance.Request_GoodsOrderInfo(6, 3, cb));
+        Assert.Equal(0, alipay[0]);
+        Assert.EndsWith("&total_amount=68&body=3", (string)alipay[1]);
         Assert.Equal(new List<string> { "Failed" }, results);
+
+        ArrayList wechat = GameRun.Call(cb => UILogic.Instance.Request_GoodsOrderInfo(7, 4, cb));
+        WechatOrder order = LitJson.JsonMapper.ToObject<WechatOrder>((string)wechat[1]);
+        Assert.Equal("4", order.attach);
+        Assert.Equal(12800, order.total_fee);
+        Assert.DoesNotContain(order.out_trade_no, (string)alipay[1]);
+        Assert.Equal(new List<string> { "Failed", "Failed" }, results);
+        Assert.Equal(0, player.PropAmount(1));
+
+        Assert.Equal(new ArrayList { 2 }, GameRun.Call(cb => UILogic.Instance.Request_GoodsOrderInfo(6, 99, cb)));
     }
 
     [Fact]
