@@ -452,7 +452,7 @@ public class PlayerData {
                         Artifact newArtifact = new Artifact();
                         newArtifact.propID = pConfig.ID;
                         // An artifact without a level attribute starts at level 1.
-                        newArtifact.level = one.attribute.ContainsKey(3) ? one.attribute[3] : 1;
+                        newArtifact.level = one.attribute.ContainsKey(1) ? one.attribute[1] : 1;
                         newArtifact.attribute = Game.Data.GetArtifactAttribute(newArtifact.propID, newArtifact.level);
                         artifacts.Add(newArtifact.propID, newArtifact);
                     }

@@ -595,8 +595,16 @@ public partial class ServerLogic : MonoBehaviour
         errorCode = 0;
         response.days = request.days;
         response.type = request.type;
-        user.attribute[132] = Tools.GetIntTime(Tools.Now());
-        response.ticker = user.attribute[132];
+        response.ticker = Tools.GetIntTime(Tools.Now());
+        if (request.type == 2)
+        {
+            user.attribute[133] = response.ticker;
+        }
+        else
+        {
+            user.attribute[132] = response.ticker;
+            user.attribute[95] = request.days;
+        }
         //发放签到奖励
         PropInfo prop = Game.Data.GetSignRewardConfigs(DateTime.Now)[(int)request.days - 1].reward;
         response.reward = new List<PropData>();
@@ -604,6 +612,7 @@ public partial class ServerLogic : MonoBehaviour
         propData.propID = prop.ID;
         propData.lastNumber = prop.amount;
         response.reward.Add(propData);
+        user.PropUpdate(response.reward);
         finalData = PackageBuilder.Encode<Response_SignReward>(response);
     }
 
@@ -834,6 +843,14 @@ public partial class ServerLogic : MonoBehaviour
         response.level = request.level;
         errorCode = 0;
         UserData User = UserPool[deviceID];
+        if (!User.package.props.ContainsKey((int)request.propID))
+        {
+            errorCode = 2;
+        }
+        if (errorCode == 0)
+        {
+            User.package.props[(int)request.propID].attribute[1] = 1;
+        }
 
         finalData = PackageBuilder.Encode<Response_PropUpgrade>(response);
 
@@ -933,7 +950,8 @@ public partial class ServerLogic : MonoBehaviour
     {
         Response_ExchangeCode response = new Response_ExchangeCode();
         response.code = request.code;
-        errorCode = 0;
+        // The local server issues no codes.
+        errorCode = 2;
         finalData = PackageBuilder.Encode<Response_ExchangeCode>(response);
     }
 
@@ -2190,6 +2208,23 @@ public partial class ServerLogic : MonoBehaviour
         Response_PropRecycle response = new Response_PropRecycle();
         errorCode = 0;
         response.propID = request.propID;
+        response.propAmount = request.propAmount;
+        if (!User.PropCheck((int)request.propID, (int)request.propAmount))
+        {
+            errorCode = 2;
+        }
+        if (errorCode == 0)
+        {
+            PropData prop = new PropData();
+            prop.propID = (int)request.propID;
+            prop.lastNumber = -(int)request.propAmount;
+            response.reward = new List<PropData> { prop };
+            User.PropUpdate(response.reward);
+            if (User.PropAmount(prop.propID) <= 0)
+            {
+                User.package.props.Remove(prop.propID);
+            }
+        }
 
         finalData = PackageBuilder.Encode<Response_PropRecycle>(response);
     }

@@ -57,7 +57,7 @@ public class CollectionTests
     }
 
     [Fact]
-    public void ArtifactIsUpgradedResetAndRecycled()
+    public void ArtifactIsUpgradedResetAndRecycledAndARestartKeepsThat()
     {
         PlayerData player = GameRun.NewPlayer("collector");
         GameRun.Grant(player, (3201, 1), (2101, 5), (2, 2000));
@@ -71,9 +71,13 @@ public class CollectionTests
 
         Assert.Equal(new ArrayList { 0, 3201, false }, GameRun.Call(cb => UILogic.Instance.Request_PropReset(3201, 2, cb)));
         Assert.Equal(1, player.ArtifactLevel(3201));
+        player = GameRun.Restart("collector");
+        Assert.Equal(1, player.ArtifactLevel(3201));
 
         Assert.Equal(new ArrayList { 0, 3201, false }, GameRun.Call(cb => UILogic.Instance.Request_PropRecycle(3201, 1, cb)));
         Assert.Equal(0, player.ArtifactLevel(3201));
+        Assert.Equal(new ArrayList { 2 }, GameRun.Call(cb => UILogic.Instance.Request_PropRecycle(3201, 1, cb)));
+        Assert.Equal(0, GameRun.Restart("collector").ArtifactLevel(3201));
     }
 
     [Fact]

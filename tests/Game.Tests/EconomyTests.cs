@@ -189,7 +189,7 @@ public class EconomyTests : IDisposable
     }
 
     [Fact]
-    public void SignInGivesTheDayOfTheMonthAndTheExtraReward()
+    public void SignInGivesTheDayOfTheMonthAndTheExtraRewardAndARestartKeepsThem()
     {
         PlayerData player = GameRun.NewPlayer("signer");
         List<SignRewardConfig> month = Game.Data.GetSignRewardConfigs(Tools.Now());
@@ -202,6 +202,12 @@ public class EconomyTests : IDisposable
 
         Assert.Equal(new ArrayList { 0, extra.days, 2, true }, GameRun.Call(cb => UILogic.Instance.Request_SignReward(extra.days, 2, cb)));
         Assert.Equal(1, player.signMouth);
+        int amount = player.PropAmount(month[0].reward.ID);
+
+        player = GameRun.Restart("signer");
+        Assert.Equal(1, player.signDays);
+        Assert.Equal(1, player.signMouth);
+        Assert.Equal(amount, player.PropAmount(month[0].reward.ID));
     }
 
     [Fact]
@@ -255,13 +261,10 @@ public class EconomyTests : IDisposable
     }
 
     [Fact]
-    public void ExchangeCodeIsAnswered()
+    public void ExchangeCodeIsUnknownToTheLocalServer()
     {
         GameRun.NewPlayer("coder");
 
-        Assert.Equal(new ArrayList { 0, "GIFT2026", false }, GameRun.Call(cb => UILogic.Instance.Request_ExchangeCode("GIFT2026", cb)));
-        ArrayList empty = GameRun.Call(cb => UILogic.Instance.Request_ExchangeCode("", cb));
-        Assert.Equal(0, empty[0]);
-        Assert.False((bool)empty[2]);
+        Assert.Equal(new ArrayList { 2 }, GameRun.Call(cb => UILogic.Instance.Request_ExchangeCode("GIFT2026", cb)));
     }
 }
