@@ -706,6 +706,7 @@ public partial class ServerLogic : MonoBehaviour
         errorCode = 0;
 
         UserData user = UserPool[deviceID];
+        response.tasks = user.tasks;
         finalData = PackageBuilder.Encode<Response_TaskData>(response);
 
     }
@@ -716,6 +717,23 @@ public partial class ServerLogic : MonoBehaviour
         errorCode = 0;
 
         UserData user = UserPool[deviceID];
+        if (user.tasks == null)
+        {
+            user.tasks = new List<OneTaskData>();
+        }
+        // The royal missions (type2 1) that event 127 hands out and the user doesn't hold yet.
+        List<EventConfig> missions = Game.Data.GetEventConfigs(127).FindAll(o => o.type2 == 1 && user.tasks.Find(t => t.ID == o.eventID) == null);
+        if (missions.Count == 0)
+        {
+            errorCode = 3;
+        }
+        if (errorCode == 0)
+        {
+            response.task = new OneTaskData();
+            response.task.ID = missions[UnityEngine.Random.Range(0, missions.Count)].eventID;
+            response.task.leftAmount = -1;
+            user.tasks.Add(response.task);
+        }
 
         finalData = PackageBuilder.Encode<Response_TaskNew>(response);
 
@@ -728,6 +746,20 @@ public partial class ServerLogic : MonoBehaviour
         errorCode = 0;
 
         UserData user = UserPool[deviceID];
+        OneTaskData task = user.tasks == null ? null : user.tasks.Find(o => o.ID == request.commandID);
+        if (task == null || task.leftAmount == 0)
+        {
+            errorCode = 2;
+        }
+        else if (user.attribute.ContainsKey(task.ID) && user.attribute[task.ID] != 0)
+        {
+            errorCode = 6;
+        }
+        if (errorCode == 0)
+        {
+            user.attribute[task.ID] = Tools.GetIntTime(Tools.Now());
+            response.ticker = (uint)user.attribute[task.ID];
+        }
 
         finalData = PackageBuilder.Encode<Response_CommandStart>(response);
 
@@ -740,6 +772,31 @@ public partial class ServerLogic : MonoBehaviour
         errorCode = 0;
 
         UserData user = UserPool[deviceID];
+        OneTaskData task = user.tasks == null ? null : user.tasks.Find(o => o.ID == request.commandID);
+        if (task == null || task.leftAmount == 0)
+        {
+            errorCode = 2;
+        }
+        else if (!user.attribute.ContainsKey(task.ID) || user.attribute[task.ID] == 0)
+        {
+            errorCode = 6;
+        }
+        if (errorCode == 0 && request.fast == 0)
+        {
+            GameEvent gEvent = new GameEvent(task.ID, 0);
+            gEvent.TimeCost(user.attribute[task.ID]);
+            if (Tools.GetIntTime(Tools.Now()) - gEvent.startTicker < gEvent.timeCost)
+            {
+                errorCode = 3;
+            }
+        }
+        if (errorCode == 0)
+        {
+            user.attribute[task.ID] = 0;
+            task.leftAmount = 0;
+            response.reward = PropChanges(Game.Data.GetEventConfig(task.ID).propReward, 1);
+            user.PropUpdate(response.reward);
+        }
 
         finalData = PackageBuilder.Encode<Response_CommandEnd>(response);
 

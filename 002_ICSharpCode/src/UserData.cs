@@ -427,6 +427,10 @@ public class UserData
                         // config already defines key 1.
                         prop.attribute.Add(1, 1);
                         break;
+                    case PropType.Hero:
+                        // Attribute key 1 is the hero's state, which PlayerData.LoadData reads.
+                        prop.attribute.Add(1, 0);
+                        break;
                     case PropType.Equipment:
                         break;
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -164,32 +165,52 @@ public class CollectionTests
     }
 
     [Fact]
-    public void TaskIsStartedAndEndedAndTheTimerAsksForANewOne()
+    public void RoyalMissionComesFromTheTimerAndEndsWithItsRewardKeptOverARestart()
     {
         PlayerData player = GameRun.NewPlayer("tasker");
-        player.TaskNew(new OneTaskData { ID = 300, leftAmount = -1 });
-        GameEvent task = player.taskEvents.Find(o => o.eventID == 300);
-
-        Assert.Equal(new ArrayList { 0, 300 }, GameRun.Call(cb => UILogic.Instance.Request_TaskStart(300, cb)));
-        Assert.False(task.finishFlag);
-        Assert.Equal(new ArrayList { 0, 300, false }, GameRun.Call(cb => UILogic.Instance.Request_TaskEnd(300, 0, cb)));
-        Assert.True(task.finishFlag);
-        Assert.Equal(new ArrayList { 0, 300, false }, GameRun.Call(cb => UILogic.Instance.Request_TaskEnd(300, 1, cb)));
+        GameRun.Grant(player, (3501, 1));
+        // Panel_Main asks for the counts of the events limited to more than one use when it opens.
+        GameRun.Call(cb => UILogic.Instance.Request_LeftAmount(new List<int> { (int)UserAttribute.TimeRoyalMission }, cb));
+        GameEvent royal = player.gameEvents.Find(o => o.eventID == (int)UserAttribute.TimeRoyalMission);
+        Assert.Equal(3, royal.currentAmount);
 
         // The royal-mission timer asks once its hour is over, with a mission left and a hero in hand.
-        GameRun.Grant(player, (3501, 1));
-        GameEvent royal = player.gameEvents.Find(o => o.eventID == (int)UserAttribute.TimeRoyalMission);
-        royal.currentAmount = 1;
         try
         {
             MoveClock(royal.timeCost + 5);
-            Assert.True(PlayerLoop.StepUntil(() => royal.requestFlag, 300));
-            PlayerLoop.Step(5);
-            Assert.Single(player.taskEvents);
+            Assert.True(PlayerLoop.StepUntil(() => player.taskEvents.Count == 1, 300));
         }
         finally
         {
             MoveClock(0);
         }
+        GameEvent task = player.taskEvents[0];
+        int id = task.eventID;
+        Assert.Equal(1, task.config.type2);
+        Assert.Equal(2, royal.currentAmount);
+        Assert.Equal(id, ServerUser().tasks[0].ID);
+
+        Assert.Equal(new ArrayList { 0, id }, GameRun.Call(cb => UILogic.Instance.Request_TaskStart(id, cb)));
+        Assert.Equal(ServerUser().attribute[id], task.startTicker);
+        Assert.Equal(new ArrayList { 3 }, GameRun.Call(cb => UILogic.Instance.Request_TaskEnd(id, 0, cb)));
+        try
+        {
+            MoveClock(task.timeCost + 5);
+            Assert.Equal(new ArrayList { 0, id, true }, GameRun.Call(cb => UILogic.Instance.Request_TaskEnd(id, 0, cb)));
+        }
+        finally
+        {
+            MoveClock(0);
+        }
+        Assert.True(task.finishFlag);
+        foreach (int prop in task.config.propReward.Keys)
+        {
+            Assert.Equal(task.config.propReward[prop], player.PropAmount(prop));
+            Assert.Equal(task.config.propReward[prop], ServerUser().PropAmount(prop));
+        }
+
+        player = GameRun.Restart("tasker");
+        Assert.Equal(id, player.taskEvents.Single().eventID);
+        Assert.True(player.taskEvents[0].finishFlag);
     }
 }

@@ -136,7 +136,10 @@ public static class GameRun
         ArrayList login = Call(cb => UILogic.Instance.Request_Login(account, Password, cb));
         ArrayList role = Call(cb => UILogic.Instance.Request_ServerRole((string)login[2], 1, cb));
         Call(cb => UILogic.Instance.Request_GameEnter((string)role[1], cb));
-        PlayerLoop.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Game", 300);
+        if (!PlayerLoop.StepUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Game", 300))
+        {
+            throw new TimeoutException("the saved user did not load");
+        }
         return UILogic.Instance.player;
     }
 }
