@@ -34,6 +34,11 @@ public class Client : MonoBehaviour
         manualDisconnect = false;
         if (mWebSocket != null)
         {
+            mWebSocket.Opened -= WebSocketOpened;
+            mWebSocket.Error -= WebSocketError;
+            mWebSocket.Closed -= WebSocketClosed;
+            mWebSocket.DataReceived -= WebSocketDataReceived;
+            mWebSocket.MessageReceived -= WebSocketMessageReceived;
             if (mWebSocket.State == WebSocketState.Open || mWebSocket.State == WebSocketState.Connecting)
             {
                 mWebSocket.Close();
