@@ -47,7 +47,7 @@ public class GameEvent : IComparable
       }
 
       /// <summary>
-      /// Unfinished events come before finished ones, then ascending event ID; never returns 0.
+      /// Unfinished events come before finished ones, then ascending event ID; equal IDs return 0.
       /// </summary>
       public int CompareTo(object obj)
       {
@@ -60,10 +60,12 @@ public class GameEvent : IComparable
                   return 1;
             }
 
-            if (this.eventID <= e.eventID)
+            if (this.eventID < e.eventID)
                   return -1;
-            else
+            else if (this.eventID > e.eventID)
                   return 1;
+            else
+                  return 0;
       }
 
       /// <summary>
