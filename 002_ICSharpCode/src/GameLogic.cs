@@ -45,8 +45,9 @@ public class GameLogic
     /// </summary>
     public void Request_MonsterKilled(int levelID, int index, int monsterID, CallbackWithArray callback)
     {
-		// mSeqID is never advanced in the code shown, so a second request while the first is still
-		// pending throws on the duplicate key in Add.
+		// mSeqID is advanced for each request, so a second request while the first is still
+		// pending gets its own key in Add.
+		mSeqID++;
 		mResponseMap.Add(mSeqID, callback);
         Request_MonsterKilled request = new Request_MonsterKilled();
         request.levelID = (uint)levelID;
