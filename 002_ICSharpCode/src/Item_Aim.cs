@@ -20,7 +20,9 @@ public class Item_Aim : Item_General
         {
             itemIntCB(index);
         });
-        mBtn.gameObject.SetActive(true);
+        mBtn.gameObject.SetActive(myData != null);
+        if (myData == null)
+            return;
 
         //eventID
         switch ((UserAttribute)myData.eventID)
