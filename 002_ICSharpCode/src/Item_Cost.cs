@@ -77,7 +77,7 @@ public class Item_Cost : MonoBehaviour
     {
         myData.lastNumber = amount;
 
-        mText.text = myData.propAmount.ToString();
+        mText.text = myData.propID == -1 ? (myData.propAmount / 100f).ToString("F2") : myData.propAmount.ToString();
         mText.color = myData.lastNumber >= myData.propAmount ? ColorDefine.colorWhiteText : ColorDefine.colorRedText;
         UpdatePosition();
     }
