@@ -39,6 +39,7 @@ public class Item_HeroSelect : Item_General
         if (myData != null)
         {
             heroID = myData.ID;
+            mImage[0].enabled = true;
             mImage[0].sprite = Game.Resource.LoadSprite(SpriteType.Avatar, myData.config.sprite, mImage[0]);
             mImage[1].sprite = Game.Resource.LoadSprite(SpriteType.Common, "BGFrame_" + System.Enum.GetName(typeof(RareType), myData.config.rare), mImage[1]);
             mText[0].text = "";
