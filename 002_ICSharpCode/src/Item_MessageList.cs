@@ -136,6 +136,11 @@ public class Item_MessageList : MonoBehaviour
 			if(messageDatas.Count > 100)
 			{
 				messageDatas.RemoveAt(0);
+				for (int i = 0; i < areaList.Count; i++)
+				{
+					areaList[i].index--;
+				}
+				botIndex--;
 			}
 			maxIndex = messageDatas.Count -1;
 			// With all 15 rows in use the top row is reused at the bottom instead of making a new
@@ -159,6 +164,7 @@ public class Item_MessageList : MonoBehaviour
 			if(messageDatas.Count > 100)
 			{
 				messageDatas.RemoveAt(0);
+				maxIndex = messageDatas.Count -1;
 				// When the top row already shows the first message, the oldest row is rotated to
 				// the bottom so indices stay within the data.
 				if(topIndex == minIndex)
