@@ -292,22 +292,22 @@ public class Manager_Activity : MonoBehaviour {
 
     public void ResigsterActivityJoinEvent(OneTaskData activity)
     {
-        // This splits by 10 while the IDs are built with * 100, so any change must keep the two in
+        // This splits by 100 as the IDs are built with * 100, so any change must keep the two in
         // step.
-        int theActivityID = (int)(activity.ID / 10);
-        int theTaskAimIndex = activity.ID - theActivityID;
+        int theActivityID = (int)(activity.ID / 100);
+        int theTaskAimIndex = activity.ID - theActivityID * 100;
 
-        ActivitySettingConfig asc = Game.Data.GetActivitySettingConfig(activity.ID);
+        ActivitySettingConfig asc = Game.Data.GetActivitySettingConfig(theActivityID);
         if (!mActivityJoinEvent.ContainsKey(asc.taskAims[theTaskAimIndex].type))
         {
             mActivityJoinEvent.Add(asc.taskAims[theTaskAimIndex].type, new Dictionary<int, CallbackWithArray>());
         }
-        if (!mActivityJoinEvent[asc.taskAims[theTaskAimIndex].type].ContainsKey(asc.ID))
+        if (!mActivityJoinEvent[asc.taskAims[theTaskAimIndex].type].ContainsKey(activity.ID))
         {
             CallbackWithArray callback = new CallbackWithArray(activity.ActivityUpdate);
             activity.taskType = (int)RecordTaskType.ActivityUnlock;
-            mProcessGoal.Add("A" + asc.ID, asc.taskAims[theTaskAimIndex].N);
-            // The check above uses asc.ID while the add uses activity.ID, so the two keys must
+            mProcessGoal.Add("A" + activity.ID, asc.taskAims[theTaskAimIndex].N);
+            // The check above and the add both use activity.ID, so the two keys must
             // stay the same for duplicates to be caught.
             mActivityJoinEvent[asc.taskAims[theTaskAimIndex].type].Add(activity.ID, callback);
 
