@@ -398,6 +398,7 @@ public class GoldRecord{
 			monsterKilled.Add (new Dictionary<int, Dictionary<int, int>> ());
 		}else{
 			goldDrop.RemoveAt(index);
+			goldDrop.Add(drop);
 
 			Dictionary<int, Dictionary<int, int>>dict = new Dictionary<int, Dictionary<int, int>> ();
 			foreach(int levelID in monsterKilled[index].Keys){
@@ -507,7 +508,7 @@ public class Integer:System.IComparable{
 		if (unitOfMeasurement == 0) {
 			numberList[0] = (int)floatValue;
 		} else {
-			floatValue =(float)System.Math.Round(floatValue);
+			floatValue =(float)System.Math.Round(floatValue,3);
 			numberList[numberList.Count - 1] = (int)floatValue;
 			numberList[numberList.Count - 2] = (int)((floatValue - (int)floatValue)* 1000);
 		}
@@ -603,7 +604,12 @@ public class Integer:System.IComparable{
 		for (int i = startIndex; i < numberList.Count; i++) {
 			
 			if(!getOne){
-				numberList[i]--;
+				int j = i;
+				while(numberList[j] == 0 && j < numberList.Count -1){
+					numberList[j] = 999;
+					j++;
+				}
+				numberList[j]--;
 				getOne =true;
 			}
 			//other循环完毕
@@ -755,6 +761,9 @@ public class Integer:System.IComparable{
 			intList[i].Multiply(other.numberList[i]);
 		}
 
+		numberList = new List<int> ();
+		numberList.Add (0);
+		unitOfMeasurement = 0;
 		for(int i = 0;i < intList.Count;i++){
 			this.Add(intList[i],0);
 		}

@@ -81,6 +81,12 @@ public class DataTests
         Integer b = new Integer("2aa5");
         Assert.Equal(31, b.unitOfMeasurement);
         Assert.Equal("2aa0z", b.value);
+
+        // A borrow runs on through the empty middle unit; a fraction of the top unit goes to the one below.
+        Integer c = new Integer(1000000);
+        c.Sub(new Integer(1));
+        Assert.Equal(new Integer(999999).value, c.value);
+        Assert.Equal(new Integer(2500).value, new Integer(2.5f, 1).value);
     }
 
     [Fact]
