@@ -100,7 +100,7 @@ public class Manager_Download : MonoBehaviour {
 
         yield return www;
 
-        if (www.isDone)
+        if (string.IsNullOrEmpty(www.error))
         {
             callback(index, www.texture);
 
