@@ -126,7 +126,7 @@ public class Manager_Language
         languageEnd = mLanguageSettingData[languageType.ToString()].abbreviatio;
         mLanguageText = mLanguages[languageType.ToString()];
 
-        Debug.Log("多国语言索引数量(完整)：" + mLanguages[languageName].Count);
+        Debug.Log("多国语言索引数量(完整)：" + mLanguageText.Count);
     }
     /// <summary>
     /// 加载语言翻译
