@@ -172,7 +172,10 @@ public class Manager_Resource
         {
             // Unload(false) keeps assets already taken from the bundle alive; the Deep variant
             // destroys them too.
-            mAssetBundlesLoaded[type].Unload(false);
+            if (mAssetBundlesLoaded[type] != null)
+            {
+                mAssetBundlesLoaded[type].Unload(false);
+            }
         }
         mAssetBundlesLoaded.Remove(type);
     }
@@ -180,7 +183,10 @@ public class Manager_Resource
     {
         if (mAssetBundlesLoaded.ContainsKey(type))
         {
-            mAssetBundlesLoaded[type].Unload(true);
+            if (mAssetBundlesLoaded[type] != null)
+            {
+                mAssetBundlesLoaded[type].Unload(true);
+            }
         }
         mAssetBundlesLoaded.Remove(type);
     }
@@ -258,7 +264,10 @@ public class Manager_Resource
             // Hero, Monster and Effect set a path and load from a separate .rp file; other types
             // go through the typed bundle cache.
             if (path == "") {
-                m_Original = LoadInAssetBundle (abType, name, typeof (GameObject));
+                if (m_Original == null)
+                {
+                    m_Original = LoadInAssetBundle (abType, name, typeof (GameObject));
+                }
             } else {
                 m_Original = LoadInAssetBundle (path, name);
             }
