@@ -121,10 +121,18 @@ public class Manager_Scene : MonoBehaviour
             {
                 mPrevioursArea = areas[mCurrentAreaIndex - 1];
             }
+            else
+            {
+                mPrevioursArea = null;
+            }
             mCurrentArea = areas[mCurrentAreaIndex];
             if (mCurrentAreaIndex < areaConfigs.Count - 1)
             {
                 mNextArea = areas[mCurrentAreaIndex + 1];
+            }
+            else
+            {
+                mNextArea = null;
             }
         }
     }
