@@ -22,7 +22,7 @@ public class MathTool
     {
         Vector3 pos = pos1 - pos2;
 
-        return GetYAngle(new Quaternion(0, Mathf.Atan2(pos.x, pos.z), 0, 0), 0);
+        return GetYAngle(Quaternion.Euler(0, Mathf.Atan2(pos.x, pos.z) * Mathf.Rad2Deg, 0), 0);
     }
 
     static public float GetDistance(Vector3 start, Vector3 end)
@@ -34,7 +34,7 @@ public class MathTool
     static public bool IsTowardAngle(Quaternion nowAngle, Quaternion nextAngle, float offsetAngle)
     {
         const float RADIUS = 57.2957802f;     // 1个弧度的角度数
-        float angle = Mathf.Clamp(RADIUS * Mathf.Acos(Quaternion.Dot(nowAngle, nextAngle)), 0.0f, 1f);
+        float angle = RADIUS * Mathf.Acos(Mathf.Clamp(Quaternion.Dot(nowAngle, nextAngle), -1f, 1f));
 
         return angle < offsetAngle;
     }
