@@ -45,7 +45,11 @@ public class Network
         {
             // Only one connection-state change is handed to connectCB per frame; any further
             // changes wait in the queue for later frames.
-            int result = mNetState.Dequeue();
+            int result;
+            lock (mQueueLock)
+            {
+                result = mNetState.Dequeue();
+            }
             if (connectCB != null)
                 connectCB.Invoke(result);
         }
@@ -108,7 +112,10 @@ public class Network
 
     public void ClearState()
     {
-        mNetState.Clear();
+        lock (mQueueLock)
+        {
+            mNetState.Clear();
+        }
     }
     
     //重新连接
@@ -126,7 +133,10 @@ public class Network
     //连接状态变更
     public void ConnectResult(int result)
     {
-        mNetState.Enqueue(result);
+        lock (mQueueLock)
+        {
+            mNetState.Enqueue(result);
+        }
     }
 
     //发包请求
