@@ -126,10 +126,9 @@ public class Page_Create : MonoBehaviour
 
         eventIDToPropID.Clear();
         propDatas.Clear();
-        // goodDatas is replaced, not cleared, so its indexes match propDatas only because every
-        // entry below is added in the same loop order. Configs whose reward holds more than one
-        // prop are skipped, which would shift the two lists apart.
-        goodDatas = Game.Data.GetEventConfigs(gameEvent.eventID);
+        // goodDatas is replaced by a copy, and after the loop the configs whose reward holds more
+        // than one prop are removed from it, so its indexes match propDatas in the same order.
+        goodDatas = new List<EventConfig>(Game.Data.GetEventConfigs(gameEvent.eventID));
         for (int i = 0; i < goodDatas.Count; i++)
         {
             if(goodDatas[i].propReward.Count == 1)
@@ -168,6 +167,8 @@ public class Page_Create : MonoBehaviour
                 }
             }           
         }
+
+        goodDatas.RemoveAll(cfg => cfg.propReward.Count != 1);
 
         // A zero startTicker means nothing is in production; otherwise the page jumps straight to
         // the countdown step using the stored start time.
@@ -225,8 +226,7 @@ public class Page_Create : MonoBehaviour
 
     public void PropClicked(int index)
     {
-        // Guards both lists because goodDatas may hold skipped entries and can be longer than
-        // propDatas.
+        // Guards both lists before indexing into them.
         if (goodDatas.Count > index && propDatas.Count > index)
         {
             materialDatas.Clear();
