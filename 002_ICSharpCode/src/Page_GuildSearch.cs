@@ -141,7 +141,7 @@ public class Page_GuildSearch : MonoBehaviour
 		}
 		// If a search result is showing, index refers to the list shown by the search, not to
 		// guildDatas.
-		UILogic.Instance.Request_GuildJoin(3, guildDatas[index].ID, GuildJoin);
+		UILogic.Instance.Request_GuildJoin(3, (searchGuild != null) ? searchGuild.ID : guildDatas[index].ID, GuildJoin);
 	}
 
 	public void GuildJoin(ArrayList parameters)
