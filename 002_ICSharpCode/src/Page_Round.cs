@@ -209,8 +209,8 @@ public class Page_Round : MonoBehaviour
 			}
 		}
 		// On equal win counts, the second slot of the pair is chosen.
-		playerPosition [4] = (myData.loops [selectIndex].winAmount [playerPosition [0]] > myData.loops [selectIndex].winAmount [playerPosition [1]]) ? playerPosition [0] : playerPosition [1];
-		playerPosition [5] = (myData.loops [selectIndex].winAmount [playerPosition [2]] > myData.loops [selectIndex].winAmount [playerPosition [3]]) ? playerPosition [2] : playerPosition [3];
+		playerPosition [4] = (WinAmountOf (playerPosition [0]) > WinAmountOf (playerPosition [1])) ? playerPosition [0] : playerPosition [1];
+		playerPosition [5] = (WinAmountOf (playerPosition [2]) > WinAmountOf (playerPosition [3])) ? playerPosition [2] : playerPosition [3];
 
 		for (int i = 0; i < m_PlayerList.Length; i++) 
 		{
@@ -246,6 +246,11 @@ public class Page_Round : MonoBehaviour
 		}
 		// The next button is hidden on the last loop.
 		mBtn[1].gameObject.SetActive(selectIndex != (myData.loops.Count-1));
+	}
+
+	private int WinAmountOf (int position)
+	{
+		return myData.loops [selectIndex].winAmount.ContainsKey (position) ? myData.loops [selectIndex].winAmount [position] : 0;
 	}
 
 	public void OperationClicked (int index)
