@@ -84,6 +84,7 @@ public class Page_Task : MonoBehaviour
                 if (index != -1)
                 {
                     m_TaskList.RemoveItem(index);
+                    taskDatas.RemoveAt(index);
                 }
                 break;
         }
