@@ -153,9 +153,8 @@ public class Panel_Create:Panel
 	{
 		Controller.Instance.sound.PlayClickSound();
 		
-		// ActiveToggles reads through the group, so this count relies on the terrain toggles still
-		// being registered with m_TerrianToggle after their group was set to null.
-		IEnumerable<Toggle> toggles = m_TerrianToggle.ActiveToggles();
+		// The terrain toggles left their group in InitPanel, so they are counted from their own list.
+		IEnumerable<Toggle> toggles = terrianToggleList;
 		int num = 0;
 		bool isSelf = false;
 		foreach (Toggle toggle in toggles) 
@@ -271,7 +270,7 @@ public class Panel_Create:Panel
 			}
 		}
 
-		IEnumerable<Toggle> activeTerrianToggle = m_TerrianToggle.ActiveToggles();
+		IEnumerable<Toggle> activeTerrianToggle = terrianToggleList;
 		num = 0;
 		foreach (Toggle toggle in activeTerrianToggle) 
 		{
