@@ -303,11 +303,15 @@ public class Panel_Equip:Panel
 			m_NoneList[propConfig.position-1].gameObject.SetActive(false);
 			m_EquipList[propConfig.position-1].gameObject.SetActive(true);
 			m_EquipList[propConfig.position-1].Init(takeOn);
-			// Only slots already present in equipsOn at open are updated, so equipping an empty
-			// slot missing from that map is not sent.
+			// Slots already present in equipsOn at open are updated; a slot missing from that map
+			// is added.
 			if(equipOnEnd.ContainsKey(propConfig.position))
 			{
 				equipOnEnd[propConfig.position] = takeOn.ID;
+			}
+			else
+			{
+				equipOnEnd.Add(propConfig.position, takeOn.ID);
 			}
 			
 			m_PageEquip.gameObject.SetActive(false);
