@@ -189,12 +189,12 @@ public class Panel_Gate : Panel
             if (eventID == -1 || eventID == (int)m_EventID[i])
             {
                 GameEvent data = player.gameEvents.Find(o => o.eventID == (int)m_EventID[i]);
-                // The missing event is only logged; data is still read on the next line.
+                // The missing event is only logged; its row keeps a null entry.
                 if (data == null)
                 {
                     Debug.LogError("找不到事件： " + m_EventID[i]);
                 }
-                if(data.propCost!=null)
+                if(data != null && data.propCost!=null)
                 {
                     for (int j = 0; j < data.propCost.Count; j++)
                     {
@@ -212,7 +212,7 @@ public class Panel_Gate : Panel
                 else
                     eventDatas.Add(data);
 
-                if (m_PhysicalList.Count > i)
+                if (m_PhysicalList.Count > i && data != null)
                     m_PhysicalList[i].Init(eventDatas[i]);
             }
         }
@@ -519,7 +519,7 @@ public class Panel_Gate : Panel
         if (error == GenerError.Success)
         {
             int eventID = (int)parameters[1];
-            if (eventDatas.FindIndex(o => o.eventID == eventID) != -1)
+            if (eventDatas.FindIndex(o => o != null && o.eventID == eventID) != -1)
             {
                 InitEvent(eventID);
             }
@@ -532,7 +532,7 @@ public class Panel_Gate : Panel
         if (error == GenerError.Success)
         {
             int eventID = (int)parameters[1];
-            int index = eventDatas.FindIndex(o => o.eventID == eventID);
+            int index = eventDatas.FindIndex(o => o != null && o.eventID == eventID);
             if (index != -1)
             {
                 InitEvent(eventID);
