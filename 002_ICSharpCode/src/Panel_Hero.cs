@@ -304,6 +304,7 @@ public class Panel_Hero : Panel {
             if (tIndex != -1) {
                 player.HeroAttribute(heroID);
                 HeroInfo info = player.GetHeroInfo(heroID);
+                heroDatas[tIndex] = info;
                 m_HeroList.ItemUpdate(tIndex, info);
                 // parameters[2] tells whether the unlock gave rewards. The tip is attached to the
                 // row's mImage[5] so it appears over that hero.
