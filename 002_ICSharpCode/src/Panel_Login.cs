@@ -201,6 +201,8 @@ public class Panel_Login : Panel
             //游戏开始
             case Operater.GameStart:
                 Controller.Instance.sound.PlayClickSound();
+                if (m_SelectServer == null)
+                    return;
                 if (m_SelectServer.serverState == 3)
                 {
                     BoardCast.Instance.Disconnect(4);
@@ -440,6 +442,8 @@ public class Panel_Login : Panel
             m_SelectServer = null;
             if (servers != null)
                 Debug.Log("服务器数量： " + servers.Count);
+            if (servers == null || servers.Count == 0)
+                return;
 
             if (Game.Setting.serverID != 0 && servers != null)
             {
@@ -478,6 +482,7 @@ public class Panel_Login : Panel
             else
             {
                 Main.Instance.network.connectCB = BoardCast.Instance.Disconnect;
+                CancelInvoke("Request_ServerList");
                 InvokeRepeating("Request_ServerList", 10, 10);
             }
         }

@@ -385,6 +385,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { PlayerLoop.CancelInvoke(this); }
+        public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
     }

@@ -249,6 +249,11 @@ namespace UnityEngine
             invokes.RemoveAll(t => t.target == (object)b);
         }
 
+        internal static void CancelInvoke(MonoBehaviour b, string method)
+        {
+            invokes.RemoveAll(t => t.target == (object)b && t.method == method);
+        }
+
         static void RunInvokes()
         {
             foreach (InvokeTimer t in invokes.ToArray())
