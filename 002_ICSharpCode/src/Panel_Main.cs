@@ -90,8 +90,9 @@ public class Panel_Main : Panel
         }
         Controller.Instance.sound.BGMCoutiune();
         BG.sprite = Game.Resource.LoadSprite(SpriteType.Texture, "BG_ZhuCheng", BG);
-        // These subscriptions sit outside the once-only block, so every InitPanel adds another
-        // handler. RemovePanel unsubscribes OnPropUpdate but not ResourceUpdate.
+        // These subscriptions sit outside the once-only block; each is removed before it is added
+        // again. RemovePanel unsubscribes both OnPropUpdate and ResourceUpdate.
+        player.OnPropUpdate -= ResourceUpdate;
         player.OnPropUpdate += ResourceUpdate;
         Request_LeftAmount();
         // Both flags are set false and then flipped by the first-call operations, so the panel
@@ -107,6 +108,7 @@ public class Panel_Main : Panel
         lastMinute = Tools.Now().Minute;
         m_BotImg[0].gameObject.SetActive(false);
         MessageDisplay();
+        player.OnPropUpdate -= OnPropUpdate;
         player.OnPropUpdate += OnPropUpdate;
         m_SystemList.UpdateStateOn(true);
     }
@@ -123,6 +125,7 @@ public class Panel_Main : Panel
     public override void RemovePanel()
     {
         player.OnPropUpdate -= OnPropUpdate;
+        player.OnPropUpdate -= ResourceUpdate;
         m_SystemList.UpdateStateOn(false);
         RemoveCallback();
         base.RemovePanel();
@@ -305,12 +308,12 @@ public class Panel_Main : Panel
         {
             if (eventID != -1 && eventID != (int)m_EventID[i]) { continue; }
             GameEvent serverData = player.gameEvents.Find(p => p.eventID == (int)(m_EventID[i]));
-            // A missing event is only logged; execution continues, and the propCost access that
-            // follows dereferences the null.
+            // A missing event is only logged; its slot is kept empty so later slots keep their
+            // positions.
             if (serverData == null) Debug.LogError("找不到事件： " + m_EventID[i]);
 
             // 用于显示消费差值
-            if (serverData.propCost != null)
+            if (serverData != null && serverData.propCost != null)
             {
                 for (int k = 0; k < serverData.propCost.Count; k++)
                 {
@@ -325,7 +328,7 @@ public class Panel_Main : Panel
             if (eventDatas.Count > i) { eventDatas[i] = serverData; }
             else { eventDatas.Add(serverData); }
 
-            if (m_ProductList.Count > i)
+            if (m_ProductList.Count > i && serverData != null)
             {
                 m_ProductList[i].Init(eventDatas[i]);
             }
@@ -333,7 +336,7 @@ public class Panel_Main : Panel
     }
     public void EventClicked(int index)
     {
-        if (eventDatas.Count > index)
+        if (eventDatas.Count > index && eventDatas[index] != null)
         {
             switch ((UserAttribute)eventDatas[index].eventID)
             {
@@ -351,7 +354,7 @@ public class Panel_Main : Panel
             int eventID = (int)parameters[1];
             // index stays -1 when the event is not shown, yet parameters[3] may still lead to
             // m_ProductList[index] below.
-            int index = eventDatas.FindIndex(p => p.eventID == eventID);
+            int index = eventDatas.FindIndex(p => p != null && p.eventID == eventID);
             if (index != -1)
             {
                 InitEvent(eventID);
