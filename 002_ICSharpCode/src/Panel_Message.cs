@@ -212,9 +212,9 @@ public class Panel_Message : Panel
                 }
                 else
                 {
-                    // The front is dropped only above five, so adding a sixth name here can leave
-                    // six entries.
-                    if (personalNames.Count > 5)
+                    // The front is dropped at five, so adding a name here keeps at most five
+                    // entries.
+                    if (personalNames.Count >= 5)
                     {
                         personalNames.RemoveAt(0);
                     }
@@ -334,15 +334,18 @@ public class Panel_Message : Panel
     }
 
     /// <summary>
-    /// Handles a pushed message. A private message is stored even when another tab is open; other
-    /// types are shown only if their tab is selected.
+    /// Handles a pushed message. A private message of the player's own is kept even when another tab
+    /// is open; messages are added to messageDatas only while their tab is selected.
     /// </summary>
     public void MessageNew(MessageData msg)
     {
         Debug.Log("MessageNew: " + msg.type + "  " + msg.message + "  " + msg.userName + "  " + msg.parameter);
         if(msg.type == (int)MessageType.Personal)
         {
-            this.messageDatas.Add(msg);
+            if (this.selectMessageType == MessageType.Personal)
+            {
+                this.messageDatas.Add(msg);
+            }
             if (msg.userID == player.ID)
             {
                 // Here the key is the recipient's ID (parameter), while InitMessage keys this map
@@ -385,7 +388,7 @@ public class Panel_Message : Panel
                         {
                             if (m_PersonalMessageList.csList.Count > 0)
                             {
-                                m_PersonalMessageList.AddItem(m_PersonalMessageList.csList.Count - 1, msg);
+                                m_PersonalMessageList.AddItem(m_PersonalMessageList.csList.Count, msg);
                             }
                             else
                             {
