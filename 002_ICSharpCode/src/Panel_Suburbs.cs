@@ -102,9 +102,10 @@ public class Panel_Suburbs : Panel
                 if (gameEvent == null)
                 {
                     Debug.LogError("找不到事件： " + m_EventID[i]);
+                    return;
                 }
-                // A missing event is only logged above, so this line is reached with gameEvent
-                // null and will throw.
+                // A missing event is logged and stops the refresh above, so gameEvent is not
+                // null here.
                 if (gameEvent.propCost != null)
                 {
                     for (int j = 0; j < gameEvent.propCost.Count; j++)
@@ -210,7 +211,7 @@ public class Panel_Suburbs : Panel
                 case Item_PhysicalEvent.Operater.Start:
                     Controller.Instance.sound.PlayClickSound();
                     //校验资源是否够
-                    for (int i = 0; i < eventDatas[index].propCost.Count; i++)
+                    for (int i = 0; eventDatas[index].propCost != null && i < eventDatas[index].propCost.Count; i++)
                     {
                         PropData property = eventDatas[index].propCost[i];
                         property.lastNumber = player.PropAmount(property.propID);
