@@ -116,6 +116,7 @@ public class Panel_Task : Panel
 
     public void InitTaskList(int type)
     {
+        CancelInvoke("TimeLeft");
         // Cleared here; for Recycle typeEvents stays empty, so the list shows nothing.
         typeEvents.Clear();
         TaskType taskType = (TaskType)type;
@@ -168,6 +169,7 @@ public class Panel_Task : Panel
     /// </summary>
     public void TaskClicked(int index)
     {
+        CancelInvoke("TimeLeft");
         selectIndex = index;
         myData = typeEvents[index];
         m_Text[0].text = Game.Language.ConvertText("JiangLi");
