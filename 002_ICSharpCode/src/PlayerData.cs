@@ -394,6 +394,10 @@ public class PlayerData {
         //清空数据
         heros.Clear();
         mBackPack.Clear();
+        horses.Clear();
+        weapons.Clear();
+        hallows.Clear();
+        artifacts.Clear();
         officePosition = new PropData();
         officePosition.propID = 5;
         officePosition.propType = (int)PropType.OfficePosition;
@@ -415,8 +419,8 @@ public class PlayerData {
         equipsOn.Add(5, 0);
         if (data.package.props != null)
         {
-            // Before this loop, heros and mBackPack are cleared, but horses, weapons, hallows and
-            // artifacts are not. A second LoadData would make Add throw on duplicate IDs.
+            // Before this loop, heros, mBackPack, horses, weapons, hallows and artifacts are
+            // cleared, so a second LoadData starts from empty collections.
             foreach (PropData one in data.package.props.Values)
             {
                 int propID = one.propID;
@@ -1021,7 +1025,7 @@ public class PlayerData {
     public void HallowNew(int propID)
     {
         PropConfig config = Game.Data.GetPropConfig(propID);
-        if (config != null)
+        if (config != null && !hallows.ContainsKey(config.ID))
         {
             hallows.Add(config.ID, config);
         }
@@ -1111,10 +1115,10 @@ public class PlayerData {
     {
         if (!equips.ContainsKey(equip.ID))
         {
-            // EquipView is called before the Add, and it finds no entry for the ID yet, so the
-            // new-item notice is not raised here.
-            EquipView(equip.ID, true);
+            // EquipView is called after the Add, so it finds the entry and raises the new-item
+            // notice.
             equips.Add(equip.ID, equip);
+            EquipView(equip.ID, true);
         }
     }
 
@@ -1758,7 +1762,7 @@ public class PlayerData {
         {
             // Other tasks with the same connectID share a reward count. The finished task itself
             // is skipped, because it was already decremented.
-            if (taskEvents[i].connectID == connectID && taskEvents[i].eventID != taskID)
+            if (taskEvents[i].connectID == connectID && taskEvents[i].eventID != taskID && taskEvents[i].rewardAmount != -1)
             {
                 //同种任务奖励次数 不是-1 都加数量
                 taskEvents[i].rewardAmount = taskEvents[i].rewardAmount + amount;
