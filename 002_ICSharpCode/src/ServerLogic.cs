@@ -155,6 +155,10 @@ public partial class ServerLogic : MonoBehaviour
         {
             errorCode = 6;
         }
+        else if (File.Exists(filePath))
+        {
+            errorCode = 6;
+        }
         else
         {
             StreamWriter sw;

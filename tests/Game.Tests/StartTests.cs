@@ -32,6 +32,11 @@ public class StartTests
         Assert.True(File.Exists(GameRun.UserFile("alice")));
         Assert.Equal("alice", Game.Setting.account);
         Assert.Equal(GameRun.Password, Game.Setting.password);
+
+        // A second register of the same account is refused and leaves its file as it was.
+        string saved = File.ReadAllText(GameRun.UserFile("alice"));
+        Assert.Equal(new ArrayList { 6 }, GameRun.Call(cb => UILogic.Instance.Request_Register("alice", "other", cb)));
+        Assert.Equal(saved, File.ReadAllText(GameRun.UserFile("alice")));
     }
 
     [Fact]
