@@ -1034,7 +1034,7 @@ public class UILogic
                 player.mails.Insert(0, response.mail);
 
             Panel panel = Controller.Instance.ui.FindPanel(PanelID.Panel_Mail);
-            if (panel != null)
+            if (panel != null && response.mail != null)
             {
                 (panel as Panel_Mail).MailNew((int)response.mail.ID);
             }
