@@ -138,7 +138,7 @@ public class ZIPHelper
             using (MemoryStream outputFS = new MemoryStream())
             {
                 Compress(inputFS, outputFS);
-                Buffer = outputFS.GetBuffer();
+                Buffer = outputFS.ToArray();
             }
         }
 
@@ -181,7 +181,7 @@ public class ZIPHelper
             using (MemoryStream outputFS = new MemoryStream(1024))
             {
                 Compress(inputFS, outputFS);
-                Buffer = outputFS.GetBuffer();
+                Buffer = outputFS.ToArray();
             }
         }
 
@@ -223,7 +223,7 @@ public class ZIPHelper
         byte[] buffer = new byte[BufferSize];
         // FileInfo.FullName uses the platform separator, so dir is normalised the same way before
         // it is cut out of each path.
-        dir = dir.Replace('/', Path.DirectorySeparatorChar);
+        dir = Path.GetFullPath(dir.Replace('/', Path.DirectorySeparatorChar));
         using (ZipOutputStream zos = new ZipOutputStream(File.Create(toFileName)))
         {
             zos.SetLevel(CompressionLevel);
@@ -235,7 +235,7 @@ public class ZIPHelper
                     // Entry names are paths relative to dir, e.g. dir "/data" and file
                     // "/data/a/b.txt" give "/a/b.txt". Each entry is stamped with the earlier of
                     // its creation and last-write times.
-                    ZipEntry ze = new ZipEntry(fi.FullName.Replace(dir, string.Empty))
+                    ZipEntry ze = new ZipEntry(fi.FullName.Substring(dir.Length))
                     {
                         DateTime = fi.CreationTime > fi.LastWriteTime ? fi.LastWriteTime : fi.CreationTime
                     };
@@ -286,6 +286,11 @@ public class ZIPHelper
                 if (!Directory.Exists(fileDirectory))
                 {
                     Directory.CreateDirectory(fileDirectory);
+                }
+
+                if (theEntry.IsDirectory)
+                {
+                    continue;
                 }
 
                 // FileMode.Create overwrites an existing file of the same name.
@@ -366,6 +371,11 @@ public class ZIPHelper
                     if (!Directory.Exists(fileDirectory))
                     {
                         Directory.CreateDirectory(fileDirectory);
+                    }
+
+                    if (theEntry.IsDirectory)
+                    {
+                        continue;
                     }
 
                     using (FileStream fileStream = new FileStream(fileName, FileMode.Create))

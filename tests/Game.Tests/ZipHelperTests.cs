@@ -63,6 +63,7 @@ public class ZipHelperTests : IDisposable
             {
                 zos.PutNextEntry(new ZipEntry("../escaped.txt"));
                 zos.Write(new byte[] { 1 }, 0, 1);
+                zos.PutNextEntry(new ZipEntry("folder/"));
                 zos.PutNextEntry(new ZipEntry("kept.txt"));
                 zos.Write(new byte[] { 2 }, 0, 1);
             }
@@ -70,6 +71,7 @@ public class ZipHelperTests : IDisposable
         }
 
         Assert.False(File.Exists(Path.Combine(dir, "escaped.txt")));
+        Assert.True(Directory.Exists(Path.Combine(target, "folder")));
         Assert.True(File.Exists(Path.Combine(target, "kept.txt")));
     }
 }
