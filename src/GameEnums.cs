@@ -269,7 +269,7 @@ public enum MoveType
     MouseMove = 4,
 }
 
-public enum NNNNNType
+public enum OtherNoticeType
 {
     Mail = 1,
     Hero = 2,

@@ -1,6 +1,6 @@
 /// <summary>
 /// Notice codes that Item_Button asks PlayerData.OtherNotice for. OtherUpdate stores notices under
-/// NNNNNType, so each member has the code of the NNNNNType its panel shows: Prop is new equipment 5,
+/// OtherNoticeType, so each member has the code of the OtherNoticeType its panel shows: Prop is new equipment 5,
 /// Collect and Rank are horse 3 and weapon 4 (as Item_System uses for the collection), and
 /// FaceDaily and FaceTrack are normal task 7 and royal mission 8.
 /// </summary>

@@ -67,9 +67,9 @@ public class PlayerData {
         shopEvents = new List<GameEvent>();
 
         otherNotice = new Dictionary<int, bool>();
-        // There is one notice flag per NNNNNType from 1 up to RoyalMission. OtherUpdate writes by
+        // There is one notice flag per OtherNoticeType from 1 up to RoyalMission. OtherUpdate writes by
         // index, so this range must stay in step with the enum.
-        for(int i = 1; i <= (int)NNNNNType.RoyalMission; i++)
+        for(int i = 1; i <= (int)OtherNoticeType.RoyalMission; i++)
         {
             otherNotice.Add(i, false);
         }
@@ -502,7 +502,7 @@ public class PlayerData {
         mActivityReward.Clear();
         // Every notice is recomputed once, after mails, battles, tasks, equips and the backpack
         // are all loaded.
-        for (int i = (int)NNNNNType.Mail; i <= (int)NNNNNType.RoyalMission; i++)
+        for (int i = (int)OtherNoticeType.Mail; i <= (int)OtherNoticeType.RoyalMission; i++)
         {
             OtherUpdate(i);
         }
@@ -1491,10 +1491,10 @@ public class PlayerData {
     {
         bool notice = false;
 
-        NNNNNType nType = (NNNNNType)type;
+        OtherNoticeType nType = (OtherNoticeType)type;
         switch (nType)
         {
-            case NNNNNType.Mail:
+            case OtherNoticeType.Mail:
                 for (int i = 0; i < mails.Count; i++)
                 {
                     if (mails[i].readed == 0)
@@ -1509,7 +1509,7 @@ public class PlayerData {
                     }
                 }
                 break;
-            case NNNNNType.Hero:
+            case OtherNoticeType.Hero:
                 foreach (PropData p in mBackPack.Values)
                 {
                     if (p.propType == (int)PropType.HeroPiece)
@@ -1525,7 +1525,7 @@ public class PlayerData {
                     }
                 }
                 break;
-            case NNNNNType.Weapon:
+            case OtherNoticeType.Weapon:
                 foreach (PropData p in mBackPack.Values)
                 {
                     if (p.propType == (int)PropType.WeaponPiece)
@@ -1539,7 +1539,7 @@ public class PlayerData {
                     }
                 }
                 break;
-            case NNNNNType.Horse:
+            case OtherNoticeType.Horse:
                 foreach (PropData p in mBackPack.Values)
                 {
                     if (p.propType == (int)PropType.HorsePiece)
@@ -1553,7 +1553,7 @@ public class PlayerData {
                     }
                 }
                 break;
-            case NNNNNType.Equipment:
+            case OtherNoticeType.Equipment:
                 foreach (PropData equip in equips.Values)
                 {
                     if (equip.newItem)
@@ -1563,7 +1563,7 @@ public class PlayerData {
                     }
                 }
                 break;
-            case NNNNNType.Battle:
+            case OtherNoticeType.Battle:
                 foreach (BattleData battle in battles)
                 {
                     if (battle.newItem)
@@ -1573,7 +1573,7 @@ public class PlayerData {
                     }
                 }
                 break;
-            case NNNNNType.NormalTask:
+            case OtherNoticeType.NormalTask:
                 foreach (GameEvent gevent in taskEvents)
                 {
                     // This reads gevent.config, so each task event must have a config.
@@ -1584,7 +1584,7 @@ public class PlayerData {
                     }
                 }
                 break;
-            case NNNNNType.RoyalMission:
+            case OtherNoticeType.RoyalMission:
                 foreach (GameEvent gevent in taskEvents)
                 {
                     if (gevent.config.type2 == 1 && !gevent.finishFlag)
@@ -1632,13 +1632,13 @@ public class PlayerData {
                 switch (pType)
                 {
                     case PropType.HorsePiece:
-                        OtherUpdate((int)NNNNNType.Horse);
+                        OtherUpdate((int)OtherNoticeType.Horse);
                         break;
                     case PropType.HeroPiece:
-                        OtherUpdate((int)NNNNNType.Hero);
+                        OtherUpdate((int)OtherNoticeType.Hero);
                         break;
                     case PropType.WeaponPiece:
-                        OtherUpdate((int)NNNNNType.Weapon);
+                        OtherUpdate((int)OtherNoticeType.Weapon);
                         break;
                 }
             }
@@ -1656,7 +1656,7 @@ public class PlayerData {
                 if (mails[index].readed == 0)
                 {
                     mails[index].readed = 1;
-                    OtherUpdate((int)NNNNNType.Mail);
+                    OtherUpdate((int)OtherNoticeType.Mail);
                 }
             }
             else
@@ -1664,7 +1664,7 @@ public class PlayerData {
                 if (mails[index].rewarded == 0 && mails[index].props != null)
                 {
                     mails[index].rewarded = 1;
-                    OtherUpdate((int)NNNNNType.Mail);
+                    OtherUpdate((int)OtherNoticeType.Mail);
                 }
             }
         }
@@ -1678,14 +1678,14 @@ public class PlayerData {
             if (add)
             {
                 equips[equipID].newItem = true;
-                OtherUpdate((int)NNNNNType.Equipment);
+                OtherUpdate((int)OtherNoticeType.Equipment);
             }
             else
             {
                 if (equips[equipID].newItem)
                 {
                     equips[equipID].newItem = false;
-                    OtherUpdate((int)NNNNNType.Equipment);
+                    OtherUpdate((int)OtherNoticeType.Equipment);
                 }
             }
         }
@@ -1700,14 +1700,14 @@ public class PlayerData {
             if (add)
             {
                 battles[index].newItem = true;
-                OtherUpdate((int)NNNNNType.Battle);
+                OtherUpdate((int)OtherNoticeType.Battle);
             }
             else
             {
                 if (battles[index].newItem)
                 {
                     battles[index].newItem = false;
-                    OtherUpdate((int)NNNNNType.Battle);
+                    OtherUpdate((int)OtherNoticeType.Battle);
                 }
             }
         }
@@ -1815,11 +1815,11 @@ public class PlayerData {
                     {
                         if (taskEvents[index].config.type2 == 0)
                         {
-                            OtherUpdate((int)NNNNNType.NormalTask);
+                            OtherUpdate((int)OtherNoticeType.NormalTask);
                         }
                         else if (taskEvents[index].config.type2 == 1)
                         {
-                            OtherUpdate((int)NNNNNType.RoyalMission);
+                            OtherUpdate((int)OtherNoticeType.RoyalMission);
                         }
                     }
 

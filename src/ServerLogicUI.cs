@@ -1794,7 +1794,7 @@ public partial class ServerLogic : MonoBehaviour
             prop.propID = wzzx;
             prop.lastNumber = 50;
             response.reward.Add(prop);
-            User.WZZXExperience(response.reward);
+            User.WZXCExperience(response.reward);
             prop.propAmount = User.attribute[prop.propID - 9 + 40];
 
 

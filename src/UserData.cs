@@ -362,7 +362,7 @@ public class UserData
     /// 奖励道具规划
     /// </summary>
     /// <param name="list"></param>
-    public void WZZXExperience(List<PropData> list)
+    public void WZXCExperience(List<PropData> list)
     {
         // Maps each experience prop to an attribute key and adds lastNumber to attribute[key +
         // 10], i.e. keys 40 to 43. That key must already exist in attribute, or the indexer

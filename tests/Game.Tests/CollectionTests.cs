@@ -106,7 +106,7 @@ public class CollectionTests
         Assert.Equal(10, wuLi.addValue);
 
         // What a finished physical event hands out: the server adds the experience, the client gets its total.
-        ServerUser().WZZXExperience(new List<PropData> { new PropData { propID = 9, lastNumber = 100 } });
+        ServerUser().WZXCExperience(new List<PropData> { new PropData { propID = 9, lastNumber = 100 } });
         player.PropReward(new List<PropData> { new PropData { propID = 9, propAmount = 100, lastNumber = 100 } });
 
         Assert.True(PlayerLoop.StepUntil(() => wuLi.level == 2, 300));
