@@ -99,11 +99,11 @@ public class Page_GuildDetail : MonoBehaviour
 		myData = data;
 		// Throws if the player is not in memberDatas, because FindIndex returns -1 and the indexer
 		// then fails.
-		int num = myData.memberDatas.FindIndex((GuildMemberData o) => o.ID == player.ID);
-		me = myData.memberDatas[num];
+		int myIndex = myData.memberDatas.FindIndex((GuildMemberData o) => o.ID == player.ID);
+		me = myData.memberDatas[myIndex];
 		// Moves the player's own entry to the front so the list always starts with "me"; this also
 		// reorders the caller's list in place.
-		myData.memberDatas.RemoveAt(num);
+		myData.memberDatas.RemoveAt(myIndex);
 		myData.memberDatas.Insert(0, me);
 		mText[0].text = myData.guildName;
 		mText[1].text = "----" + Game.Language.ConvertText("MengZhu") + "----";
@@ -181,13 +181,13 @@ public class Page_GuildDetail : MonoBehaviour
 		{
 			Controller.Instance.sound.PlayClickSound();
 			// Tip id 130 for leaving, 134 for disbanding.
-			int num = 130;
+			int tipID = 130;
 			if (me.position == 1)
 			{
-				num = 134;
+				tipID = 134;
 			}
 			Tip_SpeedUp leaveTip = Manager_Character.Instance.CreateUIItem("UI/NItem/", "Tip_SpeedUp", 1f, Controller.Instance.ui.CurrentPanel().gameObject.transform, ResourceType.UI).GetComponent<Tip_SpeedUp>();
-			leaveTip.Init(null, num, 0);
+			leaveTip.Init(null, tipID, 0);
 			leaveTip.removeCB = SelectionClicked;
 			break;
 		}
@@ -273,11 +273,11 @@ public class Page_GuildDetail : MonoBehaviour
 				string targetID = (string)parameters[2];
 				// Looks the member up by ID instead of by selectIndex, because the list may have
 				// shifted before the reply arrives.
-				int num = myData.memberDatas.FindIndex((GuildMemberData o) => o.ID == targetID);
-				if (num != -1)
+				int memberIndex = myData.memberDatas.FindIndex((GuildMemberData o) => o.ID == targetID);
+				if (memberIndex != -1)
 				{
-					myData.memberDatas.RemoveAt(num);
-					m_MemberList.RemoveItem(num);
+					myData.memberDatas.RemoveAt(memberIndex);
+					m_MemberList.RemoveItem(memberIndex);
 				}
 				m_TipOperation.gameObject.SetActive(false);
 				break;

@@ -129,12 +129,12 @@ public class Page_GuildSearch : MonoBehaviour
 		{
 			// Remaining seconds = cost minus elapsed, e.g. 3600 - 1000 = 2600 left, which blocks
 			// the join.
-			int num = gameEvent.timeCost - (int)(Tools.Now() - gameEvent.startTime).TotalSeconds;
-			if (num > 0)
+			int timeLeft = gameEvent.timeCost - (int)(Tools.Now() - gameEvent.startTime).TotalSeconds;
+			if (timeLeft > 0)
 			{
 				BoardCast.Instance.BoardMessage(Game.Language.StringLoadValue(Game.Language.ConvertText("TuiChuLianMengChengFaShiJian"), new List<string>
 				{
-					Tools.TimeFormFullTime(num)
+					Tools.TimeFormFullTime(timeLeft)
 				}), BoardType.Self);
 				return;
 			}

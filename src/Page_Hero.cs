@@ -74,37 +74,37 @@ public class Page_Hero : MonoBehaviour
 	{
 		// Four attribute ids paired by position with the four colours below; mText[0..3] and
 		// mSlider[0..3] must match this count.
-		List<int> list = new List<int>();
-		list.Add(2000102);
-		list.Add(2000202);
-		list.Add(2000302);
-		list.Add(2000402);
-		List<string> list2 = new List<string>();
-		list2.Add("#ff4038");
-		list2.Add("#ffb856");
-		list2.Add("#0bdef4");
-		list2.Add("#46c500");
-		for (int i = 0; i < list.Count; i++)
+		List<int> attributeIDs = new List<int>();
+		attributeIDs.Add(2000102);
+		attributeIDs.Add(2000202);
+		attributeIDs.Add(2000302);
+		attributeIDs.Add(2000402);
+		List<string> attributeColors = new List<string>();
+		attributeColors.Add("#ff4038");
+		attributeColors.Add("#ffb856");
+		attributeColors.Add("#0bdef4");
+		attributeColors.Add("#46c500");
+		for (int i = 0; i < attributeIDs.Count; i++)
 		{
-			mText[i].text = "<Color=" + list2[i] + ">";
-			mText[i].text += Game.Language.ConvertText("Attribute-" + list[i] + "-Name");
+			mText[i].text = "<Color=" + attributeColors[i] + ">";
+			mText[i].text += Game.Language.ConvertText("Attribute-" + attributeIDs[i] + "-Name");
 			mText[i].text += "</Color>: ";
 			mSlider[i].value = 0f;
 			mText[i].text += "<Color=#fbe8bf>";
-			if (hero.config.attribute.ContainsKey(list[i]))
+			if (hero.config.attribute.ContainsKey(attributeIDs[i]))
 			{
 				// Attribute values are scaled so 100 fills the slider.
-				mSlider[i].value = (float)hero.config.attribute[list[i]] / 100f;
-				mText[i].text += hero.config.attribute[list[i]];
+				mSlider[i].value = (float)hero.config.attribute[attributeIDs[i]] / 100f;
+				mText[i].text += hero.config.attribute[attributeIDs[i]];
 			}
 			if (hero.own)
 			{
 				// Owned heroes show their gain over the base value, e.g. 75 owned vs 60 base gives
 				// " (15)".
-				if (hero.attribute.ContainsKey(list[i]) && hero.config.attribute.ContainsKey(list[i]))
+				if (hero.attribute.ContainsKey(attributeIDs[i]) && hero.config.attribute.ContainsKey(attributeIDs[i]))
 				{
 					mText[i].text += " (";
-					mText[i].text += (hero.attribute[list[i]] - hero.config.attribute[list[i]]).ToString();
+					mText[i].text += (hero.attribute[attributeIDs[i]] - hero.config.attribute[attributeIDs[i]]).ToString();
 					mText[i].text += ")";
 				}
 				else
@@ -124,7 +124,7 @@ public class Page_Hero : MonoBehaviour
 		}
 		// Running vertical offset: each later skill is placed below the previous description's
 		// real height plus a 10 gap.
-		float num = -270f;
+		float positionY = -270f;
 		for (int k = 0; k < hero.config.skills.Count; k++)
 		{
 			mText[6 + k * 2].gameObject.SetActive(true);
@@ -137,10 +137,10 @@ public class Page_Hero : MonoBehaviour
 			mText[7 + k * 2].GetComponent<RectTransform>().sizeDelta = new Vector2(580f - mText[6 + k * 2].preferredWidth, 30f);
 			if (k > 0)
 			{
-				mText[6 + k * 2].GetComponent<RectTransform>().anchoredPosition = new Vector2(20f, num);
-				mText[7 + k * 2].GetComponent<RectTransform>().anchoredPosition = new Vector2(-20f, num);
+				mText[6 + k * 2].GetComponent<RectTransform>().anchoredPosition = new Vector2(20f, positionY);
+				mText[7 + k * 2].GetComponent<RectTransform>().anchoredPosition = new Vector2(-20f, positionY);
 			}
-			num -= mText[7 + k * 2].preferredHeight + 10f;
+			positionY -= mText[7 + k * 2].preferredHeight + 10f;
 		}
 	}
 }

@@ -86,41 +86,41 @@ public class Page_HeroSelect : MonoBehaviour
 		List<HeroInfo> dieList = heroDatas.FindAll((HeroInfo o) => o.state != 0);
 		if (dieList.Count > 0)
 		{
-			List<int> list = new List<int>();
+			List<int> dieIndexes = new List<int>();
 			for (int i = 0; i < dieList.Count; i++)
 			{
-				int num = heroDatas.FindIndex((HeroInfo o) => o.ID == dieList[i].ID);
-				list.Add(num);
+				int dieIndex = heroDatas.FindIndex((HeroInfo o) => o.ID == dieList[i].ID);
+				dieIndexes.Add(dieIndex);
 			}
 			// Indexes are handled from the highest down so moving one item to the end does not
 			// move the positions still to be read.
-			list.Reverse();
-			for (int i = 0; i < list.Count; i++)
+			dieIndexes.Reverse();
+			for (int i = 0; i < dieIndexes.Count; i++)
 			{
-				HeroInfo item = heroDatas[list[i]];
-				heroDatas.RemoveAt(list[i]);
+				HeroInfo item = heroDatas[dieIndexes[i]];
+				heroDatas.RemoveAt(dieIndexes[i]);
 				heroDatas.Add(item);
 			}
 		}
-		List<object> list2 = new List<object>();
+		List<object> heroObjs = new List<object>();
 		for (int i = 0; i < heroDatas.Count; i++)
 		{
-			list2.Add(heroDatas[i]);
+			heroObjs.Add(heroDatas[i]);
 		}
-		m_HeroList.Init(list2);
+		m_HeroList.Init(heroObjs);
 		for (int i = 0; i < selectHeroIDs.Count; i++)
 		{
 			if (selectHeroIDs[i] != 0)
 			{
 				// Throws if a preset hero ID is not among the given heroes, because FindIndex
 				// returns -1.
-				int num2 = heroDatas.FindIndex((HeroInfo o) => o.ID == selectHeroIDs[i]);
+				int heroIndex = heroDatas.FindIndex((HeroInfo o) => o.ID == selectHeroIDs[i]);
 				m_HeroList.ButtonClicked(new ArrayList
 				{
-					num2,
+					heroIndex,
 					ItemState.Normal
 				});
-				m_SelectList[i].Init(heroDatas[num2]);
+				m_SelectList[i].Init(heroDatas[heroIndex]);
 			}
 			else
 			{
@@ -146,8 +146,8 @@ public class Page_HeroSelect : MonoBehaviour
 				if (selectHeroIDs[i] == 0)
 				{
 					selectHeroIDs[i] = heroID;
-					int num = heroDatas.FindIndex((HeroInfo o) => o.ID == selectHeroIDs[i]);
-					m_SelectList[i].Init(heroDatas[num]);
+					int heroIndex = heroDatas.FindIndex((HeroInfo o) => o.ID == selectHeroIDs[i]);
+					m_SelectList[i].Init(heroDatas[heroIndex]);
 					break;
 				}
 			}
@@ -194,15 +194,15 @@ public class Page_HeroSelect : MonoBehaviour
 
 	public void SelectHeroAmount()
 	{
-		int num = 0;
+		int selectAmount = 0;
 		for (int i = 0; i < selectHeroIDs.Count; i++)
 		{
 			if (selectHeroIDs[i] != 0)
 			{
-				num++;
+				selectAmount++;
 			}
 		}
-		m_HeroList.SelectAmount(num);
+		m_HeroList.SelectAmount(selectAmount);
 	}
 
 	public void OperacterClicked(int index)

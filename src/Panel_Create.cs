@@ -155,13 +155,13 @@ public class Panel_Create:Panel
 		
 		// The terrain toggles left their group in InitPanel, so they are counted from their own list.
 		IEnumerable<Toggle> toggles = terrianToggleList;
-		int num = 0;
+		int onAmount = 0;
 		bool isSelf = false;
 		foreach (Toggle toggle in toggles) 
 		{
 			if(toggle.isOn)
 			{
-				num++;
+				onAmount++;
 				if(toggle == terrianToggleList[index])
 				{
 					isSelf = true;
@@ -171,9 +171,9 @@ public class Panel_Create:Panel
 		
 		// Only turning on a fourth terrain is undone; when the clicked toggle was not among those
 		// on, nothing is reverted.
-		if(num != 3)
+		if(onAmount != 3)
 		{
-			if(num > 3)
+			if(onAmount > 3)
 			{
 				if(isSelf)
 				{
@@ -246,15 +246,15 @@ public class Panel_Create:Panel
 		}
 		
 		IEnumerable<Toggle> activeToggle = m_CampToggle.ActiveToggles();
-		int num = 0;
+		int onAmount = 0;
 		foreach (Toggle toggle in activeToggle) 
 		{
 			if(toggle.isOn)
 			{
-				num++;
+				onAmount++;
 			}
 		}
-		if(num != 1)
+		if(onAmount != 1)
 		{
 			BoardCast.Instance.BoardMessage("XuanZeNiDeZhenYing",BoardType.Self);
 			return;
@@ -271,16 +271,16 @@ public class Panel_Create:Panel
 		}
 
 		IEnumerable<Toggle> activeTerrianToggle = terrianToggleList;
-		num = 0;
+		onAmount = 0;
 		foreach (Toggle toggle in activeTerrianToggle) 
 		{
 			if(toggle.isOn)
 			{
-				num++;
+				onAmount++;
 			}
 		}
 		
-		if(num != 3)
+		if(onAmount != 3)
 		{
 			BoardCast.Instance.BoardMessage("XuanZeSanZhongChengChiShuXing",BoardType.Self);
 			return;

@@ -87,16 +87,16 @@ public class Panel_Mail : Panel
 
     public void MailAmount()
     {
-        int num = 0;
+        int unreadAmount = 0;
         for (int i = 0; i < player.mails.Count; i++)
         {
             if (player.mails[i].readed == 0)
             {
-                num++;
+                unreadAmount++;
             }
         }
 
-        m_Text[0].text = Game.Language.StringLoadValue(Game.Language.ConvertText("YouJianTiShi"), new List<string>() { num.ToString(), player.mails.Count.ToString() });
+        m_Text[0].text = Game.Language.StringLoadValue(Game.Language.ConvertText("YouJianTiShi"), new List<string>() { unreadAmount.ToString(), player.mails.Count.ToString() });
     }
     #endregion
 

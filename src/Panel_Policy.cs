@@ -425,18 +425,18 @@ public class Panel_Policy : Panel
 
         if ((int)parameters[0] == (int)GenerError.Succeed)
         {
-            int num = (int)parameters[1];
+            int drawAmount = (int)parameters[1];
             bool result = (bool)parameters[2];
             if (result)
             {
                 Transform parentTF = null;
                 // The draw count picks the button to anchor the reward tip; any other count leaves
                 // the parent null.
-                if (num == 1)
+                if (drawAmount == 1)
                 {
                     parentTF = m_Btn[3].transform;
                 }
-                else if (num == 10)
+                else if (drawAmount == 10)
                 {
                     parentTF = m_Btn[4].transform;
                 }

@@ -1128,8 +1128,8 @@ public partial class ServerLogic : MonoBehaviour
         response.activityIDs = new List<int>();
         response.resultCodes = new List<uint>();
         UserData User = UserPool[deviceID];
-        List<uint> list = new List<uint>();
-        List<uint> list2 = new List<uint>();
+        List<uint> unlockIDs = new List<uint>();
+        List<uint> joinIDs = new List<uint>();
         for (int i = 0; i < request.activityIDs.Count; i++)
         {
             response.activityIDs.Add(request.activityIDs[i]);
@@ -1152,24 +1152,24 @@ public partial class ServerLogic : MonoBehaviour
             }
             if (response.resultCodes[i] == 0)
             {
-                list.Add((uint)request.activityIDs[i]);
+                unlockIDs.Add((uint)request.activityIDs[i]);
             }
             if (activityData.taskAims.Count == 0)
             {
-                list2.Add((uint)request.activityIDs[i]);
+                joinIDs.Add((uint)request.activityIDs[i]);
             }
 
         }
 
-        if (list.Count > 0)
+        if (unlockIDs.Count > 0)
         {
-            User.NewActivity(list);
+            User.NewActivity(unlockIDs);
         }
-        if (list2.Count > 0)
+        if (joinIDs.Count > 0)
         {
-            for (int i = 0; i < list2.Count; i++)
+            for (int i = 0; i < joinIDs.Count; i++)
             {
-                User.JoinActivity(list2[i]);
+                User.JoinActivity(joinIDs[i]);
             }
         }
 
