@@ -238,7 +238,7 @@ public class MainLogic
             // 从服务器返回的非正常提示信息，解锁按钮
             if (uiResponseCB != null)
             {
-                uiResponseCB((int)subCmdID);
+                uiResponseCB(subCmdID);
             }
             // This return skips the second uiResponseCB call at the end of the method, so each
             // reply unlocks the button only once.
@@ -688,7 +688,7 @@ public class MainLogic
 		// 从服务器返回的请求处理结果信息，解锁按钮
 		if (uiResponseCB != null)
 		{
-			uiResponseCB((int)subCmdID);
+			uiResponseCB(subCmdID);
 		}
     }
 
@@ -879,7 +879,7 @@ public class MainLogic
 
         // inRequest is cleared only on this success path. After a failure the gate stays set, and
         // no more timed events start until something else clears it.
-        if ((int)errorCode == 0)
+        if (errorCode == 0)
         {
             inRequest = false;
             int id = (int)parameters[1];

@@ -294,7 +294,7 @@ public class Manager_Activity : MonoBehaviour {
     {
         // This splits by 100 as the IDs are built with * 100, so any change must keep the two in
         // step.
-        int theActivityID = (int)(activity.ID / 100);
+        int theActivityID = activity.ID / 100;
         int theTaskAimIndex = activity.ID - theActivityID * 100;
 
         ActivitySettingConfig asc = Game.Data.GetActivitySettingConfig(theActivityID);

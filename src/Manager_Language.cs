@@ -212,8 +212,7 @@ public class Manager_Language
                 builder.Append(values[i]);
             }
         }
-        message = builder.ToString();
-        return message;
+        return builder.ToString();
     }
 
     /// <summary>

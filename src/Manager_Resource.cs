@@ -36,7 +36,7 @@ public class Manager_Resource
         {
             // This stage fills 0 to 40% of the start-panel progress bar; with 10 types, step 5
             // shows 0.2.
-            Panel_Start.Progress = (float)i / (float)count * 0.4f;
+            Panel_Start.Progress = (float)i / count * 0.4f;
 
             AssetBundleType currentType = (AssetBundleType)i;
             switch (currentType)

@@ -59,7 +59,7 @@ public class Monster : Actor
     {
         var retCode = (GenerError) parameters[0];
         // Any nonzero return code drops the killing-blow report.
-        if((int) retCode == 0)
+        if(retCode == 0)
         {
             // Reports only when both held values are set; clearing enemyLastDamage afterwards
             // keeps a repeated confirmation from reporting the blow twice.

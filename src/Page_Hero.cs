@@ -94,7 +94,7 @@ public class Page_Hero : MonoBehaviour
 			if (hero.config.attribute.ContainsKey(attributeIDs[i]))
 			{
 				// Attribute values are scaled so 100 fills the slider.
-				mSlider[i].value = (float)hero.config.attribute[attributeIDs[i]] / 100f;
+				mSlider[i].value = hero.config.attribute[attributeIDs[i]] / 100f;
 				mText[i].text += hero.config.attribute[attributeIDs[i]];
 			}
 			if (hero.own)

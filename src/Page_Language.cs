@@ -22,7 +22,7 @@ public class Page_Language : MonoBehaviour
 			mBtn [0].onClick.RemoveAllListeners ();
 			// The close button reports 10, which no language value is expected to use, so the
 			// receiver can tell closing apart from a language choice.
-			mBtn [0].onClick.AddListener (delegate {closeCB((int)10);});
+			mBtn [0].onClick.AddListener (delegate {closeCB(10);});
 			mText[0].color = ColorDefine.colorBlackText;
 		}
 		List<System.Object> datas = new List<System.Object> ();

@@ -36,7 +36,7 @@ public class Page_Login : MonoBehaviour
 
 			// This listener is added only once. The two mode buttons below are rebuilt on every
 			// Init because their meaning depends on the mode.
-			mBtn[2].onClick.AddListener(()=>{closeCB(new ArrayList(){(int)0});});
+			mBtn[2].onClick.AddListener(()=>{closeCB(new ArrayList(){0});});
 			mDropDown.onValueChanged.AddListener ((int a) => {AccountClicked ();});
 			accountList = new List<string> ();
 			accountDict = new Dictionary<string, string> ();
@@ -76,14 +76,14 @@ public class Page_Login : MonoBehaviour
 			}
 			mText[8].text = Game.Language.ConvertText("QuXiao");
 			mText [9].text = Game.Language.ConvertText ("QueDing");
-			mBtn[0].onClick.AddListener(()=>{closeCB(new ArrayList(){(int)0});});
+			mBtn[0].onClick.AddListener(()=>{closeCB(new ArrayList(){0});});
 			mBtn[1].onClick.AddListener(()=>{Request_Login();});
 			break;
 		case Panel_Login.Operater.Register:
 			mText[8].text = Game.Language.ConvertText("ZhuCe");
 			mText [9].text = Game.Language.ConvertText ("YouKeDengLu");
 			mBtn[0].onClick.AddListener(()=>{Request_Login();});
-			mBtn[1].onClick.AddListener(()=>{closeCB(new ArrayList(){(int)3});});
+			mBtn[1].onClick.AddListener(()=>{closeCB(new ArrayList(){3});});
 			break;
 		}
 		mDropDown.gameObject.SetActive(false);
@@ -150,7 +150,7 @@ public class Page_Login : MonoBehaviour
 			mInput[1].text = "";
 			break;
 		case GenerError.NOT_EXIST:
-			closeCB(new ArrayList(){(int)2, mText[5].text, mText[6].text});
+			closeCB(new ArrayList(){2, mText[5].text, mText[6].text});
 			break;
 		}
 	}
@@ -161,7 +161,7 @@ public class Page_Login : MonoBehaviour
 		{
 		case GenerError.OK:
 			// Code 1 passes on the two values returned with a successful login.
-			closeCB(new ArrayList(){(int)1, parameters[1], parameters[2]});
+			closeCB(new ArrayList(){1, parameters[1], parameters[2]});
 			break;
 		case GenerError.NOT_CORRENT:
 			mText [7].text = Game.Language.ConvertText ("MiMaCuoWu");

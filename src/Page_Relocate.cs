@@ -61,7 +61,7 @@ public class Page_Relocate : MonoBehaviour
 		}
 		// The owned amount is read again on each Init so that the affordability check reflects the
 		// current stock.
-		cost.lastNumber = (int)player.PropAmount (cost.propID);
+		cost.lastNumber = player.PropAmount (cost.propID);
 		mCost.Init (cost);
 		for (int i = 0; i < terrianToggleList.Count; i++) 
 		{

@@ -77,14 +77,14 @@ public class Page_Round : MonoBehaviour
 			marchInTwo.Sort();
 			for (int i = 0; i < marchInTwo.Count; i++) 
 			{
-				List<int> positions = Game.Data.GetFightOrder(2,(int)marchInTwo[i]);
+				List<int> positions = Game.Data.GetFightOrder(2,marchInTwo[i]);
 				marchInNRound.Add(marchInTwo[i],positions);
 			}
 			marchBeforTargetMarch.Clear ();
 			List<int> marchInThree = Game.Data.GetMarchInRound (3);
 			for (int i = 0; i < marchInThree.Count; i++) 
 			{
-				List<int> thre = Game.Data.MarchBeforeTargetMarch(3,(int)marchInThree[i]);
+				List<int> thre = Game.Data.MarchBeforeTargetMarch(3,marchInThree[i]);
 				marchBeforTargetMarch.Add(marchInThree[i],thre);
 			}
 
@@ -92,7 +92,7 @@ public class Page_Round : MonoBehaviour
 			List<int> marchInFour = Game.Data.GetMarchInRound (4);
 			for (int i = 0; i < marchInFour.Count; i++) 
 			{
-				List<int> numbers = Game.Data.MarchBeforeTargetMarch(4,(int)marchInFour[i]);
+				List<int> numbers = Game.Data.MarchBeforeTargetMarch(4,marchInFour[i]);
 				marchNumberinround.Add(numbers);
 			}
 
@@ -298,7 +298,7 @@ public class Page_Round : MonoBehaviour
 
 	public void BattleVideo (System.Collections.ArrayList parameters)
 	{
-		if ((int)((GenerError)parameters [0]) == 0) 
+		if ((GenerError)parameters [0] == 0) 
 		{
 			VideoData video = (VideoData)parameters [1];
 			// The replay gives positions only, so the room players are attached from this battle

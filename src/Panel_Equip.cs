@@ -377,7 +377,7 @@ public class Panel_Equip:Panel
 		
 		// 0 is treated as success; on success parameters[1] is the sold equip id and parameters[2]
 		// whether to show a reward tip.
-		if((int)error == 0)
+		if(error == 0)
 		{
 			int equipID = (int)parameters[1];
 			int equipIndex = equipDatas.FindIndex(o=>o.ID == equipID);

@@ -171,7 +171,7 @@ public class Panel_Hero : Panel {
         Controller.Instance.sound.PlayClickSound();
         // mData holds PanelID values. Only Equip and Battle open a panel, and other entries do
         // nothing here.
-        PanelID panelID = (PanelID)m_ButtonList.mData[index];
+        PanelID panelID = m_ButtonList.mData[index];
         switch (panelID) {
             case PanelID.Panel_Equip:
                 GameObject panel = Controller.Instance.ui.CreatePanel(panelID);

@@ -449,7 +449,7 @@ public class Panel_Login : Panel
             {
                 for (int i = 0; i < servers.Count; i++)
                 {
-                    if ((long)servers[i].serverID == Game.Setting.serverID)
+                    if (servers[i].serverID == Game.Setting.serverID)
                     {
                         m_SelectServer = servers[i];
                     }

@@ -247,7 +247,7 @@ public class Panel_Mail : Panel
     /// <param name="mailID"></param>
     public void MailNew(int mailID)
     {
-        int index = player.mails.FindIndex(o => (long)o.ID == mailID);
+        int index = player.mails.FindIndex(o => o.ID == mailID);
         if (index != -1)
         {
             m_MailList.AddItem(index, player.mails[index]);

@@ -355,7 +355,7 @@ public class Panel_Shop : Panel
     public void Pay(SDKPayType payType)
     {
         // Pay type 0 is sent to the server as 6, and any other type as 7.
-        UILogic.Instance.Request_GoodsOrderInfo((int)payType == 0 ? 6 : 7, chargeConfig.ID, OrderInfo);
+        UILogic.Instance.Request_GoodsOrderInfo(payType == 0 ? 6 : 7, chargeConfig.ID, OrderInfo);
         waitPanel = Controller.Instance.ui.CreatePanel(PanelID.Panel_Wait);
         string tip = Game.Language.ConvertText("ZhiFuZhongQingDengDai");
         waitPanel.GetComponent<Panel_Wait>().ReloadData(tip);

@@ -288,7 +288,7 @@ public class Panel_Task : Panel
                 int remainTime = myData.timeCost - (int)passTimeSpan.TotalSeconds;
                 m_Btn[2].gameObject.SetActive(true);
                 m_Slider.gameObject.SetActive(true);
-                m_Slider.value = (float)(myData.timeCost - remainTime) / (float)myData.timeCost;
+                m_Slider.value = (float)(myData.timeCost - remainTime) / myData.timeCost;
                 m_Text[2].text = Tools.TimeFormFullTime(remainTime);
             }
             else

@@ -606,7 +606,7 @@ public partial class ServerLogic : MonoBehaviour
             user.attribute[95] = request.days;
         }
         //发放签到奖励
-        PropInfo prop = Game.Data.GetSignRewardConfigs(DateTime.Now)[(int)request.days - 1].reward;
+        PropInfo prop = Game.Data.GetSignRewardConfigs(DateTime.Now)[request.days - 1].reward;
         response.reward = new List<PropData>();
         PropData propData = new PropData();
         propData.propID = prop.ID;
@@ -1336,14 +1336,14 @@ public partial class ServerLogic : MonoBehaviour
             reward = Game.Data.GetActivityRewardConfigReward((int)request.activityID, (int)request.rewardID);
 
         }
-        actData = User.activitys.Find(o => o.ID == (long)request.activityID);
+        actData = User.activitys.Find(o => o.ID == request.activityID);
         if (actData == null)
         {
             errorCode = 2;
         }
         else
         {
-            rg = actData.rewardGroup.Find(o => o.ID == (long)request.rewardID);
+            rg = actData.rewardGroup.Find(o => o.ID == request.rewardID);
         }
         if (rg == null)
         {

@@ -90,7 +90,7 @@ public class UILogic
         // Clears the shared list first so values left over from an earlier response never reach
         // this callback.
         parameters.Clear();
-        parameters.Add((int)errorCode);
+        parameters.Add(errorCode);
         if (mResponseMap.ContainsKey(msgID))
         {
             if (mResponseMap[msgID] != null)
@@ -1541,7 +1541,7 @@ public class UILogic
             for (int i = 0; i < player.gameEvents.Count; i++)
             {
                 if (player.gameEvents[i].maxAmount > 1)
-                    type.Add((int)player.gameEvents[i].eventID);
+                    type.Add(player.gameEvents[i].eventID);
             }
             // The four requests go out together, each with its own sequence ID, so their replies
             // may come back in any order.
@@ -1568,7 +1568,7 @@ public class UILogic
             dayEvent.Add(92);
 
             for (int i = 0; i < dayEvent.Count; i++)
-                player.EventNotice((int)dayEvent[i]);
+                player.EventNotice(dayEvent[i]);
         }
     }
     /// <summary>
@@ -1659,8 +1659,8 @@ public class UILogic
         GenerError errorCode = (GenerError)(int)response.errorCode;
         if (errorCode == GenerError.OK)
         {
-            parameters.Add((int)response.days);
-            parameters.Add((int)response.type);
+            parameters.Add(response.days);
+            parameters.Add(response.type);
 
             if (response.type == 1)
             {
@@ -2415,7 +2415,7 @@ public class UILogic
         mResponseMap.Add(mSeqID, callback);
 
         Request_CommandStart request = new Request_CommandStart();
-        request.commandID = (uint)108;
+        request.commandID = 108;
 
         byte[] code = PackageBuilder.Encode(request);
         MainLogic.Instance.SendRequest(Module.Mdule_Game, Command_Game.Request_AuspiciousEvent, mSeqID, code);
@@ -2533,7 +2533,7 @@ public class UILogic
         {
             parameters.Add((int)response.commandID);
 
-            player.TaskUpdate((int)response.commandID, (int)Command_Game.Request_TaskStart, (int)response.ticker);
+            player.TaskUpdate((int)response.commandID, Command_Game.Request_TaskStart, (int)response.ticker);
         }
 
         if (mResponseMap.ContainsKey(response.msgID))
@@ -2575,7 +2575,7 @@ public class UILogic
         {
             parameters.Add((int)response.commandID);
 
-            player.TaskUpdate((int)response.commandID, (int)Command_Game.Request_TaskEnd, 0);
+            player.TaskUpdate((int)response.commandID, Command_Game.Request_TaskEnd, 0);
 
             bool check = false;
             if (response.reward != null)
@@ -2609,7 +2609,7 @@ public class UILogic
         request.activityIDs = new List<int>();
         for (int i = 0; i < activityIDs.Count; i++)
         {
-            request.activityIDs.Add((int)activityIDs[i]);
+            request.activityIDs.Add(activityIDs[i]);
         }
 
         byte[] code = PackageBuilder.Encode(request);
@@ -2633,7 +2633,7 @@ public class UILogic
             for (int i = 0; i < response.activityIDs.Count; i++)
             {
                 if (response.resultCodes[i] == (uint)GenerError.OK)
-                    activityIDs.Add((int)response.activityIDs[i]);
+                    activityIDs.Add(response.activityIDs[i]);
             }
             parameters.Add(activityIDs);
         }
@@ -2658,7 +2658,7 @@ public class UILogic
         request.activityIDs = new List<int>();
         for (int i = 0; i < activityIDs.Count; i++)
         {
-            request.activityIDs.Add((int)activityIDs[i]);
+            request.activityIDs.Add(activityIDs[i]);
         }
 
         byte[] code = PackageBuilder.Encode(request);
@@ -3134,7 +3134,7 @@ public class UILogic
             case GenerError.OK:
                 parameters.Add((int)response.commandID);
 
-                player.ShopUpdate((int)response.commandID, (int)Command_Game.Request_ShopBuy, -1);
+                player.ShopUpdate((int)response.commandID, Command_Game.Request_ShopBuy, -1);
                 bool check = false;
                 if (response.reward != null)
                     check = player.PropReward(response.reward);

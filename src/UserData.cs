@@ -503,7 +503,7 @@ public class UserData
             for (int k = 0; k < rewards.Count; k++)
             {
                 RewardGroup rewardGroup = new RewardGroup();
-                rewardGroup.ID = (int)rewards[k];
+                rewardGroup.ID = rewards[k];
                 activityData.rewardGroup.Add(rewardGroup);
             }
             activitys.Add(activityData);
