@@ -75,10 +75,10 @@ public class GameLogic
             MonsterConfig monsterConfig = Game.Data.GetMonsterConfig(monsterID);
             // Every kill counts toward record 111. Monsters of type 3 also count toward 112, with
             // the monster ID.
-            Main.Activity.RecordProcessUpdate(111, 1, 0, null);
+            Main.Activity.RecordProcessUpdate((int)RecordType.MonsterKill, 1, 0, null);
             if (monsterConfig.type == 3)
             {
-                Main.Activity.RecordProcessUpdate(112, 1, monsterID, null);
+                Main.Activity.RecordProcessUpdate((int)RecordType.BossKill, 1, monsterID, null);
             }
         }
 		

@@ -67,7 +67,7 @@ public class Item_System : Item_General
         switch (myData.panelID)
         {
             case PanelID.Panel_Master:
-                mImg[2].enabled = player.EventNotice(107) || player.EventNotice(132) || player.OtherNotice(1);
+                mImg[2].enabled = player.EventNotice(107) || player.EventNotice(132) || player.OtherNotice((int)Option.Mail);
                 break;
             case PanelID.Panel_Collection:
                 mImg[2].enabled = player.OtherNotice(3) || player.OtherNotice(4);

@@ -2868,7 +2868,7 @@ public class UILogic
 
                 PropType propType = (PropType)Game.Data.GetPropConfig((int)response.propID).type;
                 if (propType == PropType.Hero)
-                    Main.Activity.RecordProcessUpdate(104, 1, (int)response.propID);
+                    Main.Activity.RecordProcessUpdate((int)RecordType.HeroAmount, 1, (int)response.propID);
                 break;
             case GenerError.NO_DATA:
                 break;

@@ -160,7 +160,7 @@ public class UserData
     }
     public void Reborn()
     {
-        RecordProcessUpdate(102, 1);
+        RecordProcessUpdate((uint)RecordType.RebornTimes, 1);
     }
 
     #region 记录
@@ -351,9 +351,9 @@ public class UserData
         }
         if (up.Count > 0)
         {
-            RecordProcessUpdate(109, (uint)up.Count);
+            RecordProcessUpdate((uint)RecordType.SkillAmount, (uint)up.Count);
         }
-        RecordProcessUpdate(110, 0);
+        RecordProcessUpdate((uint)RecordType.SkillLevelAmount, 0);
     }
     #endregion
 
