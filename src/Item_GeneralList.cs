@@ -34,6 +34,7 @@ public class Item_GeneralList : MonoBehaviour
         // Previous entries go back to the pool before new ones are created, so Init can be called
         // again on the same list.
         Recycle();
+        mDataList = objectList;
 
         if (mGrid == null)
         {
@@ -68,8 +69,7 @@ public class Item_GeneralList : MonoBehaviour
 
     public void DynamicInformation()
     {
-        // mDataList is never filled here, so dynamic loading relies on an inheriting class
-        // supplying it.
+        // Init keeps the data list; one that was never set counts as empty.
         if (mDataList == null)
             {
             mDataList = new List<object>();

@@ -875,13 +875,11 @@ public class MainLogic
     /// </summary>
     public void AuspiciousEvent(ArrayList parameters)
     {
+        inRequest = false;
         GenerError errorCode = (GenerError)parameters[0];
 
-        // inRequest is cleared only on this success path. After a failure the gate stays set, and
-        // no more timed events start until something else clears it.
         if (errorCode == 0)
         {
-            inRequest = false;
             int id = (int)parameters[1];
             if (id != 0)
             {

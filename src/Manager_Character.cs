@@ -253,11 +253,9 @@ public class Manager_Character : MonoBehaviour
         }
 
         player.transform.position = position;
+        player.transform.localRotation = Quaternion.Euler(Vector3.zero);
         player.transform.rotation = rotation;
         player.transform.localScale = Vector3.one;
-        // This overwrites the rotation set two lines above, so the hero ends with identity local
-        // rotation; the rotation argument only matters if something later reads it.
-        player.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
         // The ID is taken before the increment, so IDs are handed out as 0, 1, 2 ... shared
         // between heroes and monsters.
@@ -317,9 +315,9 @@ public class Manager_Character : MonoBehaviour
         // placing it in world space.
         monsterObject.transform.SetParent(null);
         monsterObject.transform.position = position;
+        monsterObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
         monsterObject.transform.rotation = rotation;
         monsterObject.transform.localScale = Vector3.one;
-        monsterObject.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
         m.createID = mCreateID;
         monsterObject.SetActive(false);

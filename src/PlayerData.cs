@@ -1971,7 +1971,7 @@ public class PlayerData {
         ActivityData activity = new ActivityData();
         activity.ID = activityID;
         activity.type = (int)config.activityType;
-        activity.rewardedIDs = null;
+        activity.rewardedIDs = new List<int>();
         activity.done = 0;
         activity.joinTime = 0;
         mActivity.Add(activity.ID, activity);
@@ -1999,8 +1999,6 @@ public class PlayerData {
             {
                 groups.complete = Tools.GetIntTime(Tools.Now());
             }
-            // rewardedIDs must not be null. The overload of NewActivity that takes an ID sets it
-            // to null, so this would throw for such an activity.
             activity.rewardedIDs.Add(rewardID);
             // The activity is done once no reward group has a zero completion time.
             groups = activity.rewardGroup.Find(o => o.complete == 0);

@@ -10,8 +10,7 @@ public class RankRewardConfig : IComparable
 
     public Dictionary<int, int> reward;
     /// <summary>
-    /// This never returns 0, so equal ranges order as greater. A null or non-RankRewardConfig
-    /// argument throws.
+    /// Equal lower bounds compare as 0. A null or non-RankRewardConfig argument throws.
     /// </summary>
     public int CompareTo(object obj)
     {
@@ -19,6 +18,10 @@ public class RankRewardConfig : IComparable
         if (from < RR.from)
         {
             return -1;
+        }
+        else if (from == RR.from)
+        {
+            return 0;
         }
         else
         {

@@ -134,6 +134,12 @@ public class CollectionTests
         Assert.Equal(new List<int> { 201 }, player.FindActivity(2).rewardedIDs);
         Assert.NotEqual(0, ServerUser().activitys.Find(o => o.ID == 2).rewardGroup[0].complete);
 
+        // An activity that the unlock makes (before a join reply replaces it) takes a claim too.
+        PlayerData unjoined = new PlayerData();
+        unjoined.NewActivity(2);
+        unjoined.ActivityReward(2, 201);
+        Assert.Equal(new List<int> { 201 }, unjoined.FindActivity(2).rewardedIDs);
+
         // Completion is refused while the activity runs, and taken once its end time has passed.
         Assert.Equal(new ArrayList { 3 }, GameRun.Call(cb => UILogic.Instance.Request_ActivityComplete(2, cb)));
         try

@@ -32,6 +32,7 @@ public class SocialBattleTests
             Assert.Equal(100, datas.Count);
             Assert.Equal((1, player.ID, 10000), (datas[0].rank, datas[0].ID, datas[0].number));
             Assert.Equal(new[] { 1, 2, 11 }, rewards.ConvertAll(o => o.from));
+            Assert.Equal(0, rewards[0].CompareTo(rewards[0]));
             Assert.Equal(500, rewards[0].reward[1]);
         }
     }
